@@ -1,0 +1,73 @@
+using System;
+using System.Drawing;
+using PhotoTestTool2.Properties;
+
+namespace PhotoTestTool2.GoogleAnalytics
+{
+    /// <summary>
+    /// Supplies the client id and screen details reported with telemetry. Screen values come from
+    /// CustomScreenInfoProvider, which must be assigned before the first instance is built.
+    /// </summary>
+    public class PlatformInfoProvider : IPlatformInfoProvider
+    {
+        public static IScreenInfoProvider CustomScreenInfoProvider;
+
+        private readonly Size screenResolution;
+
+        private string ack;
+
+        public PlatformInfoProvider()
+        {
+            // Resolution is read once here, so later screen changes are not reflected.
+            screenResolution = ScreenInfoProvider.ScreenResolution;
+        }
+
+        /// <summary>
+        /// Cached after the first read. A new id is generated and saved only when the stored
+        /// setting is empty or whitespace, so the id persists across runs.
+        /// </summary>
+        public string AnonymousClientId { get
+            {
+                if (ack == null)
+                {
+                    var settings = PhotoTestTool2.Properties.Settings.Default;
+
+                    if (string.IsNullOrWhiteSpace(settings.GoogleAnalyticsClientId))
+                    {
+                        ack = Guid.NewGuid().ToString();
+
+                        settings.GoogleAnalyticsClientId = ack;
+                        settings.Save();
+                    }
+                    else
+                    {
+                        ack = settings.GoogleAnalyticsClientId;
+                    }
+                }
+
+                return ack;
+            }
+            // Setting this only replaces the cached value; the stored setting is left unchanged.
+            set { ack = value; }
+        }
+
+        public void OnTracking()
+        {
+        }
+
+        public int? ScreenColors => ScreenInfoProvider.ScreenColorDepth;
+
+        public Size? ScreenResolution => screenResolution;
+
+        public int? MonitorCount => ScreenInfoProvider.MonitorCount;
+
+        public string UserLanguage => ((UILanguage)Settings.Default.Language).ToString();
+
+        public Size? ViewPortResolution => null;
+
+        public event EventHandler ViewPortResolutionChanged;
+        public event EventHandler ScreenResolutionChanged;
+
+        private IScreenInfoProvider ScreenInfoProvider => CustomScreenInfoProvider;
+    }
+}
