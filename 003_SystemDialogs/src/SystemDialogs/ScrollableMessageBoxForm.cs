@@ -178,7 +178,7 @@ public partial class ScrollableMessageBoxForm : Form
                 visibleButtonsCount = 3;
                 ControlBox = false;
                 break;
-            case MessageBoxButtons.CancelTryContinue:
+            case var _ when buttons == MessageBoxButtons.CancelTryContinue:
                 button1.Visible = true;
                 button1.Text = GetButtonText(DialogResult.Cancel);
                 button1.DialogResult = DialogResult.Cancel;

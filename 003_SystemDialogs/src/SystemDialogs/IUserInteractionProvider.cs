@@ -1,0 +1,5 @@
+namespace SystemDialogs;
+
+public interface IUserInteractionProvider : IMessageBoxProvider, IFileSelectionService, IShowInExplorer
+{
+}
