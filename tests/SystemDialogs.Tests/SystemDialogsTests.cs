@@ -55,3 +55,25 @@ public class DialogResultMappingTests
         Assert.Equal(result, response.ToDialogResult());
     }
 }
+
+public class FileSelectionTests
+{
+    [Fact]
+    public void TheOptionsSetTheFolderAndNameTheDialogOpensWith()
+    {
+        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+        File.WriteAllText(Path.Combine(dir, "photo.jpg"), "x");
+        var service = new FileSelectionServiceWinForms(new NoParent());
+
+        string[]? chosen = Ui.Run(
+            () => service.SelectFileToRead(new SelectFileToReadOptions(dir, "photo.jpg", null, "JPEG|*.jpg")),
+            dialog => ((Button)dialog.AcceptButton).PerformClick());
+
+        Assert.Equal([Path.Combine(dir, "photo.jpg")], chosen);
+    }
+
+    private sealed class NoParent : IParentWindowProviderWinForms
+    {
+        public IWin32Window? CurrentWindow => null;
+    }
+}
