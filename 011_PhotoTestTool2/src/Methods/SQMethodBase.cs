@@ -1,0 +1,26 @@
+using System.Globalization;
+
+namespace PhotoTestTool2.Methods;
+
+/// <summary>A filter method as an object; written to the template as its Name and "key=value;..." parameters.</summary>
+public abstract class SQMethodBase
+{
+    public abstract string Name { get; }
+
+    protected abstract IEnumerable<(string Key, object Value)> GetParams();
+
+    /// <summary>The parameters as "key=value;..."; with <paramref name="includeEmpty"/> unset, empty values are left out.</summary>
+    public string GetParamsString(bool includeEmpty) => string.Join(";", GetParams()
+        .Select(p => (p.Key, Value: FormatValue(p.Value)))
+        .Where(p => includeEmpty || p.Value.Length != 0)
+        .Select(p => p.Key + "=" + p.Value));
+
+    private static string FormatValue(object value) => value switch
+    {
+        bool b => b ? "TRUE" : "FALSE",
+        IFormattable f => f.ToString(null, CultureInfo.InvariantCulture),
+        _ => value?.ToString() ?? "",
+    };
+
+    public SQMethodBase Clone() => (SQMethodBase)MemberwiseClone();
+}

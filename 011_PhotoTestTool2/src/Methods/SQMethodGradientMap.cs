@@ -1,0 +1,16 @@
+using System.Drawing;
+
+namespace PhotoTestTool2.Methods;
+
+/// <summary>Maps luminosity onto a gradient of colour stops at 0..100.</summary>
+public class SQMethodGradientMap : SQMethodBase
+{
+    public override string Name => "gradient_map";
+
+    public List<ColorPoint> ColorPoints { get; set; } = [];
+
+    protected override IEnumerable<(string, object)> GetParams() =>
+        [("colors", string.Join(",", ColorPoints.Select(p => $"(#{p.Color.R:X2}{p.Color.G:X2}{p.Color.B:X2},{p.Location})")))];
+
+    public record ColorPoint(Color Color, int Location);
+}
