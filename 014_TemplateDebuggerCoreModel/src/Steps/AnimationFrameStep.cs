@@ -30,11 +30,11 @@ internal class AnimationFrameStep : StepBaseWithResources
                      .Where(layer => ctx.Orientation.OrientationMatch(layer.Proportion))
                      .Where(layer => layer.AFrameList().Contains(frameIndex))) {
             // At a layer's first frame it gets a normal step. On later frames it is shown with
-            // showLayerResult set.
+            // isProxy set.
             if (layer.AFrameList().Min() == frameIndex) {
                 insertImageSteps.Add(InsertImageStep.Create(frameCtx, layer));
             } else {
-                insertImageSteps.Add(InsertImageStep.Create(frameCtx, layer, showLayerResult: true));
+                insertImageSteps.Add(InsertImageStep.Create(frameCtx, layer, isProxy: true));
             }
         }
 

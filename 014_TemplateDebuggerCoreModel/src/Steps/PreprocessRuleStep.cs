@@ -60,7 +60,7 @@ internal abstract class PreprocessRuleStep : StepBaseWithResources
     public static StepBase Create(TemplateContext ctx, int ruleIndex)
     {
         // Builds one stage per attribute the rule sets, with None always first.
-        var allRules = ctx.OriginalTemplateInfo.Template.PreProcess.Rules;
+        var allRules = ctx.OriginalTemplateInfo.PreProcess.Rules;
         var lastRule = allRules[ruleIndex];
         var attributes = Enum.GetValues<PreloadAttribute>();
         var allSteps = attributes.Where(attr => AttributeExist(lastRule, attr))
@@ -122,17 +122,17 @@ internal abstract class PreprocessRuleStep : StepBaseWithResources
     {
         base.PrepareModelInternal(token);
         // Rules after ruleIndex are dropped, and an extra rule with the highest order is appended.
-        CurrentRule = TemplateInfo.Template.PreProcess.Rules[ruleIndex];
+        CurrentRule = TemplateInfo.PreProcess.Rules[ruleIndex];
 
         var ruleToApply = new InImage
         {
             Order = GetMaxOrder(),
         };
 
-        var rules = TemplateInfo.Template.PreProcess.Rules
+        var rules = TemplateInfo.PreProcess.Rules
             .Take(ruleIndex + 1)
             .Append(ruleToApply)
-            .ToArray();
-        TemplateInfo.Template.PreProcess.Rules = rules;
+            .ToList();
+        TemplateInfo.PreProcess.Rules = rules;
     }
 }

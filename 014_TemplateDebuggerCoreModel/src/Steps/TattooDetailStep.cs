@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
 using System.Threading;
-using TemplateDebugger.Core.Model.LeafSteps;
-using TemplateDebugger.Core.Model.Steps.DetectionFaceTattooSteps;
 
 namespace TemplateDebugger.Core.Model.Steps;
 

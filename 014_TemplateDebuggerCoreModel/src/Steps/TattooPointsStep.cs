@@ -6,7 +6,6 @@ using PhotoTestTool2.Methods.Reflection;
 using PhotoTestTool2.Methods;
 using SpriteLib;
 using System.Collections.Generic;
-using TemplateDebugger.Core.Model.Steps.DetectionFaceTattooSteps;
 using LfFacePoints = PhotoTestTool2.TemplateExport.Xml.Detection;
 
 namespace TemplateDebugger.Core.Model.Steps;
@@ -34,7 +33,7 @@ internal class TattooPointsStep : DetectionFacePointsTattooStep
     private TattooPointsStep(InsertImageContext ctx,
         List<Tuple<string, string[]>> parameters, int subIndex,
         bool displayScale = false)
-        : base(ctx, DynamicMaskKind.DetectionFacePoints, new LfFacePoints())
+        : base(ctx, DynamicMaskKind.facePoints, new LfFacePoints())
     {
         this.displayScale = displayScale;
         this.pointsParam = parameters.First(i => i.Item1 == "points").Item2[subIndex];

@@ -98,8 +98,8 @@ namespace TemplateDebugger.Core.ViewModel
         public Color StateColor =>
             StepModel.State switch
             {
-                StepState.None => InactiveColor,
-                StepState.Processing or StepState.Preparing => InProgressColor,
+                StepState.NotProcessed => InactiveColor,
+                > StepState.NotProcessed and < StepState.Processed => InProgressColor,
                 StepState.Processed => StepResultAvailable ? ReadyColor : ErrorColor,
                 _ => throw new ArgumentOutOfRangeException()
             };
@@ -111,7 +111,7 @@ namespace TemplateDebugger.Core.ViewModel
             // The step counts as busy while a run started here is active, or while the model is in
             // any state other than Processed or None.
             get => processingInProgress ||
-                   StepModel.State != StepState.Processed && StepModel.State != StepState.None;
+                   StepModel.State != StepState.Processed && StepModel.State != StepState.NotProcessed;
             private set => SetProperty(ref processingInProgress, value);
         }
 
