@@ -23,6 +23,14 @@ public sealed class Settings : ApplicationSettingsBase
         set => this[nameof(TestProcessingHost)] = value;
     }
 
+    /// <summary>The broker program that relays requests to the processing server.</summary>
+    [UserScopedSetting, DefaultSettingValue("ptBroker.exe")]
+    public string BrokerPath
+    {
+        get => (string)this[nameof(BrokerPath)];
+        set => this[nameof(BrokerPath)] = value;
+    }
+
     [UserScopedSetting, DefaultSettingValue("4")]
     public int RemoteMaxDegreeOfParallelism
     {
