@@ -3,7 +3,10 @@
 // Each request is answered from what it carries, in the broker's reply format (text/plain):
 //   first line "ERROR N" when the request carries error=N, else "OK <number of parameters>";
 //   then one "key=value" line for each parameter received, in order.
+// action=process (RemoteProcessing's request) hands the rendering to the Worker stand-in beside this
+// program: Worker <resources> <result> <photos split on '|'>; a worker failure gives "ERROR <its exit code>".
 // Other paths get 404 and other methods 405, with no body.
+using System.Diagnostics;
 using System.Net;
 using System.Text;
 
@@ -32,6 +35,12 @@ while (true)
     var query = request.QueryString;
     var reply = new StringBuilder();
     string error = query["error"];
+    if (error == null && query["action"] == "process")
+    {
+        int exitCode = RunWorker(query["resources"], query["result"], query["photos"]);
+        if (exitCode != 0)
+            error = exitCode.ToString();
+    }
     reply.Append(error != null ? $"ERROR {error}\n" : $"OK {query.Count}\n");
     foreach (string key in query.AllKeys)
         reply.Append($"{key}={query[key]}\n");
@@ -41,4 +50,17 @@ while (true)
     response.ContentLength64 = body.Length;
     response.OutputStream.Write(body, 0, body.Length);
     Console.WriteLine($"{request.Url.PathAndQuery} -> {reply.ToString().Split('\n')[0]}");
+}
+
+static int RunWorker(string resources, string result, string photos)
+{
+    string worker = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Worker.exe");
+    string args = string.Join(" ", new[] { resources, result }.Concat(photos.Split('|')).Select(x => "\"" + x + "\""));
+    var startInfo = Type.GetType("Mono.Runtime") != null
+        ? new ProcessStartInfo("mono", "\"" + worker + "\" " + args)
+        : new ProcessStartInfo(worker, args);
+    startInfo.UseShellExecute = false;
+    using var process = Process.Start(startInfo)!;
+    process.WaitForExit();
+    return process.ExitCode;
 }
