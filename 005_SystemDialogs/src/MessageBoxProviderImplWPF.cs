@@ -64,11 +64,11 @@ public class MessageBoxProviderImplWPF(IParentWindowProviderWPF? parentWindowPro
             MessageBoxResult.Cancel => UserResponse.Cancel,
             MessageBoxResult.Yes => UserResponse.Yes,
             MessageBoxResult.No => UserResponse.No,
-            MessageBoxResult.Abort => UserResponse.Abort,
-            MessageBoxResult.Retry => UserResponse.Retry,
-            MessageBoxResult.Ignore => UserResponse.Ignore,
-            MessageBoxResult.TryAgain => UserResponse.TryAgain,
-            MessageBoxResult.Continue => UserResponse.Continue,
+            _ when result == MessageBoxResult.Abort => UserResponse.Abort,
+            _ when result == MessageBoxResult.Retry => UserResponse.Retry,
+            _ when result == MessageBoxResult.Ignore => UserResponse.Ignore,
+            _ when result == MessageBoxResult.TryAgain => UserResponse.TryAgain,
+            _ when result == MessageBoxResult.Continue => UserResponse.Continue,
             MessageBoxResult.None => throw new NotImplementedException(),
             _ => throw new ArgumentOutOfRangeException()
         };
