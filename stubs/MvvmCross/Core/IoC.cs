@@ -16,15 +16,11 @@ namespace MvvmCross.IoC
 {
     public interface IMvxIoCProvider
     {
-        bool CanResolve<T>() where T : class;
         T Resolve<T>() where T : class;
-        object Resolve(Type type);
         bool TryResolve<T>(out T resolved) where T : class;
-        bool TryResolve(Type type, out object? resolved);
         void RegisterSingleton<TInterface>(TInterface theObject) where TInterface : class;
         void RegisterSingleton<TInterface>(Func<TInterface> theConstructor) where TInterface : class;
         void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom;
-        void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class;
         T IoCConstruct<T>() where T : class;
         object IoCConstruct(Type type);
     }
@@ -49,15 +45,9 @@ namespace MvvmCross.IoC
                 resolvers[type] = resolver;
         }
 
-        public bool CanResolve<T>() where T : class
-        {
-            lock (sync)
-                return resolvers.ContainsKey(typeof(T));
-        }
-
         public T Resolve<T>() where T : class => (T)Resolve(typeof(T));
 
-        public object Resolve(Type type)
+        private object Resolve(Type type)
         {
             if (TryResolve(type, out var resolved))
                 return resolved!;
@@ -71,7 +61,7 @@ namespace MvvmCross.IoC
             return found;
         }
 
-        public bool TryResolve(Type type, out object? resolved)
+        private bool TryResolve(Type type, out object? resolved)
         {
             Func<object>? resolver;
             lock (sync)
@@ -91,9 +81,6 @@ namespace MvvmCross.IoC
 
         public void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom
             => Set(typeof(TFrom), () => IoCConstruct(typeof(TTo)));
-
-        public void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class
-            => Set(typeof(TInterface), constructor);
 
         public T IoCConstruct<T>() where T : class => (T)IoCConstruct(typeof(T));
 

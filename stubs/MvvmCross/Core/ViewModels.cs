@@ -140,14 +140,14 @@ namespace MvvmCross.ViewModels
     }
 
     /// <summary>Starts the application by navigating to TViewModel.</summary>
-    public class MvxAppStart<TViewModel>(IMvxApplication application, IMvxNavigationService navigationService) : IMvxAppStart
+    public class MvxAppStart<TViewModel>(IMvxNavigationService navigationService) : IMvxAppStart
         where TViewModel : IMvxViewModel
     {
         public Task StartAsync(object? hint = null) => navigationService.Navigate<TViewModel>();
     }
 
     /// <summary>Starts the application by navigating to TViewModel with the hint as its parameter.</summary>
-    public class MvxAppStart<TViewModel, TParameter>(IMvxApplication application, IMvxNavigationService navigationService) : IMvxAppStart
+    public class MvxAppStart<TViewModel, TParameter>(IMvxNavigationService navigationService) : IMvxAppStart
         where TViewModel : IMvxViewModel<TParameter>
     {
         public Task StartAsync(object? hint = null) => navigationService.Navigate<TViewModel, TParameter>((TParameter)hint!);

@@ -42,9 +42,10 @@ namespace MvvmCross.Platforms.Wpf.Presenters
     }
 
     /// <summary>Shows elements in windows and keeps each window's stack of contents.</summary>
-    public class MvxWpfViewPresenter(ContentControl root) : IMvxWpfViewPresenter
+    public class MvxWpfViewPresenter : IMvxWpfViewPresenter
     {
-        protected ContentControl Root { get; } = root;
+        /// <summary>The root (main window) starts with an empty stack of contents.</summary>
+        public MvxWpfViewPresenter(ContentControl root) => FrameworkElementsDictionary[root] = new Stack<FrameworkElement>();
 
         protected Dictionary<ContentControl, Stack<FrameworkElement>> FrameworkElementsDictionary { get; } = new();
 
