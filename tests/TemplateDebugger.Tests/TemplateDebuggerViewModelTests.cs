@@ -73,22 +73,50 @@ public sealed class TemplateDebuggerViewModelTests : IDisposable
             "Область вписывания id=0", "Графический слой id=1"], vm.Steps.Select(x => x.Name));
     }
 
-    [Fact]
-    public async Task Final_result_is_composed_by_the_worker_from_photo_and_layers()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public async Task Final_result_is_composed_by_the_worker_from_photo_and_layers(bool local)
     {
         WriteTemplate();
         Load();
+        var server = local ? null : StartBrokerServer();
+        vm.UseLocalProcessing = local;
+        try
+        {
+            Step("Final result").IsSelected = true;
+            await vm.WaitAsync();
 
-        Step("Final result").IsSelected = true;
-        await vm.WaitAsync();
+            var final = Step("Final result");
+            Assert.True(final.StepResultAvailable, final.Message);
+            using var result = Image.Load<Rgba32>(final.ResultPath);
+            Assert.Equal((200, 100), (result.Width, result.Height));
+            AssertColor(0, 255, 0, result[60, 50]);     // photo
+            AssertColor(128, 0, 127, result[140, 50]);  // red at 50% over the blue basis
+            AssertColor(0, 0, 255, result[180, 50]);    // basis
+        }
+        finally
+        {
+            server?.Kill();
+        }
+    }
 
-        var final = Step("Final result");
-        Assert.True(final.StepResultAvailable, final.Message);
-        using var result = Image.Load<Rgba32>(final.ResultPath);
-        Assert.Equal((200, 100), (result.Width, result.Height));
-        AssertColor(0, 255, 0, result[60, 50]);     // photo
-        AssertColor(128, 0, 127, result[140, 50]);  // red at 50% over the blue basis
-        AssertColor(0, 0, 255, result[180, 50]);    // basis
+    /// <summary>
+    /// Remote processing goes through ptBroker to the processing-server stand-in, which hands the
+    /// rendering to the worker; the test host setting points at it.
+    /// </summary>
+    private static System.Diagnostics.Process StartBrokerServer()
+    {
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
+            $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrokerServer.exe")}\" {port}")
+        { UseShellExecute = false, RedirectStandardOutput = true })!;
+        server.StandardOutput.ReadLine(); // "listening on ..."
+        PhotoTestTool2.Properties.Settings.Default.TestProcessingHost = $"http://127.0.0.1:{port}";
+        return server;
     }
 
     private static void AssertColor(int r, int g, int b, Rgba32 actual) =>
