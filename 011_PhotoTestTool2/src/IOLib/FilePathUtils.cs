@@ -1,0 +1,18 @@
+namespace IOLib;
+
+public static class FilePathUtils
+{
+    /// <summary>
+    /// A new unique path in the system temp folder, ending in <paramref name="extension"/> when
+    /// one is given (with or without its dot). Nothing is created.
+    /// </summary>
+    public static string GetTempFilePath(string extension = null) => GetTempFilePathInFolder(Path.GetTempPath(), extension);
+
+    public static string GetTempFilePathInFolder(string folder, string extension = null)
+    {
+        var name = Guid.NewGuid().ToString("N");
+        if (!string.IsNullOrEmpty(extension))
+            name += extension.StartsWith(".") ? extension : "." + extension;
+        return Path.Combine(folder, name);
+    }
+}

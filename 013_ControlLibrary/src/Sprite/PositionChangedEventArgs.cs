@@ -1,0 +1,7 @@
+namespace ControlLibrary.Sprite;
+
+public class PositionChangedEventArgs(bool aimIsMoving) : EventArgs
+{
+	/// <summary>True while the aim is being dragged; false once the move ends.</summary>
+	public bool AimIsMoving { get; } = aimIsMoving;
+}
