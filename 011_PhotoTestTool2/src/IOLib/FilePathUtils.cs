@@ -2,6 +2,7 @@ namespace IOLib;
 
 public static class FilePathUtils
 {
+<<<<<<< HEAD
     /// <summary>
     /// A new unique path in the system temp folder, ending in <paramref name="extension"/> when
     /// one is given (with or without its dot). Nothing is created.
@@ -13,6 +14,17 @@ public static class FilePathUtils
         var name = Guid.NewGuid().ToString("N");
         if (!string.IsNullOrEmpty(extension))
             name += extension.StartsWith(".") ? extension : "." + extension;
+=======
+    /// <summary>A new unique path in the system temp folder, with <paramref name="extension"/> (".png" or "png") if given.</summary>
+    public static string GetTempFilePath(string? extension = null) => GetTempFilePathInFolder(Path.GetTempPath(), extension);
+
+    /// <summary>A new unique path in <paramref name="folder"/>; nothing is created.</summary>
+    public static string GetTempFilePathInFolder(string folder, string? extension = null)
+    {
+        string name = Guid.NewGuid().ToString("N");
+        if (!string.IsNullOrEmpty(extension))
+            name += extension!.StartsWith(".") ? extension : "." + extension;
+>>>>>>> main
         return Path.Combine(folder, name);
     }
 }

@@ -1,5 +1,6 @@
 namespace SpriteLib;
 
+<<<<<<< HEAD
 /// <summary>
 /// The model point sets: where each point sits on the model picture and which group it belongs to.
 /// </summary>
@@ -78,4 +79,20 @@ public static class FacePointEnumerator
     /// <summary>Every known point by id.</summary>
     public static IReadOnlyDictionary<FacePoint, FacePointInfo> All { get; } =
         FaceInfos.Concat(EyeCenterInfos).Concat(SkeletonInfos).Concat(AnimalInfos).ToDictionary(x => x.id);
+=======
+public static class FacePointEnumerator
+{
+    public const int FacePointsCount = 100;
+    public const int TattooPointsFirst = 3000;
+    public const int TattooPointsCount = 200;
+
+    public static IReadOnlyCollection<FacePoint> FacePoints { get; } =
+        Enumerable.Range(0, FacePointsCount).Select(x => (FacePoint)x).ToArray();
+
+    public static IReadOnlyCollection<FacePoint> Tattoo { get; } =
+        Enumerable.Range(TattooPointsFirst, TattooPointsCount).Select(x => (FacePoint)x).ToArray();
+
+    public static IReadOnlyCollection<FacePoint> SkeletonPoints { get; } =
+        Enum.GetValues(typeof(FacePoint)).Cast<FacePoint>().Where(x => x.ToString().StartsWith("Skeleton")).ToArray();
+>>>>>>> main
 }
