@@ -2,19 +2,6 @@ namespace IOLib;
 
 public static class FilePathUtils
 {
-<<<<<<< HEAD
-    /// <summary>
-    /// A new unique path in the system temp folder, ending in <paramref name="extension"/> when
-    /// one is given (with or without its dot). Nothing is created.
-    /// </summary>
-    public static string GetTempFilePath(string extension = null) => GetTempFilePathInFolder(Path.GetTempPath(), extension);
-
-    public static string GetTempFilePathInFolder(string folder, string extension = null)
-    {
-        var name = Guid.NewGuid().ToString("N");
-        if (!string.IsNullOrEmpty(extension))
-            name += extension.StartsWith(".") ? extension : "." + extension;
-=======
     /// <summary>A new unique path in the system temp folder, with <paramref name="extension"/> (".png" or "png") if given.</summary>
     public static string GetTempFilePath(string? extension = null) => GetTempFilePathInFolder(Path.GetTempPath(), extension);
 
@@ -24,7 +11,6 @@ public static class FilePathUtils
         string name = Guid.NewGuid().ToString("N");
         if (!string.IsNullOrEmpty(extension))
             name += extension!.StartsWith(".") ? extension : "." + extension;
->>>>>>> main
         return Path.Combine(folder, name);
     }
 }

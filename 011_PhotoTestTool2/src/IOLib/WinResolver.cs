@@ -1,9 +1,8 @@
 namespace IOLib;
 
 /// <summary>
-/// Resolves resource paths against the folder the program runs from.
+/// The resolver WebControl names: resource paths against the folder the program runs from.
 /// </summary>
-public class WinResolver : IFileResourcesPathResolver
+public class WinResolver : AppFolderResourcesPathResolver
 {
-    public string Resolve(params string[] parts) => Path.Combine([AppDomain.CurrentDomain.BaseDirectory, .. parts]);
 }

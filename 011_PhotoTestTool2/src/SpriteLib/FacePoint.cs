@@ -1,9 +1,9 @@
 namespace SpriteLib;
 
 /// <summary>
-<<<<<<< HEAD
-/// Detected point ids as templates store them: face points from 0 (eye centres 92 and 93),
-/// skeleton points from 1000 (1000 + the detector's keypoint index), animal face points from 2000.
+/// Detector point ids as the methods' parameters write them: face points 0..99 (the model's named
+/// ones below, eye centres 92 and 93), refined (tattoo) face points from 3000, skeleton points from
+/// 1000 (1000 + the detector's keypoint index), animal face points from 2000.
 /// </summary>
 public enum FacePoint
 {
@@ -30,13 +30,6 @@ public enum FacePoint
     LeftEyeCenter = 92,
     RightEyeCenter = 93,
 
-=======
-/// Detector point ids as the methods' parameters write them: face points 0..99, refined (tattoo)
-/// face points from 3000, skeleton points from 1000.
-/// </summary>
-public enum FacePoint
-{
->>>>>>> main
     SkeletonNose = 1000,
     SkeletonNeck,
     SkeletonRightShoulder,
@@ -55,7 +48,6 @@ public enum FacePoint
     SkeletonLeftEye,
     SkeletonRightEar,
     SkeletonLeftEar,
-<<<<<<< HEAD
 
     AnimalLeftEar = 2000,
     AnimalRightEar,
@@ -63,6 +55,4 @@ public enum FacePoint
     AnimalRightEye,
     AnimalNose,
     AnimalMouth
-=======
->>>>>>> main
 }

@@ -1,8 +1,8 @@
 namespace SpriteLib;
 
-<<<<<<< HEAD
 /// <summary>
-/// The model point sets: where each point sits on the model picture and which group it belongs to.
+/// The detector's point id sets, and the model point sets the sprite controls show: where each
+/// point sits on the model picture and which group it belongs to.
 /// </summary>
 public static class FacePointEnumerator
 {
@@ -68,31 +68,22 @@ public static class FacePointEnumerator
         new(FacePoint.AnimalMouth, PointType.Animal, 0.50, 0.75),
     ];
 
-    /// <summary>Face points without the eye centres.</summary>
-    public static IReadOnlyCollection<FacePoint> FacePoints { get; } = FaceInfos.Select(x => x.id).ToList();
-
-    /// <summary>The refined set the tattoo detector gives: face points and eye centres.</summary>
-    public static IReadOnlyCollection<FacePoint> Tattoo { get; } = FaceInfos.Concat(EyeCenterInfos).Select(x => x.id).ToList();
-
-    public static IReadOnlyCollection<FacePoint> SkeletonPoints { get; } = SkeletonInfos.Select(x => x.id).ToList();
-
-    /// <summary>Every known point by id.</summary>
-    public static IReadOnlyDictionary<FacePoint, FacePointInfo> All { get; } =
-        FaceInfos.Concat(EyeCenterInfos).Concat(SkeletonInfos).Concat(AnimalInfos).ToDictionary(x => x.id);
-=======
-public static class FacePointEnumerator
-{
     public const int FacePointsCount = 100;
     public const int TattooPointsFirst = 3000;
     public const int TattooPointsCount = 200;
 
+    /// <summary>Every face point id the detector gives.</summary>
     public static IReadOnlyCollection<FacePoint> FacePoints { get; } =
         Enumerable.Range(0, FacePointsCount).Select(x => (FacePoint)x).ToArray();
 
+    /// <summary>The refined face point ids the tattoo detector gives.</summary>
     public static IReadOnlyCollection<FacePoint> Tattoo { get; } =
         Enumerable.Range(TattooPointsFirst, TattooPointsCount).Select(x => (FacePoint)x).ToArray();
 
     public static IReadOnlyCollection<FacePoint> SkeletonPoints { get; } =
         Enum.GetValues(typeof(FacePoint)).Cast<FacePoint>().Where(x => x.ToString().StartsWith("Skeleton")).ToArray();
->>>>>>> main
+
+    /// <summary>Every point of the model pictures by id.</summary>
+    public static IReadOnlyDictionary<FacePoint, FacePointInfo> All { get; } =
+        FaceInfos.Concat(EyeCenterInfos).Concat(SkeletonInfos).Concat(AnimalInfos).ToDictionary(x => x.id);
 }

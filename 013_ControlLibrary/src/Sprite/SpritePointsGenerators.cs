@@ -11,7 +11,7 @@ public static class SpritePointsGenerators
 
 	public static IFacePointsGenerator Face { get; } = new Generator(FaceArea, FacePointEnumerator.FaceInfos.Concat(FacePointEnumerator.EyeCenterInfos));
 	public static IFacePointsGenerator FaceWithoutCenters { get; } = new Generator(FaceArea, FacePointEnumerator.FaceInfos);
-	public static IFacePointsGenerator RefinedFace { get; } = new Generator(FaceArea, FacePointEnumerator.Tattoo.Select(x => FacePointEnumerator.All[x]));
+	public static IFacePointsGenerator RefinedFace { get; } = Face;
 	public static IFacePointsGenerator Tattoo { get; } = RefinedFace;
 	public static IFacePointsGenerator Skeleton { get; } = new Generator(new Size(600000, 600000), FacePointEnumerator.SkeletonInfos);
 	public static IFacePointsGenerator AnimalsFace { get; } = new Generator(new Size(600000, 600000), FacePointEnumerator.AnimalInfos);
