@@ -19,3 +19,22 @@ const char *MB_GetString(int32_t id)
         return NULL;
     return mb_strings[id];
 }
+
+/* SendMessage: there is no native control here to receive the message (Mono's WinForms controls are
+ * managed). Queries get nothing back: a RECT that lParam points to is left as the caller filled it
+ * (CustomTrackBarControl passes a zeroed one), and the result is 0. */
+intptr_t SendMessage(void *hwnd, uint32_t msg, intptr_t wparam, intptr_t lparam)
+{
+    (void)hwnd; (void)msg; (void)wparam; (void)lparam;
+    return 0;
+}
+
+/* WindowFromPoint: the stand-in knows no native windows, so no window is under any point (NULL);
+ * VideoViewMessageFilter then leaves the wheel message where it was sent. */
+typedef struct { int32_t x, y; } POINT;
+
+void *WindowFromPoint(POINT point)
+{
+    (void)point;
+    return NULL;
+}
