@@ -20,7 +20,7 @@ using OpenTelemetry.Logs;
 using LogRecord = OpenTelemetry.Logs.LogRecord;
 using OpenTelemetry.Metrics;
 using OpenTelemetry.Trace;
-using PhotoTestTool2.CustomUI.Shared;
+using SharedInstallPathValidation;
 using PhotoTestTool2.GoogleAnalytics;
 using PhotoTestTool2.Properties;
 using SysLib;
@@ -143,7 +143,7 @@ namespace PhotoTestTool2.GoogleAnalytics
             ctx.GlobalProperties.Add("ClrVersion", Environment.Version.ToString());
             ctx.GlobalProperties.Add("IsDebug", IsDebugBuild().ToString().ToLowerInvariant());
 
-            if (!OperatingSystem.IsWindows() && !OperatingSystem.IsMacOS())
+            if (!OperatingSystem.IsWindows() && !OperatingSystem.IsMacOS() && !OperatingSystem.IsLinux())
             {
                 throw new Exception("GA: Unsupported platform");
             }

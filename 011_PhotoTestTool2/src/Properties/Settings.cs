@@ -45,4 +45,56 @@ public sealed class Settings : ApplicationSettingsBase
         get => (string)this[nameof(HitCounterUrl)];
         set => this[nameof(HitCounterUrl)] = value;
     }
+
+    /// <summary>Set until the first run of a new version has carried the previous version's settings over.</summary>
+    [UserScopedSetting, DefaultSettingValue("True")]
+    public bool UpgradeRequired
+    {
+        get => (bool)this[nameof(UpgradeRequired)];
+        set => this[nameof(UpgradeRequired)] = value;
+    }
+
+    /// <summary>The UI language (a <see cref="UILanguage"/>); -1 until chosen: the system's language is used.</summary>
+    [UserScopedSetting, DefaultSettingValue("-1")]
+    public int Language
+    {
+        get => (int)this[nameof(Language)];
+        set => this[nameof(Language)] = value;
+    }
+
+    /// <summary>The anonymous client id sent with telemetry; generated on first use.</summary>
+    [UserScopedSetting, DefaultSettingValue("")]
+    public string GoogleAnalyticsClientId
+    {
+        get => (string)this[nameof(GoogleAnalyticsClientId)];
+        set => this[nameof(GoogleAnalyticsClientId)] = value;
+    }
+
+    [UserScopedSetting, DefaultSettingValue("False")]
+    public bool FixZoomModeEnabled
+    {
+        get => (bool)this[nameof(FixZoomModeEnabled)];
+        set => this[nameof(FixZoomModeEnabled)] = value;
+    }
+
+    [UserScopedSetting, DefaultSettingValue("False")]
+    public bool MethodsEditorAllMethodsPreview
+    {
+        get => (bool)this[nameof(MethodsEditorAllMethodsPreview)];
+        set => this[nameof(MethodsEditorAllMethodsPreview)] = value;
+    }
+
+    [UserScopedSetting, DefaultSettingValue("False")]
+    public bool UseLocalProcessingByDefault
+    {
+        get => (bool)this[nameof(UseLocalProcessingByDefault)];
+        set => this[nameof(UseLocalProcessingByDefault)] = value;
+    }
+
+    [UserScopedSetting, DefaultSettingValue("False")]
+    public bool DoNotShowGreetingsForm
+    {
+        get => (bool)this[nameof(DoNotShowGreetingsForm)];
+        set => this[nameof(DoNotShowGreetingsForm)] = value;
+    }
 }

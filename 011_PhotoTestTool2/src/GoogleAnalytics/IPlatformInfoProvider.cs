@@ -1,0 +1,15 @@
+using System;
+using System.Drawing;
+
+namespace PhotoTestTool2.GoogleAnalytics
+{
+    /// <summary>Client id, language and screen details reported with telemetry.</summary>
+    public interface IPlatformInfoProvider
+    {
+        string AnonymousClientId { get; set; }
+        string UserLanguage { get; }
+        int? ScreenColors { get; }
+        Size? ScreenResolution { get; }
+        int? MonitorCount { get; }
+    }
+}
