@@ -68,6 +68,9 @@ public class AutoResize
 
 public class PreProcess
 {
+    [XmlAttribute("lacking_images")]
+    public LackingImageRandomizationMode LackingImagesStrategy { get; set; }
+
     [XmlElement("IN_IMAGE")]
     public List<InImage> Rules { get; set; } = [];
 }
