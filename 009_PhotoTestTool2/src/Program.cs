@@ -12,6 +12,10 @@ internal static class Program
     [STAThread]
     private static void Main(string[] args)
     {
+        // GA reads the screen through this provider from its first use on; GAWinForms reports UI-thread exceptions.
+        PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
+        CoreUI.GoogleAnalytics.GAWinForms.Init();
+
         // Регистрируемся
         var builder = new ContainerBuilder()
             .UseWindowsPhotoshopInterop()

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Autofac;
 using ControlLibrary;
 using CoreUI.GoogleAnalytics;
-using CoreUI.Updates;
 using CoreUI.Windows;
 using PhotoTestTool2.CustomUI;
 using PhotoTestTool2.GoogleAnalytics;

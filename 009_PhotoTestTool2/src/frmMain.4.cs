@@ -1,8 +1,5 @@
 using CoreUI;
-using CoreUI.Extensions;
 using CoreUI.GoogleAnalytics;
-using CoreUI.Windows.Dialogs;
-using CoreUI.WindowsExplorer;
 using ControlLibrary.Windows.Controls;
 using ControlLibrary.Windows.PreviewControl;
 using CyotekControls;

@@ -9,7 +9,6 @@ using Core;
 using Core.SQUtils;
 using Core.SQUtils.PathValidator;
 using CoreUI;
-using CoreUI.Extensions;
 using ControlLibrary;
 using ControlLibrary.Sprite;
 using Cyotek.Windows.Forms;

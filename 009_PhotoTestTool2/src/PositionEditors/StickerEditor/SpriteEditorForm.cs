@@ -10,7 +10,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using CoreUI;
 using System.Linq;
-using CoreUI.Extensions;
 using PhotoTestTool2.Methods;
 using PhotoTestTool2.CustomUI.MenuDescriptor;
 using PhotoTestTool2.TemplateExport;
