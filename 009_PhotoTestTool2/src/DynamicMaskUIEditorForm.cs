@@ -214,7 +214,7 @@ public sealed partial class DynamicMaskUIEditorForm : FormWithValue, IFormWithVa
         if (item != null && item.IsSelected)
         {
             EnableCell(row.Cells[columnMaskParts.Index],
-                item.IsSelected && item.Info.FilterType == DynamicMaskKind.FaceParts);
+                item.IsSelected && item.Info.FilterType == DynamicMaskKind.faceSegments);
         }
     }
 
@@ -307,7 +307,7 @@ public sealed partial class DynamicMaskUIEditorForm : FormWithValue, IFormWithVa
 
     private bool FacePartsMenuAllowed(int rowIndex)
     {
-        return maskSources[rowIndex].IsSelected && maskSources[rowIndex].Info.FilterType == DynamicMaskKind.FaceParts;
+        return maskSources[rowIndex].IsSelected && maskSources[rowIndex].Info.FilterType == DynamicMaskKind.faceSegments;
     }
 
     private void dataGridView1_CellClick(object sender, DataGridViewCellEventArgs e)

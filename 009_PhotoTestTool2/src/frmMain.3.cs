@@ -239,7 +239,7 @@ namespace PhotoTestTool2
 			radioHorizontal.Tag = TemplateExport.TemplateOrientation.Horizontal;
 			radioVertical.Tag = TemplateExport.TemplateOrientation.Vertical;
 			radioSquare.Tag = TemplateExport.TemplateOrientation.Square;
-			radioStories.Tag = TemplateExport.TemplateOrientation.Stories;
+			radioStories.Tag = TemplateExport.TemplateOrientation.Strip;
 			radioUniversal.Tag = TemplateExport.TemplateOrientation.Universal;
 		}
 
@@ -259,7 +259,7 @@ namespace PhotoTestTool2
 			}
 			if (radioStories.Checked)
 			{
-				return TemplateExport.TemplateOrientation.Stories;
+				return TemplateExport.TemplateOrientation.Strip;
 			}
 			if (radioUniversal.Checked)
 			{

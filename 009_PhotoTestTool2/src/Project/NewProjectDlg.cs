@@ -96,7 +96,7 @@ public class NewProjectDlg : GATrackedForm
         options.Orientations = GetSelectedOrientations();
         // Separate documents only make sense for chosen orientations. With the universal
         // orientation this stays false even when the hidden check box is still checked.
-        options.MultipleNewDocuments = options.Orientations != TemplateOrientation.noorientation && multipleDocCheck.Checked;
+        options.MultipleNewDocuments = options.Orientations != TemplateOrientation.Universal && multipleDocCheck.Checked;
         options.ExistingDocuments.Clear();
         // Existing documents are collected only when the existing-document option is chosen.
         // Otherwise the list stays empty.
@@ -182,11 +182,11 @@ public class NewProjectDlg : GATrackedForm
 
         return selectedRadio switch
         {
-            _ when selectedRadio == faceRadio => ProjectType.face,
-            _ when selectedRadio == frameRadio => ProjectType.frame,
-            _ when selectedRadio == figureRadio => ProjectType.figure,
-            _ when selectedRadio == filterRadio => ProjectType.filter,
-            _ when selectedRadio == stickerRadio => ProjectType.sticker,
+            _ when selectedRadio == faceRadio => ProjectType.Face,
+            _ when selectedRadio == frameRadio => ProjectType.Frame,
+            _ when selectedRadio == figureRadio => ProjectType.Figure,
+            _ when selectedRadio == filterRadio => ProjectType.Filter,
+            _ when selectedRadio == stickerRadio => ProjectType.Sticker,
             _ => throw new Exception("Exception in getSelectedType")
         };
     }
@@ -199,17 +199,17 @@ public class NewProjectDlg : GATrackedForm
     {
         // The check boxes are ignored here even if still checked.
         if (unvRadio.Checked)
-            return TemplateOrientation.noorientation;
+            return TemplateOrientation.Universal;
 
-        TemplateOrientation result = TemplateOrientation.none;
+        TemplateOrientation result = TemplateOrientation.NONE;
         if (vrtCheck.Checked)
-            result |= TemplateOrientation.vertical;
+            result |= TemplateOrientation.Vertical;
         if (hrzCheck.Checked)
-            result |= TemplateOrientation.horizontal;
+            result |= TemplateOrientation.Horizontal;
         if (sqrCheck.Checked)
-            result |= TemplateOrientation.square;
+            result |= TemplateOrientation.Square;
         if (strCheck.Checked)
-            result |= TemplateOrientation.story;
+            result |= TemplateOrientation.Strip;
 
         return result;
     }

@@ -37,7 +37,7 @@ namespace PhotoTestTool2.Entities
         /// </summary>
         private static string GetMaskPartsString(DynamicMaskType maskType)
         {
-            if (maskType.MaskKind == DynamicMaskKind.FACE_SEGMENTS && maskType.MaskParts == 0)
+            if (maskType.MaskKind == DynamicMaskKind.faceSegments && maskType.MaskParts == 0)
                 throw new ArgumentException(nameof(maskType));
 
             if (maskType.MaskParts == 0)

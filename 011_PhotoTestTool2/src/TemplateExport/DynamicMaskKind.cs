@@ -12,6 +12,11 @@ public enum DynamicMaskKind
     refinedFacePoints,
     segmentCloses,
     segmentPolygon,
+    /// <summary>Kinds the program's mask editor offers besides the detectors: a mask placed by position, a sticker's, a local one, a photo's.</summary>
+    DynamicPosition,
+    Sticker,
+    Local,
+    Photo,
 }
 
 public static class DynamicMaskKindEnumerator

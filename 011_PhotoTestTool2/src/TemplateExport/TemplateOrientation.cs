@@ -10,8 +10,12 @@ public enum TemplateOrientation
     [Description("вертикальная")] Vertical = 1,
     [Description("горизонтальная")] Horizontal = 2,
     [Description("квадратная")] Square = 4,
-    [Description("сторис")] Stories = 8,
+    [Description("сторис")] Strip = 8,
     [Description("панорама")] Panorama = 16,
+    /// <summary>A template for every proportion: no orientation, unlike NONE, the empty set.</summary>
+    [Description("универсальная")] Universal = 32,
+    /// <summary>A photo shown whole, not cut to one orientation.</summary>
+    Split = 64,
 }
 
 public static class TemplateOrientationExtensions
@@ -20,12 +24,15 @@ public static class TemplateOrientationExtensions
     public static TemplateOrientation FromProportion(float proportion) => proportion switch
     {
         <= 0 => TemplateOrientation.NONE,
-        <= 0.6f => TemplateOrientation.Stories,
+        <= 0.6f => TemplateOrientation.Strip,
         < 0.9f => TemplateOrientation.Vertical,
         <= 1.12f => TemplateOrientation.Square,
         <= 2f => TemplateOrientation.Horizontal,
         _ => TemplateOrientation.Panorama,
     };
+
+    /// <summary>The orientation's part of output names, e.g. "vertical".</summary>
+    public static string GetSuffix(this TemplateOrientation orientation) => orientation.ToString().ToLowerInvariant();
 
     /// <summary>A layer of proportion 0 belongs to every orientation.</summary>
     public static bool OrientationMatch(this TemplateOrientation orientation, float proportion) =>

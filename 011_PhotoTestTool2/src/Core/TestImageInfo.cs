@@ -1,0 +1,5 @@
+namespace PhotoTestTool2.Core;
+
+public class TestImageInfo
+{
+}

@@ -1,0 +1,5 @@
+namespace PhotoTestTool2.CustomUI.CollectionEditor;
+
+public interface IItemDescriptor<T>
+{
+}

@@ -1,0 +1,6 @@
+namespace PhotoTestTool2.CustomUI;
+
+public interface IItemsProvider<T>
+{
+    IEnumerable<T> GetItems();
+}

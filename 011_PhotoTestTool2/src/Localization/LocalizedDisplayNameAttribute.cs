@@ -1,0 +1,5 @@
+namespace PhotoTestTool2.Localization;
+
+public class LocalizedDisplayNameAttribute : System.ComponentModel.DisplayNameAttribute
+{
+}

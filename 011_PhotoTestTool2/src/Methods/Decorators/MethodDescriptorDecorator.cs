@@ -1,0 +1,5 @@
+namespace PhotoTestTool2.Methods.Decorators;
+
+public abstract class MethodDescriptorDecorator
+{
+}

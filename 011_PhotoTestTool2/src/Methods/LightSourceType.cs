@@ -1,0 +1,5 @@
+namespace PhotoTestTool2.Methods;
+
+public enum LightSourceType
+{
+}

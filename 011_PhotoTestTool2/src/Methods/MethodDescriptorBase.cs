@@ -1,0 +1,5 @@
+namespace PhotoTestTool2.Methods;
+
+public abstract class MethodDescriptorBase
+{
+}

@@ -1,0 +1,5 @@
+namespace PhotoTestTool2.TemplateExport;
+
+public class DynamicMaskInfo
+{
+}

@@ -1,0 +1,7 @@
+namespace PhotoTestTool2.TemplateExport;
+
+/// <summary>A graphic layer: an image of the template drawn as it is.</summary>
+public class TemplateLayerInfo : TemplateLayerInfoBase
+{
+    public override TemplateLayerType LayerType => TemplateLayerType.GraphicLayer;
+}

@@ -1,0 +1,10 @@
+namespace PhotoTestTool2.TemplateExport;
+
+public enum TemplateLayerType
+{
+    GraphicLayer,
+    UserImageLayer,
+    SpriteLayer,
+    ImageLayer,
+    FaceWarpMeshLayer,
+}

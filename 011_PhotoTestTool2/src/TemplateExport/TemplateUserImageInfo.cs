@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+using PhotoTestTool2.Methods;
+
+namespace PhotoTestTool2.TemplateExport;
+
+/// <summary>A layer the test photo ImageIndex is inserted into, with the filter methods applied to it.</summary>
+public class TemplateUserImageInfo : TemplateLayerInfoBase
+{
+    public override TemplateLayerType LayerType => TemplateLayerType.UserImageLayer;
+
+    [XmlAttribute("image_index")] public short ImageIndex { get; set; }
+
+    [XmlIgnore] public List<SQMethodBase> MethodsList { get; set; } = [];
+}
