@@ -9,13 +9,16 @@ public class TemplateOrientationInfo
 
     [XmlAttribute("orientation")] public TemplateOrientation Orientation { get; set; }
 
+    [XmlIgnore] public List<TemplateLayerInfoBase> Layers => layers;
+
+    /// <summary>An array, so that XmlSerializer sets it whole and the layers get their parent.</summary>
     [XmlElement("LAYER")]
-    public List<TemplateLayerInfoBase> Layers
+    public TemplateLayerInfoBase[] LayersXml
     {
-        get => layers;
+        get => layers.ToArray();
         set
         {
-            layers = value;
+            layers = [.. value];
             layers.ForEach(x => x.Parent = this);
         }
     }

@@ -1,0 +1,55 @@
+using PhotoTestTool2.Project;
+using PhotoTestTool2.Project.Xml;
+using PhotoTestTool2.TemplateExport;
+
+namespace PhotoTestTool2.Core.Tests;
+
+public class Ptt2ProjectTests
+{
+    [Fact]
+    public void SavedProjectOpensBackWithItsTemplate()
+    {
+        var orientation = new TemplateOrientationInfo { Orientation = TemplateOrientation.Vertical };
+        orientation.AddLayer(new TemplateLayerInfo { Name = "фон", LayerPngPath = "bg.png", LayerPersistentId = 7 });
+        orientation.AddLayer(new TemplateUserImageInfo { Name = "Лицо", LayerPngPath = "face.png", ImageIndex = 1 });
+        var frame = new TemplateFrameInfo();
+        frame.orientations[TemplateOrientation.Vertical] = orientation;
+        var project = new Ptt2Project
+        {
+            Type = ProjectType.Face,
+            Documents = { new Document { Type = Document.TYPE.VERTICAL, Path = "v.psd" } },
+            Template = new TemplateInfo { Documents = { [TemplateOrientation.Vertical] = "v.psd" }, Frames = { frame } },
+        };
+        project.Subsizes.Enabled = true;
+        project.Subsizes.Add(512);
+        Assert.True(project.IsTemporary);
+
+        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Ptt2Project.FileExtension);
+        try
+        {
+            project.Save(path);
+            var opened = Ptt2Project.Load(path);
+
+            Assert.Equal(path, opened.FilePath);
+            Assert.False(opened.IsTemporary);
+            Assert.Equal(ProjectType.Face, opened.Type);
+            Assert.Equal("v.psd", Assert.Single(opened.Documents).Path);
+            Assert.True(opened.Subsizes.Enabled);
+            Assert.Equal([512], opened.Subsizes);
+            var template = opened.Template;
+            Assert.True(template.HasOrientation(TemplateOrientation.Vertical));
+            Assert.Equal(2, template.PhotoIndicesCount());
+            var layers = template.GetLayers(0, TemplateOrientation.Vertical);
+            Assert.Equal(["фон", "Лицо"], layers.Select(x => x.Name));
+            Assert.Equal(7ul, layers[0].LayerPersistentId);
+            Assert.Null(layers[1].LayerPersistentId);
+            var userImage = Assert.IsType<TemplateUserImageInfo>(layers[1]);
+            Assert.Equal(1, userImage.ImageIndex);
+            Assert.Equal(TemplateOrientation.Vertical, userImage.Orientation);
+        }
+        finally
+        {
+            File.Delete(path);
+        }
+    }
+}
