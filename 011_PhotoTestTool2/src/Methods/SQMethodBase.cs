@@ -1,4 +1,6 @@
 using System.Globalization;
+using System.Xml.Serialization;
+using PhotoTestTool2.TemplateExport;
 
 namespace PhotoTestTool2.Methods;
 
@@ -6,6 +8,14 @@ namespace PhotoTestTool2.Methods;
 public abstract class SQMethodBase
 {
     public abstract string Name { get; }
+
+    public virtual string FriendlyName => Name;
+
+    /// <summary>A disabled method stays in the layer's list but is not applied.</summary>
+    public bool Enabled { get; set; } = true;
+
+    /// <summary>The user image layer the method belongs to.</summary>
+    [XmlIgnore] public TemplateUserImageInfo UserImage { get; set; }
 
     protected abstract IEnumerable<(string Key, object Value)> GetParams();
 
