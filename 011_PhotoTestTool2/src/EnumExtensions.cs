@@ -11,4 +11,13 @@ public static class EnumExtensions
         return field?.GetCustomAttributes(typeof(DescriptionAttribute), false)
             .Cast<DescriptionAttribute>().FirstOrDefault()?.Description ?? value.ToString();
     }
+
+    /// <summary>The value whose friendly name is <paramref name="name"/>.</summary>
+    public static T GetValueByFriendlyName<T>(this string name) where T : struct, Enum =>
+        Enum.GetValues(typeof(T)).Cast<T>().First(x => x.GetFriendlyName() == name);
+
+    public static IEnumerable<T> EnumerableFromItem<T>(this T item)
+    {
+        yield return item;
+    }
 }

@@ -1,5 +1,16 @@
+using System.Drawing;
+using PhotoTestTool2.TemplateExport;
+
 namespace PhotoTestTool2.Methods;
 
+/// <summary>The light artist's scene: its lights, the ambient light and the reflection and landscape images.</summary>
 public class LightArtistData
 {
+    public List<LightSource> LightSources { get; } = [];
+    public int AmbientIntensity { get; set; }
+    public Color AmbientColor { get; set; }
+    public int ReflectDiffuseToMirrorRatio { get; set; }
+    public int Landscape { get; set; }
+    public TemplateImageLayerInfo ReflectBitmapInfo { get; set; }
+    public TemplateImageLayerInfo LandscapeBitmapInfo { get; set; }
 }

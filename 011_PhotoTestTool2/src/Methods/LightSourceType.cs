@@ -2,4 +2,7 @@ namespace PhotoTestTool2.Methods;
 
 public enum LightSourceType
 {
+    Omni,
+    Parallel,
+    Spot,
 }

@@ -1,5 +1,7 @@
 namespace PhotoTestTool2.TemplateExport;
 
-public class DynamicMaskApplyInfo
+/// <summary>A dynamic mask applied to a layer, optionally in place of the layer's own Photoshop mask.</summary>
+public class DynamicMaskApplyInfo : DynamicMaskGeometry
 {
+    public bool IgnorePSDMask { get; set; }
 }

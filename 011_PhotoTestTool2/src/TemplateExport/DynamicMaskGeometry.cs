@@ -1,5 +1,7 @@
 namespace PhotoTestTool2.TemplateExport;
 
-public class DynamicMaskGeometry
+/// <summary>What a layer takes from detection masks: the mask sources, combined in order.</summary>
+public abstract class DynamicMaskGeometry
 {
+    public List<DynamicMaskInfo> Masks { get; set; } = [];
 }

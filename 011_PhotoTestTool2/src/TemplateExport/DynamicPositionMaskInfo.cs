@@ -1,5 +1,7 @@
 namespace PhotoTestTool2.TemplateExport;
 
-public class DynamicPositionMaskInfo
+/// <summary>A layer placed by where the masks are.</summary>
+public class DynamicPositionMaskInfo : DynamicMaskGeometry
 {
+    public DynamicPositionType PositionType { get; set; }
 }

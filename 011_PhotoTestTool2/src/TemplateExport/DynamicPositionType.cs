@@ -1,0 +1,6 @@
+namespace PhotoTestTool2.TemplateExport;
+
+public enum DynamicPositionType
+{
+    Nothing,
+}
