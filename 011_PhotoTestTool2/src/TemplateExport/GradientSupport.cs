@@ -1,0 +1,8 @@
+namespace PhotoTestTool2.TemplateExport;
+
+public enum GradientSupport
+{
+    Unsupported,
+    Partial,
+    Full,
+}
