@@ -97,4 +97,69 @@ public sealed class Settings : ApplicationSettingsBase
         get => (bool)this[nameof(DoNotShowGreetingsForm)];
         set => this[nameof(DoNotShowGreetingsForm)] = value;
     }
+
+    [UserScopedSetting, DefaultSettingValue("True")]
+    public bool ZoomOptimizationEnabled
+    {
+        get => (bool)this[nameof(ZoomOptimizationEnabled)];
+        set => this[nameof(ZoomOptimizationEnabled)] = value;
+    }
+
+    [UserScopedSetting, DefaultSettingValue("False")]
+    public bool JsxHostProgressIndicator
+    {
+        get => (bool)this[nameof(JsxHostProgressIndicator)];
+        set => this[nameof(JsxHostProgressIndicator)] = value;
+    }
+
+    /// <summary>Folder of the favourite test photos; empty: the program's own test photos.</summary>
+    [UserScopedSetting, DefaultSettingValue("")]
+    public string FavoritesPath
+    {
+        get => (string)this[nameof(FavoritesPath)];
+        set => this[nameof(FavoritesPath)] = value;
+    }
+
+    /// <summary>Local renders are limited to MaxWorkers instead of the processor count.</summary>
+    [UserScopedSetting, DefaultSettingValue("False")]
+    public bool ManualWorkersLimit
+    {
+        get => (bool)this[nameof(ManualWorkersLimit)];
+        set => this[nameof(ManualWorkersLimit)] = value;
+    }
+
+    [UserScopedSetting, DefaultSettingValue("4")]
+    public int MaxWorkers
+    {
+        get => (int)this[nameof(MaxWorkers)];
+        set => this[nameof(MaxWorkers)] = value;
+    }
+
+    [UserScopedSetting, DefaultSettingValue("120000")]
+    public int TemplateUploadTimeoutMs
+    {
+        get => (int)this[nameof(TemplateUploadTimeoutMs)];
+        set => this[nameof(TemplateUploadTimeoutMs)] = value;
+    }
+
+    [UserScopedSetting, DefaultSettingValue("60000")]
+    public int TestPhotoUploadTimeoutMs
+    {
+        get => (int)this[nameof(TestPhotoUploadTimeoutMs)];
+        set => this[nameof(TestPhotoUploadTimeoutMs)] = value;
+    }
+
+    [UserScopedSetting, DefaultSettingValue("300000")]
+    public int ProcessingTimeoutMs
+    {
+        get => (int)this[nameof(ProcessingTimeoutMs)];
+        set => this[nameof(ProcessingTimeoutMs)] = value;
+    }
+
+    [UserScopedSetting, DefaultSettingValue("False")]
+    public bool DoNotShowDetectionEditorWarning
+    {
+        get => (bool)this[nameof(DoNotShowDetectionEditorWarning)];
+        set => this[nameof(DoNotShowDetectionEditorWarning)] = value;
+    }
 }
