@@ -1,7 +1,8 @@
 namespace SystemDialogs.Tests;
 
 /// <summary>
-/// Runs a test body on its own STA thread, and acts on the first modal form that opens while it runs.
+/// Runs a test body on its own STA thread, and acts on the modal form that is open while it runs, once the form
+/// has stood for a tick (a loaded machine may still be filling it) and again on each later tick while it stays.
 /// </summary>
 internal static class Ui
 {
@@ -11,15 +12,16 @@ internal static class Ui
         Exception? error = null;
         var thread = new Thread(() =>
         {
-            using var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            using var timer = new System.Windows.Forms.Timer { Interval = 500 };
+            Form? seen = null;
             timer.Tick += (_, _) =>
             {
                 Form? dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (dialog != null)
+                if (dialog != null && dialog == seen)
                 {
-                    timer.Stop();
                     onDialog(dialog);
                 }
+                seen = dialog;
             };
             timer.Start();
             try { result = body(); }
