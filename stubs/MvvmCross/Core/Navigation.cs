@@ -1,7 +1,18 @@
-// Stand-in for MvvmCross.Navigation: the navigation service loads a view model, plays the part of its
-// view (created, appearing, appeared; disappearing, disappeared, destroyed on Close) and awaits its
-// Initialize. No views are shown.
+// Stand-in for MvvmCross.Navigation: the navigation service loads a view model, has the registered view
+// presenter show and close its view, or with no presenter plays the part of its view itself (created,
+// appearing, appeared; disappearing, disappeared, destroyed on Close), and awaits its Initialize.
+using MvvmCross.Presenters;
 using MvvmCross.ViewModels;
+
+namespace MvvmCross.Presenters
+{
+    /// <summary>Shows the view of a view-model request and closes the view of a view model.</summary>
+    public interface IMvxViewPresenter
+    {
+        Task<bool> Show(MvxViewModelRequest request);
+        Task<bool> Close(IMvxViewModel viewModel);
+    }
+}
 
 namespace MvvmCross.Navigation
 {
@@ -13,7 +24,7 @@ namespace MvvmCross.Navigation
         Task<bool> Close(IMvxViewModel viewModel);
     }
 
-    public class MvxNavigationService(IMvxViewModelLoader viewModelLoader) : IMvxNavigationService
+    public class MvxNavigationService(IMvxViewModelLoader viewModelLoader, IMvxViewPresenter? viewPresenter = null) : IMvxNavigationService
     {
         private readonly List<IMvxViewModel> open = new();
 
@@ -30,9 +41,14 @@ namespace MvvmCross.Navigation
         {
             lock (open)
                 open.Add(viewModel);
-            viewModel.ViewCreated();
-            viewModel.ViewAppearing();
-            viewModel.ViewAppeared();
+            if (viewPresenter != null)
+                await viewPresenter.Show(new MvxViewModelInstanceRequest(viewModel));
+            else
+            {
+                viewModel.ViewCreated();
+                viewModel.ViewAppearing();
+                viewModel.ViewAppeared();
+            }
             await viewModel.InitializeTask.Task;
             return true;
         }
@@ -45,6 +61,8 @@ namespace MvvmCross.Navigation
                 if (!open.Remove(viewModel))
                     return Task.FromResult(false);
             }
+            if (viewPresenter != null)
+                return viewPresenter.Close(viewModel);
             viewModel.ViewDisappearing();
             viewModel.ViewDisappeared();
             viewModel.ViewDestroy(true);

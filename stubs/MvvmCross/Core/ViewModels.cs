@@ -129,9 +129,10 @@ namespace MvvmCross.ViewModels
         }
     }
 
-    /// <summary>The application class a setup is made for.</summary>
+    /// <summary>The application class a setup is made for; the setup calls Initialize once the IoC is ready.</summary>
     public interface IMvxApplication
     {
+        void Initialize();
     }
 
     public interface IMvxAppStart

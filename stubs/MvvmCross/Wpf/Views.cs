@@ -1,6 +1,7 @@
 // Stand-in for MvvmCross's WPF views (MvvmCross.Platforms.Wpf.Views): view interfaces, MvxWindow, the
 // views container that makes the view for a view-model request, and the WPF MvxApplication.
 using System.Windows;
+using MvvmCross.Platforms.Wpf.Core;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
@@ -20,9 +21,33 @@ namespace MvvmCross.Platforms.Wpf.Views
         string Identifier { get; set; }
     }
 
+    /// <summary>
+    /// A window with a view model: the main window starts the application once initialized; loading
+    /// and closing the window run the view model's appearing and disappearing calls.
+    /// </summary>
     public class MvxWindow : Window, IMvxWindow
     {
         private IMvxViewModel viewModel;
+
+        public MvxWindow()
+        {
+            Initialized += (_, _) =>
+            {
+                if (this == Application.Current.MainWindow)
+                    (Application.Current as MvxApplication)?.ApplicationInitialized();
+            };
+            Loaded += (_, _) =>
+            {
+                ViewModel?.ViewAppearing();
+                ViewModel?.ViewAppeared();
+            };
+            Closed += (_, _) =>
+            {
+                ViewModel?.ViewDisappearing();
+                ViewModel?.ViewDisappeared();
+                ViewModel?.ViewDestroy();
+            };
+        }
 
         public IMvxViewModel ViewModel
         {
@@ -71,12 +96,26 @@ namespace MvvmCross.Platforms.Wpf.Views
         }
     }
 
-    /// <summary>The WPF application of an MvvmCross program.</summary>
+    /// <summary>The WPF application of an MvvmCross program: RegisterSetup names the setup type.</summary>
     public abstract class MvxApplication : Application
     {
-        /// <summary>Called by the main window once it is initialized; the suite's windows only signal it.</summary>
-        public virtual void ApplicationInitialized()
+        private Func<MvxWpfSetup>? createSetup;
+
+        protected MvxApplication() => RegisterSetup();
+
+        protected virtual void RegisterSetup()
         {
+        }
+
+        public void RegisterSetupType<TSetup>() where TSetup : MvxWpfSetup, new() => createSetup = () => new TSetup();
+
+        /// <summary>Called by the main window once it is initialized: runs the setup for it, then the app start.</summary>
+        public virtual async void ApplicationInitialized()
+        {
+            if (MainWindow == null || createSetup == null)
+                return;
+            createSetup().Initialize(Dispatcher, MainWindow);
+            await Mvx.IoCProvider!.Resolve<IMvxAppStart>().StartAsync();
         }
     }
 }
