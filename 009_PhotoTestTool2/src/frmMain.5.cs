@@ -12,7 +12,6 @@ using PhotoTestTool2.GoogleAnalytics;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.TemplateExport.DataSavers;
 using PhotoTestTool2.UpdateChecker;
-using PsAppStore;
 using PhotoTestTool2.Core;
 using PhotoTestTool2.Core.TestTool;
 using PhotoTestTool2.Core.Update;

@@ -38,3 +38,46 @@ void *WindowFromPoint(POINT point)
     (void)point;
     return NULL;
 }
+
+/* SendMessageW: the wide-character entry point that the CsWin32 declarations (009's Windows/Win32) name;
+ * it behaves as SendMessage above (GradientMapComboBox's CB_GETTOPINDEX query gets 0, the first item). */
+intptr_t SendMessageW(void *hwnd, uint32_t msg, intptr_t wparam, intptr_t lparam)
+{
+    return SendMessage(hwnd, msg, wparam, lparam);
+}
+
+/* GetComboBoxInfo: Mono's combo boxes have no native list window, so the caller's COMBOBOXINFO is left
+ * as it was filled (hwndList stays NULL, which GradientMapComboBox takes as "no list shown") and the call
+ * reports failure. */
+int32_t GetComboBoxInfo(void *hwnd, void *info)
+{
+    (void)hwnd; (void)info;
+    return 0;
+}
+
+/* FlashWindowEx: there is no taskbar to flash here; it returns the window's earlier state, not active (0). */
+int32_t FlashWindowEx(const void *info)
+{
+    (void)info;
+    return 0;
+}
+
+/* IsIconic, ShowWindow, SetForegroundWindow: the stand-in knows no native windows of other programs, so
+ * none is minimized (0), ShowWindow finds it was not visible (0) and bringing it forward is refused (0). */
+int32_t IsIconic(void *hwnd)
+{
+    (void)hwnd;
+    return 0;
+}
+
+int32_t ShowWindow(void *hwnd, int32_t cmd)
+{
+    (void)hwnd; (void)cmd;
+    return 0;
+}
+
+int32_t SetForegroundWindow(void *hwnd)
+{
+    (void)hwnd;
+    return 0;
+}

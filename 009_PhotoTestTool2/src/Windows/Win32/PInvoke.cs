@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.Versioning;
 using Windows.Win32.Foundation;
 using Windows.Win32.UI.Controls;
+using Windows.Win32.UI.WindowsAndMessaging;
 
 namespace Windows.Win32;
 
@@ -39,4 +40,33 @@ internal static class PInvoke
             return GetComboBoxInfo(hwndCombo, pcbiLocal);
         }
     }
+
+    [DefaultDllImportSearchPaths(DllImportSearchPath.System32)]
+    [DllImport("USER32.dll", EntryPoint = "FlashWindowEx", ExactSpelling = true)]
+    [SupportedOSPlatform("windows5.0")]
+    internal static unsafe extern BOOL FlashWindowEx(FLASHWINFO* pfwi);
+
+    [SupportedOSPlatform("windows5.0")]
+    internal static unsafe BOOL FlashWindowEx(in FLASHWINFO pfwi)
+    {
+        fixed (FLASHWINFO* pfwiLocal = &pfwi)
+        {
+            return FlashWindowEx(pfwiLocal);
+        }
+    }
+
+    [DefaultDllImportSearchPaths(DllImportSearchPath.System32)]
+    [DllImport("USER32.dll", EntryPoint = "IsIconic", ExactSpelling = true)]
+    [SupportedOSPlatform("windows5.0")]
+    internal static extern BOOL IsIconic(HWND hWnd);
+
+    [DefaultDllImportSearchPaths(DllImportSearchPath.System32)]
+    [DllImport("USER32.dll", EntryPoint = "ShowWindow", ExactSpelling = true)]
+    [SupportedOSPlatform("windows5.0")]
+    internal static extern BOOL ShowWindow(HWND hWnd, SHOW_WINDOW_CMD nCmdShow);
+
+    [DefaultDllImportSearchPaths(DllImportSearchPath.System32)]
+    [DllImport("USER32.dll", EntryPoint = "SetForegroundWindow", ExactSpelling = true)]
+    [SupportedOSPlatform("windows5.0")]
+    internal static extern BOOL SetForegroundWindow(HWND hWnd);
 }

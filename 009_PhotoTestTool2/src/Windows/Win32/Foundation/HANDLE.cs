@@ -16,7 +16,7 @@ internal readonly unsafe struct HANDLE : IEquatable<HANDLE>
     }
 
     internal HANDLE(nint value)
-        : this(value.ToPointer())
+        : this((void*)value)
     {
     }
 
@@ -40,9 +40,9 @@ internal readonly unsafe struct HANDLE : IEquatable<HANDLE>
 
     public override string ToString() => $"0x{(nuint)Value:x}";
 
-    public static implicit operator nint(HANDLE value) => new(value.Value);
+    public static implicit operator nint(HANDLE value) => (nint)value.Value;
 
-    public static explicit operator HANDLE(nint value) => new(value.ToPointer());
+    public static explicit operator HANDLE(nint value) => new((void*)value);
 
-    public static explicit operator HANDLE(nuint value) => new(value.ToPointer());
+    public static explicit operator HANDLE(nuint value) => new((void*)value);
 }

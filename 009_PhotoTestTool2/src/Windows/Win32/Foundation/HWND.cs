@@ -16,7 +16,7 @@ internal readonly unsafe struct HWND : IEquatable<HWND>
     }
 
     internal HWND(nint value)
-        : this(value.ToPointer())
+        : this((void*)value)
     {
     }
 
@@ -40,11 +40,11 @@ internal readonly unsafe struct HWND : IEquatable<HWND>
 
     public override string ToString() => $"0x{(nuint)Value:x}";
 
-    public static implicit operator nint(HWND value) => new(value.Value);
+    public static implicit operator nint(HWND value) => (nint)value.Value;
 
-    public static explicit operator HWND(nint value) => new(value.ToPointer());
+    public static explicit operator HWND(nint value) => new((void*)value);
 
-    public static explicit operator HWND(nuint value) => new(value.ToPointer());
+    public static explicit operator HWND(nuint value) => new((void*)value);
 
     public static implicit operator HANDLE(HWND value) => new(value.Value);
 }
