@@ -1,0 +1,8 @@
+namespace PhotoTestTool2.Methods;
+
+public enum LightSourceType
+{
+    Omni,
+    Parallel,
+    Spot,
+}
