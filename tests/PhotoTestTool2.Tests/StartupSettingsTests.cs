@@ -51,6 +51,15 @@ public class StartupSettingsTests
         Assert.False(Enum.IsDefined(typeof(UILanguage), unset));
     }
 
+    [Theory]
+    [InlineData("/opt/PhotoTestTool2", true)]
+    [InlineData("/opt/Фото/PhotoTestTool2", false)]
+    [InlineData("PhotoTestTool2", false)]
+    public void InstallPath_IsValidOnlyWhenRootedAndPlain(string path, bool valid)
+    {
+        Assert.Equal(valid, SharedInstallPathValidation.SharedPathLogic.InstallPathValid(path));
+    }
+
     [Fact]
     public void Telemetry_StartsOnThisPlatform_AndFailingToSendStopsNothing()
     {
