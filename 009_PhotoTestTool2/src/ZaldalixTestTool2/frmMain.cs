@@ -1,11 +1,11 @@
 using CoreUI.GoogleAnalytics;
-using ZaldalixTestTool2.CustomUI;
-using ZaldalixTestTool2.CustomUI.PreviewControl;
-using ZaldalixTestTool2.TemplateExport;
-using ZaldalixTestTool2.UpdateChecker;
+using PhotoTestTool2.CustomUI;
+using PhotoTestTool2.CustomUI.PreviewControl;
+using PhotoTestTool2.TemplateExport;
+using PhotoTestTool2.UpdateChecker;
 using SystemDialogs;
 
-namespace ZaldalixTestTool2
+namespace PhotoTestTool2
 {
     public sealed partial class frmMain : GATrackedForm, IParentWindowProviderWinForms, IErrorCollector, IUserInteractionProvider, IMessageBoxProvider, IFileSelectionService, IShowInExplorer, IUpdaterUiProvider, IImageProvider, IItemsProvider<TemplateImageLayerInfo>,IItemsProviderEx<GradientMap>
     {
@@ -38,7 +38,7 @@ namespace ZaldalixTestTool2
             radioShowResult = new System.Windows.Forms.RadioButton();
             lblSplitter3 = new System.Windows.Forms.Label();
             radioShowSource = new System.Windows.Forms.RadioButton();
-            pictureResult = new ZaldalixTestTool2.CustomUI.PictureResultPlot();
+            pictureResult = new PhotoTestTool2.CustomUI.PictureResultPlot();
             videoResult = new ControlLibrary.VideoResultPlot();
             panelZoom = new System.Windows.Forms.Panel();
             tableZoom = new System.Windows.Forms.TableLayoutPanel();
@@ -46,12 +46,12 @@ namespace ZaldalixTestTool2
             zoomModesControl1 = new ControlLibrary.ZoomModesControl.ZoomModesControl();
             tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             panelAddRemoveTestPhotos = new System.Windows.Forms.Panel();
-            btnAddTestZaldalix = new System.Windows.Forms.Button();
-            btnRemoveTestZaldalix = new System.Windows.Forms.Button();
+            btnAddTestPhoto = new System.Windows.Forms.Button();
+            btnRemoveTestPhoto = new System.Windows.Forms.Button();
             panel1 = new System.Windows.Forms.Panel();
-            toolStrip1 = new ZaldalixTestTool2.CustomUI.ToolStripEx();
+            toolStrip1 = new PhotoTestTool2.CustomUI.ToolStripEx();
             filterToolStripButton = new System.Windows.Forms.ToolStripDropDownButton();
-            filterPanel = new ZaldalixTestTool2.CustomUI.ToolStripFilters();
+            filterPanel = new PhotoTestTool2.CustomUI.ToolStripFilters();
             checkBoxFilterTestPhotos = new System.Windows.Forms.CheckBox();
             lstTestPhotos = new CustomListView();
             contextMenuTestPhotos = new System.Windows.Forms.ContextMenuStrip(components);
@@ -605,8 +605,8 @@ namespace ZaldalixTestTool2
             // panelAddRemoveTestPhotos
             // 
             panelAddRemoveTestPhotos.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            panelAddRemoveTestPhotos.Controls.Add(btnAddTestZaldalix);
-            panelAddRemoveTestPhotos.Controls.Add(btnRemoveTestZaldalix);
+            panelAddRemoveTestPhotos.Controls.Add(btnAddTestPhoto);
+            panelAddRemoveTestPhotos.Controls.Add(btnRemoveTestPhoto);
             panelAddRemoveTestPhotos.Location = new System.Drawing.Point(242, 8);
             panelAddRemoveTestPhotos.Margin = new System.Windows.Forms.Padding(4, 0, 0, 0);
             panelAddRemoveTestPhotos.MinimumSize = new System.Drawing.Size(182, 27);
@@ -614,32 +614,32 @@ namespace ZaldalixTestTool2
             panelAddRemoveTestPhotos.Size = new System.Drawing.Size(190, 27);
             panelAddRemoveTestPhotos.TabIndex = 3;
             // 
-            // btnAddTestZaldalix
+            // btnAddTestPhoto
             // 
-            btnAddTestZaldalix.Dock = System.Windows.Forms.DockStyle.Right;
-            btnAddTestZaldalix.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            btnAddTestZaldalix.Location = new System.Drawing.Point(14, 0);
-            btnAddTestZaldalix.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            btnAddTestZaldalix.Name = "btnAddTestZaldalix";
-            btnAddTestZaldalix.Size = new System.Drawing.Size(88, 27);
-            btnAddTestZaldalix.TabIndex = 1;
-            btnAddTestZaldalix.Text = "Добавить";
-            btnAddTestZaldalix.UseVisualStyleBackColor = true;
-            btnAddTestZaldalix.Click += btnAddTestZaldalix_Click;
+            btnAddTestPhoto.Dock = System.Windows.Forms.DockStyle.Right;
+            btnAddTestPhoto.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            btnAddTestPhoto.Location = new System.Drawing.Point(14, 0);
+            btnAddTestPhoto.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            btnAddTestPhoto.Name = "btnAddTestPhoto";
+            btnAddTestPhoto.Size = new System.Drawing.Size(88, 27);
+            btnAddTestPhoto.TabIndex = 1;
+            btnAddTestPhoto.Text = "Добавить";
+            btnAddTestPhoto.UseVisualStyleBackColor = true;
+            btnAddTestPhoto.Click += btnAddTestPhoto_Click;
             // 
-            // btnRemoveTestZaldalix
+            // btnRemoveTestPhoto
             // 
-            btnRemoveTestZaldalix.Dock = System.Windows.Forms.DockStyle.Right;
-            btnRemoveTestZaldalix.Enabled = false;
-            btnRemoveTestZaldalix.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            btnRemoveTestZaldalix.Location = new System.Drawing.Point(102, 0);
-            btnRemoveTestZaldalix.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            btnRemoveTestZaldalix.Name = "btnRemoveTestZaldalix";
-            btnRemoveTestZaldalix.Size = new System.Drawing.Size(88, 27);
-            btnRemoveTestZaldalix.TabIndex = 0;
-            btnRemoveTestZaldalix.Text = "Удалить";
-            btnRemoveTestZaldalix.UseVisualStyleBackColor = true;
-            btnRemoveTestZaldalix.Click += btnRmTestZaldalix_Click;
+            btnRemoveTestPhoto.Dock = System.Windows.Forms.DockStyle.Right;
+            btnRemoveTestPhoto.Enabled = false;
+            btnRemoveTestPhoto.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            btnRemoveTestPhoto.Location = new System.Drawing.Point(102, 0);
+            btnRemoveTestPhoto.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            btnRemoveTestPhoto.Name = "btnRemoveTestPhoto";
+            btnRemoveTestPhoto.Size = new System.Drawing.Size(88, 27);
+            btnRemoveTestPhoto.TabIndex = 0;
+            btnRemoveTestPhoto.Text = "Удалить";
+            btnRemoveTestPhoto.UseVisualStyleBackColor = true;
+            btnRemoveTestPhoto.Click += btnRmTestPhoto_Click;
             // 
             // panel1
             // 
@@ -1619,7 +1619,7 @@ namespace ZaldalixTestTool2
             Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
             Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
             Name = "frmMain";
-            Text = "Конструктор шаблонов Zaldalix";
+            Text = "Конструктор шаблонов PhotoTestTool2";
             Load += frmMain_Load;
             DragDrop += frmMain_DragDrop;
             DragEnter += frmMain_DragEnter;
