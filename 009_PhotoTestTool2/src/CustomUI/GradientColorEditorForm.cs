@@ -157,7 +157,7 @@ public class GradientColorEditorForm
             case PreviewState.Generating:
                 converted.SetPreviewGenerating();
                 break;
-            case PreviewState.Success:
+            case PreviewState.Available:
                 // Success needs an image, so it must go through the overload taking a preview
                 // path.
                 throw new ArgumentOutOfRangeException(nameof(state), state, @"Use another overload (with path) to set success state");

@@ -9,7 +9,7 @@ using Windows.Win32.Foundation;
 using Windows.Win32.UI.Controls;
 using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport;
-using static PhotoTestTool2.CustomUI.GradientColorEditorHelper;
+using PhotoTestTool2.CustomUI.GradientColorEditorHelper;
 
 namespace PhotoTestTool2.CustomUI
 {

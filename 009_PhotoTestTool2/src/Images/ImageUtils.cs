@@ -24,7 +24,7 @@ namespace PhotoTestTool2.Images
         /// <summary>
         /// Performs Image.FromFile with lockess memory stream, so the file release can be released.
         /// </summary>
-        public static Image LocklessLoadImage(string path)
+        public static Image LocklessLoadImage(this string path)
         {
             return ImageFromBytes(File.ReadAllBytes(path));
         }

@@ -21,14 +21,5 @@ namespace PhotoTestTool2.Methods
 			// since Create receives the starting value but never returns the changed one to it.
 			get;
 		}
-
-		/// <summary>
-		/// Creates an instance of <typeparamref name="TForm"/> based on an existing value.
-		/// </summary>
-		/// <param name="value">The object to initially create the instance of <typeparamref name="TForm"/> from.</param>
-		/// <param name="context">An object that provides additional information about the current object.</param>
-		/// <param name="provider">A <see cref="IServiceProvider"/> through which <typeparamref name="TForm"/> may query additional information or retrieve services.</param>
-		/// <returns>An instance of <typeparamref name="TForm"/> created from <paramref name="value"/>.</returns>
-		static abstract TForm Create(object value, ITypeDescriptorContext? context, IServiceProvider? provider);
 	}
 }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Globalization;
 
 namespace PhotoTestTool2.Methods;
 
@@ -10,7 +11,7 @@ public class SQMethodGradientMap : SQMethodBase
     public List<ColorPoint> ColorPoints { get; set; } = [];
 
     protected override IEnumerable<(string, object)> GetParams() =>
-        [("colors", string.Join(",", ColorPoints.Select(p => $"(#{p.Color.R:X2}{p.Color.G:X2}{p.Color.B:X2},{p.Location})")))];
+        [("colors", string.Join(",", ColorPoints.Select(p => $"(#{p.Color.R:X2}{p.Color.G:X2}{p.Color.B:X2},{p.Location.ToString(CultureInfo.InvariantCulture)})")))];
 
-    public record ColorPoint(Color Color, int Location);
+    public record ColorPoint(Color Color, float Location);
 }

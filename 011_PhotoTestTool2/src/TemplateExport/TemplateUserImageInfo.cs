@@ -8,7 +8,7 @@ public class TemplateUserImageInfo : TemplateLayerInfoBase
 {
     public override TemplateLayerType LayerType => TemplateLayerType.UserImageLayer;
 
-    [XmlAttribute("image_index")] public short ImageIndex { get; set; }
+    [XmlAttribute("image_index")] public byte ImageIndex { get; set; }
 
     [XmlIgnore] public List<SQMethodBase> MethodsList { get; set; } = [];
 }

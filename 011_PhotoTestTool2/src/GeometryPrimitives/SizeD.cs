@@ -1,0 +1,10 @@
+namespace GeometryPrimitives;
+
+/// <summary>
+/// A size on the plane with double components.
+/// </summary>
+public struct SizeD(double width, double height)
+{
+    public double Width { get; set; } = width;
+    public double Height { get; set; } = height;
+}

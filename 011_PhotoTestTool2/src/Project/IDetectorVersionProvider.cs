@@ -1,0 +1,6 @@
+namespace PhotoTestTool2.Project;
+
+/// <summary>Gives the detector versions a rendering uses.</summary>
+public interface IDetectorVersionProvider
+{
+}
