@@ -34,6 +34,11 @@ public class TaskDialogButton
 
     public string? Text { get; set; }
 
+    public bool Enabled { get; set; } = true;
+
+    /// <summary>Whether clicking the button closes the dialog.</summary>
+    public bool AllowCloseDialog { get; set; } = true;
+
     /// <summary>The result a standard button gives; None for a custom one.</summary>
     internal DialogResult Result { get; }
 
@@ -45,6 +50,13 @@ public sealed class TaskDialogCommandLinkButton : TaskDialogButton
 {
     public TaskDialogCommandLinkButton(string? text = null, string? descriptionText = null)
         : base(text) => this.DescriptionText = descriptionText;
+
+    public TaskDialogCommandLinkButton(string? text, string? descriptionText, bool enabled, bool allowCloseDialog)
+        : this(text, descriptionText)
+    {
+        this.Enabled = enabled;
+        this.AllowCloseDialog = allowCloseDialog;
+    }
 
     public string? DescriptionText { get; set; }
 }
@@ -151,7 +163,8 @@ public static class TaskDialog
                 Button control = button is TaskDialogCommandLinkButton link
                     ? new Button { Text = link.Text + (link.DescriptionText is null ? null : Environment.NewLine + link.DescriptionText), TextAlign = ContentAlignment.MiddleLeft, AutoSize = true, MinimumSize = new Size(400, 0) }
                     : new Button { Text = button.Text, AutoSize = true };
-                control.Click += (_, _) => { this.Clicked = button; this.DialogResult = DialogResult.OK; };
+                control.Enabled = button.Enabled;
+                control.Click += (_, _) => { this.Clicked = button; if (button.AllowCloseDialog) this.DialogResult = DialogResult.OK; };
                 (button is TaskDialogCommandLinkButton ? body.Controls : standardButtons.Controls).Add(control);
                 if (button == page.DefaultButton)
                     this.AcceptButton = control;

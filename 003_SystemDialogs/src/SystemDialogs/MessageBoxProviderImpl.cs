@@ -4,7 +4,7 @@ namespace SystemDialogs;
 /// Shows message boxes over the provider's current window. A help file needs the system message box,
 /// which has the Help button; every other box is the scrollable one.
 /// </summary>
-public class MessageBoxProviderImpl : IMessageBoxProvider
+public class MessageBoxProviderImpl : IMessageBoxProvider, IDisposable
 {
     private readonly IParentWindowProviderWinForms parentProvider;
 
@@ -16,6 +16,11 @@ public class MessageBoxProviderImpl : IMessageBoxProvider
     public MessageBoxProviderImpl(IWin32Window parentWindow)
         : this(new SimpleParentWindowProvider(parentWindow))
     { }
+
+    /// <summary>Holds nothing of its own to release; the forms that own one dispose it with themselves.</summary>
+    public void Dispose()
+    {
+    }
 
     public UserResponse Show(string text, string? caption = null, UserResponseOption buttons = UserResponseOption.OK,
         MessageType icon = MessageType.None, MessageDefaultButton defaultButton = MessageDefaultButton.Button1,

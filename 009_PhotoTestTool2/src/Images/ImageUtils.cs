@@ -24,7 +24,7 @@ namespace PhotoTestTool2.Images
         /// <summary>
         /// Performs Image.FromFile with lockess memory stream, so the file release can be released.
         /// </summary>
-        public static Image LocklessLoadImage(string path)
+        public static Image LocklessLoadImage(this string path)
         {
             return ImageFromBytes(File.ReadAllBytes(path));
         }
@@ -46,7 +46,7 @@ namespace PhotoTestTool2.Images
         /// Returns bitmap containing image with the same ratio as does original image. Space is filled with white color and inner white border
         /// is displayed around image.
         /// </summary>
-        public static Image GetThumbnailImage(Image img, System.Drawing.Size thumbSize, bool outerBorder = true, bool innerBorder = true)
+        public static Image GetThumbnailImage(this Image img, System.Drawing.Size thumbSize, bool outerBorder = true, bool innerBorder = true)
         {
             // Fits the image inside the thumbnail while keeping its aspect ratio, e.g. a 400x200
             // image in 100x100 gives a ratio of 0.25, a size of 100x50 and a vertical margin of

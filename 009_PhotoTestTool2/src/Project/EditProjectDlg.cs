@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using SystemDialogs;
 using PhotoTestTool2.Core;
 using PhotoTestTool2.CustomUI;
-using PhotoTestTool2.CustomUI.Dialogs;
 using PhotoTestTool2.Properties;
 using PhotoTestTool2.Project.Xml;
 using PhotoTestTool2.TemplateExport;
@@ -26,6 +25,25 @@ namespace PhotoTestTool2.Project
         private DataGridViewComboBoxColumn versionValueColumn;
         private bool shouldUpdateTemplate;
         private bool templateIsInvalid;
+
+        public EditProjectDlg(TestTool tool, Ptt2Project project, TemplateInfo template)
+        {
+            this.project = project;
+            this.documents = new BindingList<DisplayedDocInfo>();
+            this.detectorVersionDataSource = new BindingList<DetectorVersionDisplayInfo>();
+            this.subsizes = new HashSet<int>(project.Subsizes);
+            this.subsizesWereEnabled = project.Subsizes.Enabled;
+            this.helper = new EditProjectDlgHelper(tool, project, template, this);
+
+            InitializeComponent();
+            LocalizeComponent();
+            SetProjectType();
+            this.useAnimation.Checked = project.IsAnimated;
+            this.useSubsizes.Checked = this.subsizesWereEnabled;
+            UpdateDocumentsList();
+            this.docList.DataSource = this.documents;
+            InitDetectorsVersionsDataGrid();
+        }
 
         private void InitDetectorsVersionsDataGrid()
         {

@@ -72,7 +72,7 @@ public partial class SplitDocumentsForm : GATrackedForm
         removeRadioButton.Text = StringResources.JoinFormSourceFilesRemove;
     }
 
-    public SourceFilesActions SourceFilesAction { get; private set; }
+    public SourceFilesActions? SourceFilesAction { get; private set; }
 
     private void ShowPathDialog( TemplateOrientation orientation )
     {

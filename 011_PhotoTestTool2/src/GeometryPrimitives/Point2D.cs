@@ -13,4 +13,6 @@ public struct Point2D(double x, double y)
     public static VectorD operator -(Point2D a, Point2D b) => new(a.X - b.X, a.Y - b.Y);
 
     public double DistanceTo(Point2D other) => (this - other).Length;
+
+    public System.Drawing.PointF ToPointF() => new((float)X, (float)Y);
 }

@@ -55,6 +55,9 @@ public class Ptt2Project
         ? System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PhotoTestTool2")
         : System.IO.Path.ChangeExtension(FilePath, null) + "_data";
 
+    /// <summary>The detector settings the project keeps for a mask kind (the project-editing job, a later issue).</summary>
+    public DetectorSettings GetDetectorSettings(DynamicMaskKind kind) => throw new NotImplementedException();
+
     public static Ptt2Project Load(string path)
     {
         using var reader = XmlReader.Create(path, XmlUtils.GetReaderSettings());

@@ -1,6 +1,17 @@
+using System.Drawing;
+using System.Xml.Serialization;
+
 namespace PhotoTestTool2.TemplateExport;
 
 public class TemplateSpriteInfo : TemplateLayerInfoBase
 {
     public override TemplateLayerType LayerType => TemplateLayerType.SpriteLayer;
+
+    /// <summary>The Photoshop group the sprite belongs to, if any; its sprites share the group's bounds.</summary>
+    [XmlIgnore] public GroupInfo group { get; set; }
+
+    public class GroupInfo
+    {
+        public Rectangle Bounds { get; set; }
+    }
 }

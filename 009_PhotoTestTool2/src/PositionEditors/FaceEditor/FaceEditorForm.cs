@@ -5,9 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Autofac;
-using Core;
-using Core.SQUtils;
-using Core.SQUtils.PathValidator;
 using CoreUI;
 using ControlLibrary;
 using ControlLibrary.Sprite;
@@ -18,14 +15,10 @@ using PhotoTestTool2.Methods;
 using PhotoTestTool2.PositionEditors;
 using PhotoTestTool2.Properties;
 using SpriteLib;
-using SQLib;
-using SQUtils;
 using SystemDialogs;
-using SystemDialogs.WinForms;
-using UIHelpers.WinForms;
 using PositionChangedEventArgs = ControlLibrary.Sprite.PositionChangedEventArgs;
 using PhotoTestTool2.CustomUI.MenuDescriptor;
-using PhotoTestTool2.Methods.SQMethodFaceInsertion;
+using static PhotoTestTool2.Methods.SQMethodFaceInsertion;
 using IOLib;
 
 namespace PhotoTestTool2.PositionEditors.FaceEditor

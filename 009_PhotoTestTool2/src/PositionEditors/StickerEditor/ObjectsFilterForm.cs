@@ -78,13 +78,13 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
             chkFailOnDetectionErrors.Checked = this.editor.EditableParamsCopy.FailOnDetectionErrors;
             
             // Runs after all values are loaded, so a locked control still shows the saved setting.
-            // In None and PixelByPixel no object filter applies, SimilarLayers locks only the
+            // In Face and Tattoo no object filter applies, Skeleton locks only the
             // animal type, and any unlisted mode throws rather than leaving every control
             // editable.
             switch (this.editor.PositionMode)
             {
-                case SQMethodRasterization.PositionModeEnum.None:
-                case SQMethodRasterization.PositionModeEnum.PixelByPixel:
+                case SQMethodRasterization.PositionModeEnum.Face:
+                case SQMethodRasterization.PositionModeEnum.Tattoo:
                 {
                     cboAnimalType.Enabled = false;
                     groupBoxIndex.Enabled = false;
@@ -92,13 +92,13 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
                     break;
                 }
 
-                case SQMethodRasterization.PositionModeEnum.SimilarLayers:
+                case SQMethodRasterization.PositionModeEnum.Skeleton:
                 {
                     cboAnimalType.Enabled = false;
                     break;
                 }
                 
-                case SQMethodRasterization.PositionModeEnum.Automatic:
+                case SQMethodRasterization.PositionModeEnum.AnimalFace:
                     break;
                 
                 default:

@@ -1,5 +1,5 @@
 using PhotoTestTool2.Images;
-using PhotoTestTool2.Methods.SQMethodRasterization;
+using static PhotoTestTool2.Methods.SQMethodRasterization;
 using PhotoTestTool2.CustomUI;
 using PhotoTestTool2.PositionEditors.Common;
 using PhotoTestTool2.Properties;

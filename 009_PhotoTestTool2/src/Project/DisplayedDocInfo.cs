@@ -1,0 +1,12 @@
+using PhotoTestTool2.TemplateExport;
+
+namespace PhotoTestTool2.Project;
+
+/// <summary>A row of the project dialogs' document grid.</summary>
+public class DisplayedDocInfo
+{
+    public string Name { get; set; }
+    public string Path { get; set; }
+    public string DisplayPath => Path;
+    public TemplateOrientation Orientation { get; set; }
+}
