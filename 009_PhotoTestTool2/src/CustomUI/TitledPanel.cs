@@ -35,6 +35,7 @@ public class TitledPanel : UserControl
         header.Controls.Add(titleLabel);
         header.Controls.Add(clipBox);
         header.Controls.Add(closeButton);
+        ContentPanel.Dock = DockStyle.Fill;
         Controls.Add(ContentPanel);
         Controls.Add(header);
         clipBox.CheckedChanged += (_, _) => ClipEvent?.Invoke(this, new ClipEventArgs(clipBox.Checked));

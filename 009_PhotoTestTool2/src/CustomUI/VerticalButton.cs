@@ -15,15 +15,16 @@ public class VerticalButton : Button
         }
     }
 
+    /// <summary>Draws the text turned a quarter to the right, centred.</summary>
     protected override void OnPaint(PaintEventArgs e)
     {
         base.OnPaint(e);
         using var brush = new SolidBrush(ForeColor);
-        using var format = new StringFormat(StringFormatFlags.DirectionVertical)
-        {
-            Alignment = StringAlignment.Center,
-            LineAlignment = StringAlignment.Center
-        };
-        e.Graphics.DrawString(verticalText, Font, brush, ClientRectangle, format);
+        using var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
+        var state = e.Graphics.Save();
+        e.Graphics.TranslateTransform(Width / 2f, Height / 2f);
+        e.Graphics.RotateTransform(90);
+        e.Graphics.DrawString(verticalText, Font, brush, new RectangleF(-Height / 2f, -Width / 2f, Height, Width), format);
+        e.Graphics.Restore(state);
     }
 }
