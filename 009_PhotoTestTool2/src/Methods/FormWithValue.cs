@@ -20,7 +20,7 @@ namespace PhotoTestTool2.Methods
 			this.serviceProvider = provider;
 		}
 
-		public object Value { get; set; }
+		public object Value { get; protected set; }
 
 		public ITypeDescriptorContext Context { get; }
 
