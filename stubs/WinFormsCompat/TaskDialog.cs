@@ -37,6 +37,11 @@ public class TaskDialogButton
     /// <summary>The result a standard button gives; None for a custom one.</summary>
     internal DialogResult Result { get; }
 
+    /// <summary>Raised when the user clicks the button, before the dialog closes.</summary>
+    public event EventHandler? Click;
+
+    internal void OnClick() => this.Click?.Invoke(this, EventArgs.Empty);
+
     public static TaskDialogButton OK { get; } = new("OK", DialogResult.OK);
     public static TaskDialogButton Cancel { get; } = new("Cancel", DialogResult.Cancel);
 }
@@ -151,7 +156,7 @@ public static class TaskDialog
                 Button control = button is TaskDialogCommandLinkButton link
                     ? new Button { Text = link.Text + (link.DescriptionText is null ? null : Environment.NewLine + link.DescriptionText), TextAlign = ContentAlignment.MiddleLeft, AutoSize = true, MinimumSize = new Size(400, 0) }
                     : new Button { Text = button.Text, AutoSize = true };
-                control.Click += (_, _) => { this.Clicked = button; this.DialogResult = DialogResult.OK; };
+                control.Click += (_, _) => { button.OnClick(); this.Clicked = button; this.DialogResult = DialogResult.OK; };
                 (button is TaskDialogCommandLinkButton ? body.Controls : standardButtons.Controls).Add(control);
                 if (button == page.DefaultButton)
                     this.AcceptButton = control;

@@ -5,7 +5,7 @@ using SixLabors.ImageSharp.Processing;
 namespace PhotoTestTool2.Core;
 
 /// <summary>A test photo: its file, size and orientation, thumbnail, and the results processing made from it.</summary>
-public class TestImageInfo : IDisposable
+public class TestImageInfo : ImageWithThumbnail
 {
     /// <summary>How the photo shows in the list; Default, VALID and RELOAD_REQUIRED have a mark, Test is being processed.</summary>
     public enum State

@@ -1,5 +1,3 @@
-using System.Numerics;
-
 namespace PhotoTestTool2.Methods;
 
 /// <summary>
@@ -9,7 +7,9 @@ namespace PhotoTestTool2.Methods;
 public class LightSource
 {
     public LightSourceType Type { get; set; }
-    public Vector3 Position { get; set; } = new(0.5f, 0.5f, 0.5f);
-    public Vector3 Direction { get; set; } = new(0, 0, 1);
+    public Point3F Position { get; set; } = new(0.5f, 0.5f, 0.5f);
+    public Point3F Direction { get; set; } = new(0, 0, 1);
     public float Divergence { get; set; }
+
+    public LightSource Clone() => new() { Type = Type, Position = Position.Clone(), Direction = Direction.Clone(), Divergence = Divergence };
 }

@@ -70,4 +70,12 @@ public class Ptt2Project
             XmlUtils.Serialize(stream, this);
         FilePath = System.IO.Path.GetFullPath(path);
     }
+
+    /// <summary>Used where no project is at hand: it names no detector settings, so processing takes its defaults.</summary>
+    public static IDetectorVersionProvider DefaultDetectorVersionProvider { get; } = new NoDetectorSettings();
+
+    private sealed class NoDetectorSettings : IDetectorVersionProvider
+    {
+        public DetectorSettings GetDetectorSettings(DynamicMaskKind maskKind) => null;
+    }
 }

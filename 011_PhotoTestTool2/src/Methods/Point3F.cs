@@ -1,0 +1,11 @@
+namespace PhotoTestTool2.Methods;
+
+/// <summary>A point or direction in 3D (light source position and direction).</summary>
+public class Point3F(float x, float y, float z)
+{
+    public float X { get; set; } = x;
+    public float Y { get; set; } = y;
+    public float Z { get; set; } = z;
+
+    public Point3F Clone() => new(X, Y, Z);
+}

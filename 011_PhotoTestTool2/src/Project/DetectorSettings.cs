@@ -1,0 +1,11 @@
+using PhotoTestTool2.TemplateExport;
+
+namespace PhotoTestTool2.Project;
+
+/// <summary>The detector version chosen for one mask kind.</summary>
+public class DetectorSettings(DynamicMaskKind maskKind, string version)
+{
+    public DynamicMaskKind MaskKind { get; } = maskKind;
+
+    public string Version { get; } = version;
+}
