@@ -162,4 +162,12 @@ public sealed class Settings : ApplicationSettingsBase
         get => (bool)this[nameof(DoNotShowDetectionEditorWarning)];
         set => this[nameof(DoNotShowDetectionEditorWarning)] = value;
     }
+
+    /// <summary>Where the update check asks for the latest version (first line: version, second: download address).</summary>
+    [UserScopedSetting, DefaultSettingValue("http://127.0.0.1:8765/ptt2/latest.txt")]
+    public string UpdateCheckUrl
+    {
+        get => (string)this[nameof(UpdateCheckUrl)];
+        set => this[nameof(UpdateCheckUrl)] = value;
+    }
 }

@@ -1,0 +1,7 @@
+namespace PhotoTestTool2.Core;
+
+public enum SaveMode
+{
+    Save,
+    SaveAs,
+}

@@ -1,0 +1,64 @@
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Windows.Forms.Design;
+
+namespace PhotoTestTool2.CustomUI;
+
+/// <summary>
+/// Opens the UITypeEditor of one property of an object, as the PropertyGrid would, outside the
+/// grid; the editor reaches the services added here and those of the given provider.
+/// </summary>
+public class PropertyEditorRunner : ITypeDescriptorContext, IWindowsFormsEditorService
+{
+    private readonly object instance;
+    private readonly PropertyDescriptor property;
+    private readonly ServiceProvider services;
+    private readonly IWin32Window? owner;
+    private Form? dropDown;
+
+    public PropertyEditorRunner(object instance, string propertyName, IServiceProvider? provider = null, IWin32Window? owner = null)
+    {
+        this.instance = instance;
+        this.property = TypeDescriptor.GetProperties(instance)[propertyName]
+            ?? throw new ArgumentException($"{instance.GetType().Name} has no property {propertyName}", nameof(propertyName));
+        this.services = new ServiceProvider(provider);
+        this.owner = owner;
+        services.AddService(typeof(IWindowsFormsEditorService), this);
+    }
+
+    public void AddService(Type serviceType, object service) => services.AddService(serviceType, service);
+
+    /// <summary>Runs the editor and stores the value it returns; returns that value (the old one when nothing changed).</summary>
+    public object? Run()
+    {
+        var editor = (UITypeEditor?)property.GetEditor(typeof(UITypeEditor))
+            ?? throw new InvalidOperationException($"{property.Name} has no editor");
+        var oldValue = property.GetValue(instance);
+        var newValue = editor.EditValue(this, this, oldValue);
+        if (!ReferenceEquals(oldValue, newValue) && !property.IsReadOnly)
+            property.SetValue(instance, newValue);
+        return newValue;
+    }
+
+    public IContainer? Container => null;
+    public object Instance => instance;
+    public PropertyDescriptor PropertyDescriptor => property;
+    public bool OnComponentChanging() => true;
+    public void OnComponentChanged() { }
+    public object? GetService(Type serviceType) => services.GetService(serviceType);
+
+    public DialogResult ShowDialog(Form dialog) => dialog.ShowDialog(owner);
+
+    /// <summary>A drop-down editor is shown in a window of its own here, as there is no grid row to drop from.</summary>
+    public void DropDownControl(Control control)
+    {
+        using var form = dropDown = new Form { FormBorderStyle = FormBorderStyle.SizableToolWindow, StartPosition = FormStartPosition.CenterParent, ClientSize = control.Size };
+        control.Dock = DockStyle.Fill;
+        form.Controls.Add(control);
+        form.ShowDialog(owner);
+        form.Controls.Remove(control);
+        dropDown = null;
+    }
+
+    public void CloseDropDown() => dropDown?.Close();
+}
