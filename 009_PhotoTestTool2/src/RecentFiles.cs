@@ -14,10 +14,10 @@ public static class RecentFiles
         public string path;
 
         /// <summary>The project's preview (preview.png in its data folder), or a blank picture when it has none.</summary>
-        public Image GetPreview()
+        public SixLabors.ImageSharp.Image GetPreview()
         {
             var preview = Path.Combine(Path.ChangeExtension(path, null) + "_data", "preview.png");
-            return File.Exists(preview) ? Image.Load(preview) : new Image<Rgba32>(64, 64, Color.White);
+            return File.Exists(preview) ? SixLabors.ImageSharp.Image.Load(preview) : new Image<Rgba32>(64, 64, SixLabors.ImageSharp.Color.White);
         }
     }
 

@@ -6,29 +6,17 @@ using System.Windows.Forms;
 using ControlLibrary;
 using CoreUI.GoogleAnalytics;
 using CoreUI.Windows;
-using PhotoTestTool2.CommandLine;
+using PhotoTestTool2.Core;
 using PhotoTestTool2.CustomUI;
-using PhotoTestTool2.CustomUI.PreviewControl;
+using static PhotoTestTool2.CustomUI.PreviewControl;
 using PhotoTestTool2.Images;
-using PhotoTestTool2.Otp;
 using PhotoTestTool2.Project;
 using PhotoTestTool2.Properties;
-using PhotoTestTool2.Report;
 using PhotoTestTool2.TemplateExport;
-using PhotoTestTool2.TemplateExport.Caching;
-using PhotoTestTool2.TemplateExport.Layers;
 using PhotoTestTool2.TemplateExport.OrientationManager;
-using PhotoTestTool2.TemplateExport.Parser;
-using Reports;
 using SystemDialogs;
-using SystemDialogs.CommandLine;
-using SystemDialogs.FileSystemWatcher;
 using Timer = System.Windows.Forms.Timer;
-using PhotoTestTool2.CustomUI.Rasterizations;
 using PhotoTestTool2.UpdateChecker;
-using PhotoTestTool2.UpdateChecker.Downloading;
-using PhotoTestTool2.UpdateChecker.Extraction;
-using PhotoTestTool2.UpdateChecker.RangedDownloading;
 
 namespace PhotoTestTool2
 {

@@ -10,16 +10,15 @@ using Autofac;
 using ControlLibrary;
 using CoreUI.GoogleAnalytics;
 using CoreUI.Windows;
+using PhotoTestTool2.Core;
 using PhotoTestTool2.CustomUI;
 using PhotoTestTool2.GoogleAnalytics;
 using PhotoTestTool2.Images;
 using PhotoTestTool2.Methods;
-using PhotoTestTool2.Project.IO;
 using PhotoTestTool2.UpdateChecker;
 using Photoshop;
 using SixLabors.ImageSharp;
 using SystemDialogs;
-using SystemDialogs.SDWinAdapters;
 using Image = System.Drawing.Image;
 using Size = SixLabors.ImageSharp.Size;
 using PhotoshopInterop.Windows;
@@ -860,7 +859,7 @@ namespace PhotoTestTool2
 			UpdateMultiPhotoFormButton();
 		}
 
-		private void ResetTemplateAndUIState(bool allOrientations)
+		private void ResetTemplateAndUIState(bool allOrientations = true)
 		{
 			ResetTemplateUploadState();
 			ResetTestImagesState(allOrientations);

@@ -7,29 +7,20 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using PhotoTestTool2.CustomUI;
-using PhotoTestTool2.CustomUI.PreviewControl;
+using static PhotoTestTool2.CustomUI.PreviewControl;
 using PhotoTestTool2.GoogleAnalytics;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.TemplateExport.DataSavers;
 using PhotoTestTool2.UpdateChecker;
 using PhotoTestTool2.Core;
-using PhotoTestTool2.Core.TestTool;
-using PhotoTestTool2.Core.Update;
-using PhotoTestTool2.Project.Ptt2;
+using static PhotoTestTool2.Core.TestTool;
 using PhotoTestTool2.Properties;
 using PhotoTestTool2.Project;
 using SystemDialogs;
 using SysLib;
-using ImgLib;
-using SystemDialogs.WinForms;
-using ParserLib;
-using PhotoTestTool2.ImageLibrary.File;
 using PhotoTestTool2.Methods;
-using PhotoTestTool2.TemplateExport.DataSavers.Core;
 using TemplateParser = PhotoTestTool2.TemplateExport.TemplateParser;
-using PhotoTestTool2.TemplateExport.PtmCore;
 using SharedInstallPathValidation;
-using Binder = PhotoTestTool2.PtmBinder.Binder;
 
 namespace PhotoTestTool2
 {

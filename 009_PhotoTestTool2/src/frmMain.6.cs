@@ -11,11 +11,10 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using ControlLibrary;
 using Cyotek.Windows.Forms;
-using PhotoshopFile;
 using PhotoTestTool2.Core;
 using PhotoTestTool2.CustomUI;
 using PhotoTestTool2.CustomUI.MaskDependencies;
-using PhotoTestTool2.CustomUI.PreviewControl;
+using static PhotoTestTool2.CustomUI.PreviewControl;
 using PhotoTestTool2.Entities;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.TemplateExport.DataSavers;
@@ -26,8 +25,6 @@ using SixLabors.ImageSharp;
 using SixLabors.ImageSharp.PixelFormats;
 using SixLabors.ImageSharp.Processing;
 using IOLib;
-using PhotoTestTool2.CustomUI.TestPhotoControlState;
-using PhotoTestTool2.Tools;
 using StringResources = PhotoTestTool2.Properties.StringResources;
 
 namespace PhotoTestTool2

@@ -8,25 +8,15 @@ using System.Windows.Forms;
 using PhotoTestTool2.CustomUI;
 using PhotoTestTool2.Properties;
 using PhotoTestTool2.Core.UI;
-using PhotoTestTool2.CustomUI.PreviewControl;
+using static PhotoTestTool2.CustomUI.PreviewControl;
 using PhotoTestTool2.Core;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.Methods.Reflection;
-using PhotoTestTool2.Core.Project;
 using ControlLibrary;
-using PhotoTestTool2.Core.Scripting;
-using PhotoTestTool2.CustomUI.AutoLayouter;
 using SystemDialogs;
-using PhotoTestTool2.CustomUI.TestPhotoOrganizer;
 using PhotoTestTool2.UpdateChecker;
-using PhotoTestTool2.Core.Scripts;
-using PhotoSharpLib.Rendering;
 using Path = System.IO.Path;
 using CoreUI.GoogleAnalytics;
-using PhotoTestTool2.Resources;
-using PhotoTestTool2.Verification;
-using PhotoTestTool2.Core.Logging;
-using SpriteLib.Extensions;
 
 #nullable enable
 
@@ -225,7 +215,7 @@ namespace PhotoTestTool2
             RestoreUILanguageFromSettings();
             InitializeComponent();
             HandleHighDpi();
-            userInteractionProvider = new UserInteractionProviderWinForms(this);
+            userInteractionProvider = new UserInteractionProviderWinForms((IParentWindowProviderWinForms)this);
             processingErrorsCollector = new ProcessingErrorCollector(this);
             // This centres the hint label in the list's client area using integer division. For
             // example, a 400 px wide list and a 120 px label give Left = 140.

@@ -92,7 +92,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     }
 
     /// <summary>Adds the photos that are not listed yet; returns how many were added.</summary>
-    public int LoadTestPhotos(IEnumerable<string> fileNames, Size previewSize)
+    public int LoadTestPhotos(IEnumerable<string> fileNames, SixLabors.ImageSharp.Size previewSize)
     {
         var loaded = 0;
         foreach (var fileName in fileNames)
@@ -114,7 +114,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     }
 
     /// <summary>Loads the photos shipped in TestPhotos/30faces and TestPhotos/30other beside the program.</summary>
-    public void LoadDefaultTestPhotos(Size previewSize)
+    public void LoadDefaultTestPhotos(SixLabors.ImageSharp.Size previewSize)
     {
         var photos = new[] { "30faces", "30other" }
             .Select(folder => FileResourcesPathResolver.Resolve("TestPhotos", folder))
@@ -275,4 +275,42 @@ public class TestTool : INotifyPropertyChanged, IDisposable
 
     private void OnPropertyChanged(string propertyName) =>
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+
+    public static bool ValidationIsFailed(ValidationResult result) => result == ValidationResult.Failed;
+
+    /// <summary>Runs <paramref name="action"/> with the Photoshop application (starting it when needed).</summary>
+    public void ExecuteWithPsApplication(Action<Photoshop.Application> action) =>
+        PsAppStore.BorrowApplication(shouldStartNewInstanceIfNotStarted: true, action);
+
+    // The members below belong to later jobs (projects, PSD parsing, layers, processing, export,
+    // orientations, animation frames) and are not written yet.
+    public bool CreateProject(Photoshop.Application application, ProjectCreationOptions options) => throw new NotImplementedException();
+    public IEditProjectUI.EditProjectResult EditProject(IEditProjectUI ui) => throw new NotImplementedException();
+    public void CopyDataFromTemplateToProject() => throw new NotImplementedException();
+    public PSDParseResult ParsePSD(bool parseAllLayers, bool parseAllFrames, bool parseOnlyFramesDelays, TemplateLayerInfoBase layer, int frameIndex) => throw new NotImplementedException();
+    public void UpdateSpritesInResources(bool getAnimations, TemplateFrameInfo frame, TemplateLayerInfoBase layer) => throw new NotImplementedException();
+    public ValidationResult ValidateTemplateBeforeProcessing(Func<string, string, bool> showValidationError, bool allFrames, int frameIndex) => throw new NotImplementedException();
+    public bool ProcessTestImages(IEnumerable<TestImageInfo> images) => throw new NotImplementedException();
+    public bool CancelProcessing() => throw new NotImplementedException();
+    public IEnumerable<TemplateImageLayerInfo> GetTemplateImageLayers(TemplateOrientation orientation, int frameIndex) => throw new NotImplementedException();
+    public IEnumerable<GradientMap> GetGradientMapItems(TemplateOrientation orientation, int frameIndex) => throw new NotImplementedException();
+    public bool IsGradientMapPsdSupported(TemplateOrientation orientation, int frameIndex) => throw new NotImplementedException();
+    public void InsertFaceLayer(string name) => throw new NotImplementedException();
+    public void InsertFrameLayer(string name) => throw new NotImplementedException();
+    public void InsertStickerLayer(string name) => throw new NotImplementedException();
+    public void InsertGraphicLayer(string name) => throw new NotImplementedException();
+    public void InsertImageLayer(string name) => throw new NotImplementedException();
+    public void InsertFaceWarpMeshLayer(string name) => throw new NotImplementedException();
+    public void InsertFigureLayer(string name, bool crop) => throw new NotImplementedException();
+    public bool SelectLayerInPhotoshop(TemplateLayerInfoBase layer) => throw new NotImplementedException();
+    public void EditActiveLayerDisplacementMap() => throw new NotImplementedException();
+    public void EditDisplacementMap(TemplateUserImageInfo userImage) => throw new NotImplementedException();
+    public void ToggleFixedRatioMode(TemplateUserImageInfo userImage) => throw new NotImplementedException();
+    public void ConvertUserImageType(TemplateUserImageInfo userImage, UserImage.UserImageType type) => throw new NotImplementedException();
+    public SplitJoinResult CopyTemplateOrientation(ICopyOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
+    public SplitJoinResult JoinTemplateOrientations(IJoinOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
+    public SplitJoinResult SplitTemplateDocuments(ISplitOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
+    public (bool needReset, bool needReparse) DuplicateFrame(int frameIndex) => throw new NotImplementedException();
+    public bool TweenFrames(TweenForm form, int frameIndex) => throw new NotImplementedException();
+    public void ExportTemplateToZip(ZipExporter.PreviewGeneration previewGeneration) => throw new NotImplementedException();
 }

@@ -1,6 +1,6 @@
 using CoreUI.GoogleAnalytics;
 using PhotoTestTool2.CustomUI;
-using PhotoTestTool2.CustomUI.PreviewControl;
+using static PhotoTestTool2.CustomUI.PreviewControl;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.UpdateChecker;
 using SystemDialogs;

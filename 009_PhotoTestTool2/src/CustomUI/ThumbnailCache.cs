@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 using System.Text;
 using PhotoTestTool2.TemplateExport;
 
-namespace PhotoTestTool2.Core;
+namespace PhotoTestTool2.CustomUI;
 
 /// <summary>
 /// Thumbnails of layer images, fitted into a size, kept as PNG files in a folder (a project's
