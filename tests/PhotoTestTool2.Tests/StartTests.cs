@@ -1,0 +1,113 @@
+using System.Reflection;
+using Autofac;
+using PhotoshopInterop;
+using PhotoshopInterop.Windows;
+using PhotoTestTool2;
+using PhotoTestTool2.Core;
+using PhotoTestTool2.Core.UI;
+using PhotoTestTool2.Properties;
+using SystemDialogs;
+
+// The main window's start (helper b-main of issue 8): Program's composition and the rules of TestTool's start jobs.
+[Collection("Photoshop")]
+public class StartTests
+{
+    public StartTests() => RecentFiles.StorePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+
+    [Fact]
+    public void ProgramComposition_ResolvesMainWindow_AndLoadListsDefaultPhotosWithATemporaryProject()
+    {
+        Settings.Default.DoNotShowGreetingsForm = true;
+        var builder = new ContainerBuilder().UseWindowsPhotoshopInterop().UseCore().UseWindowsServices();
+        builder.Register(_ => new frmMain([])).AsSelf();
+        using var container = builder.Build();
+        using var form = container.Resolve<frmMain>();
+
+        form.Show();
+        Application.DoEvents();
+
+        Assert.True(form.Visible);
+        Assert.Equal(6, form.Tool.TestImages.Count);
+        Assert.True(form.Tool.Project.IsTemporary);
+        form.Close();
+    }
+
+    [Fact]
+    public void CheckPhotoshop_Fails_WhenPhotoshopCannotStart_AndTellsTheUser()
+    {
+        var builder = new ContainerBuilder().UseWindowsPhotoshopInterop();
+        builder.RegisterInstance<IPhotoshopFactory>(new NoPhotoshop());
+        using var container = builder.Build();
+        typeof(PsAppStore).GetField("application", BindingFlags.Static | BindingFlags.NonPublic)!.SetValue(null, null);
+        var ui = new Answers(UserResponse.OK);
+        using var tool = new TestTool(ui, null!);
+        var splashActivated = false;
+
+        Assert.False(tool.CheckPhotoshop(() => splashActivated = true));
+        Assert.True(splashActivated);
+        Assert.Single(ui.Questions);
+    }
+
+    [Theory]
+    [InlineData(UserResponse.No, UserResponse.No)]
+    [InlineData(UserResponse.Cancel, UserResponse.Cancel)]
+    public void ProposeProjectSave_AsksOnlyForAChangedProject(UserResponse answer, UserResponse expected)
+    {
+        var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pttp2");
+        new PhotoTestTool2.Project.Ptt2Project().Save(path);
+        var ui = new Answers(answer);
+        using var tool = new TestTool(ui, null!);
+        Assert.True(tool.OpenProject(path));
+
+        Assert.Equal(UserResponse.None, tool.ProposeProjectSaveIfNotSaved());
+        tool.Project.Documents.Add(new PhotoTestTool2.Project.Xml.Document { Path = "a.psd" });
+        Assert.Equal(expected, tool.ProposeProjectSaveIfNotSaved());
+        Assert.Single(ui.Questions);
+    }
+
+    [Fact]
+    public void OpenProject_OfAnUnreadableFile_TellsTheUserAndKeepsTheTemporaryProject()
+    {
+        var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pttp2");
+        File.WriteAllText(path, "not a project");
+        var ui = new Answers(UserResponse.OK);
+        using var tool = new TestTool(ui, null!);
+
+        Assert.False(tool.OpenProject(path));
+        Assert.True(tool.Project.IsTemporary);
+        Assert.Single(ui.Questions);
+    }
+
+    private sealed class NoPhotoshop : IPhotoshopFactory
+    {
+        public bool AllInstancesCanBeCreated() => false;
+        public bool IsConcurrentReadsSupported => false;
+        public Photoshop.Application? CreateApplication() => null;
+        public Photoshop.Application? RecreateApplication() => null;
+        public bool TeardownApplication(Photoshop.Application application) => false;
+        public Photoshop.ActionList? CreateActionList() => null;
+        public Photoshop.ActionReference? CreateActionReference() => null;
+        public Photoshop.ActionDescriptor? CreateActionDescriptor() => null;
+        public Photoshop.RGBColor? CreateRGBColor() => null;
+        public Photoshop.BMPSaveOptions? CreateBMPSaveOptions() => null;
+        public Photoshop.PNGSaveOptions? CreatePNGSaveOptions() => null;
+        public Photoshop.SolidColor? CreateSolidColor() => null;
+    }
+
+    private sealed class Answers(UserResponse answer) : IUserInteractionProvider
+    {
+        public List<string> Questions { get; } = [];
+
+        public UserResponse Show(string text, string? caption = null, UserResponseOption buttons = UserResponseOption.OK,
+            MessageType icon = MessageType.None, MessageDefaultButton defaultButton = MessageDefaultButton.Button1, string? helpFilePath = null)
+        {
+            Questions.Add(text);
+            return answer;
+        }
+
+        public string[]? SelectFileToRead(SelectFileToReadOptions? options = null) => null;
+        public string? SelectFileToWrite(SelectFileToWriteOptions? options = null) => null;
+        public string[]? SelectFolder(SelectFolderOptions? options = null) => null;
+        public void ShowInExplorer(string path, bool openTarget) { }
+    }
+}
