@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using ControlLibrary;
+using ZoomModesControl = ControlLibrary.ZoomModesControl;
 using CoreUI.GoogleAnalytics;
 using CoreUI.Windows;
 using PhotoTestTool2.Core;
