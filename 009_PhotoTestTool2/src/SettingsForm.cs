@@ -1,4 +1,3 @@
-using Core;
 using SystemDialogs;
 using System;
 using System.Windows.Forms;
