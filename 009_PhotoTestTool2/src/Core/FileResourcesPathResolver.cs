@@ -1,16 +1,12 @@
-using System;
-using System.IO;
+using IOLib;
 
-namespace PhotoTestTool2.Core
+namespace PhotoTestTool2.Core;
+
+/// <summary>Finds the files shipped beside the program (Data, TestPhotos, ...) through the resolver the container holds.</summary>
+public static class FileResourcesPathResolver
 {
-    /// <summary>
-    /// Resolves the program's data files, which lie in its own folder.
-    /// </summary>
-    public static class FileResourcesPathResolver
-    {
-        public static string Resolve(params string[] parts)
-        {
-            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine(parts));
-        }
-    }
+    /// <summary>Set by UseCore when the container is built; until then the program's folder.</summary>
+    public static IFileResourcesPathResolver Resolver { get; set; } = new AppFolderResourcesPathResolver();
+
+    public static string Resolve(params string[] pathParts) => Resolver.Resolve(pathParts);
 }

@@ -4,7 +4,7 @@ using System.ComponentModel;
 namespace PhotoTestTool2.CustomUI
 {
     /// <summary>
-    /// Records the original values of edited properties so an editor's Cancel can restore them.
+    /// Records the original values of properties changed in an editor, so the changes can be undone.
     /// </summary>
     public interface ICancellationService
     {
@@ -14,6 +14,7 @@ namespace PhotoTestTool2.CustomUI
 
         void RestoreOriginalValues();
 
+        /// <summary>Starts a nested scope: its changes are undone alone, or kept by Commit.</summary>
         ICancellationService BeginScope();
 
         void Commit();
