@@ -12,8 +12,6 @@ using PhotoTestTool2.Methods;
 using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport;
 
-using PreviewControl;
-
 namespace PhotoTestTool2.CustomUI
 {
 	internal class CollectionEditorFormWithPreview : CollectionEditorForm<SQMethodBase>,
@@ -39,12 +37,12 @@ namespace PhotoTestTool2.CustomUI
 		private Control CreatePreviewControl()
 		{
 			// Site and TemplateProvider are this form, so services and templates come from it.
-			var nextPreviewControl = new PreviewControl.PreviewControl
+			var nextPreviewControl = new PreviewControl
 			{
 				Dock = DockStyle.Fill,
 				Site = this,
 				TemplateProvider = this,
-				ImagesLoadMode = PreviewControl.PreviewControl.ImageLoadModes.ImageProviderService,
+				ImagesLoadMode = PreviewControl.ImageLoadModes.ImageProviderService,
 				CancelMode = CancellationTokenQueue.CancelMode.All
 			};
 

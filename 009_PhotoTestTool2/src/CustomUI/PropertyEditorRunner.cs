@@ -8,7 +8,7 @@ namespace PhotoTestTool2.CustomUI;
 /// Opens the UITypeEditor of one property of an object, as the PropertyGrid would, outside the
 /// grid; the editor reaches the services added here and those of the given provider.
 /// </summary>
-public class PropertyEditorRunner : ITypeDescriptorContext, IWindowsFormsEditorService
+public class PropertyEditorRunner : ITypeDescriptorContext, IWindowsFormsEditorService, IPropertyEditorRunner
 {
     private readonly object instance;
     private readonly PropertyDescriptor property;

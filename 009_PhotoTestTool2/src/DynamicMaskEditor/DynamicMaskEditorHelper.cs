@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using PhotoTestTool2.CustomUI;
+using PhotoTestTool2.CustomUI.MenuDescriptor;
 using PhotoTestTool2.TemplateExport;
 
 namespace PhotoTestTool2.DynamicMaskEditor;

@@ -1,5 +1,6 @@
 using System;
 using PhotoTestTool2.TemplateExport;
+using PhotoTestTool2.CustomUI;
 using SystemDialogs;
 
 namespace PhotoTestTool2.DynamicMaskEditor;

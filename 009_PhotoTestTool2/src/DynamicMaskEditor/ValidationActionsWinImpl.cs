@@ -4,6 +4,7 @@ using PhotoTestTool2.CustomUI;
 using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.CustomUI.MaskDependencies;
+using SystemDialogs;
 
 namespace PhotoTestTool2.DynamicMaskEditor
 {

@@ -10,6 +10,8 @@ public struct Point2D(double x, double y)
 
     public static Point2D operator +(Point2D point, VectorD vector) => new(point.X + vector.X, point.Y + vector.Y);
 
+    public static Point2D operator -(Point2D point, VectorD vector) => new(point.X - vector.X, point.Y - vector.Y);
+
     public static VectorD operator -(Point2D a, Point2D b) => new(a.X - b.X, a.Y - b.Y);
 
     public double DistanceTo(Point2D other) => (this - other).Length;
