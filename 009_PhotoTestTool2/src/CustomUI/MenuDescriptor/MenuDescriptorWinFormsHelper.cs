@@ -1,22 +1,24 @@
-using System.Windows.Forms;
-
 namespace PhotoTestTool2.CustomUI.MenuDescriptor;
 
-/// <summary>Builds WinForms menu items from a <see cref="MenuDescriptor"/> tree.</summary>
 public static class MenuDescriptorWinFormsHelper
 {
-    /// <summary>Replaces the drop-down items of <paramref name="menu"/> by the descriptor's items; an empty menu is disabled.</summary>
-    public static void BuildMenuFromDataTree(MenuDescriptor descriptor, ToolStripDropDownItem menu)
+    /// <summary>Replaces the menu's sub-items with the descriptor's items, recursively; the menu is disabled when there are none.</summary>
+    public static void BuildMenuFromDataTree(MenuDescriptor menuDescriptor, ToolStripDropDownItem menu)
     {
         menu.DropDownItems.Clear();
-        foreach (var child in descriptor.Items)
+        AddItems(menuDescriptor.Items, menu.DropDownItems);
+        menu.Enabled = menuDescriptor.Items.Count > 0;
+    }
+
+    private static void AddItems(IEnumerable<MenuDescriptor> items, ToolStripItemCollection target)
+    {
+        foreach (var item in items)
         {
-            var item = new ToolStripMenuItem(child.Text);
-            if (child.Click != null)
-                item.Click += (_, _) => child.Click();
-            BuildMenuFromDataTree(child, item);
-            menu.DropDownItems.Add(item);
+            var menuItem = new ToolStripMenuItem(item.Text) { Enabled = item.Enabled };
+            if (item.Click != null)
+                menuItem.Click += (_, _) => item.Click();
+            AddItems(item.Items, menuItem.DropDownItems);
+            target.Add(menuItem);
         }
-        menu.Enabled = menu.DropDownItems.Count > 0 || descriptor.Click != null;
     }
 }
