@@ -183,6 +183,13 @@ partial class LightArtistEditorForm
         UpdatePreview();
     }
 
+    /// <summary>Height, divergence and intensity move the drawn handles as well as change the render.</summary>
+    private void ValueChangedHandler(object? sender, EventArgs e)
+    {
+        previewControl.GetImageView().ImageBox.Refresh();
+        UpdatePreview();
+    }
+
     private void cancelButton_Click(object? sender, EventArgs e)
     {
         Close(DialogResult.Cancel);

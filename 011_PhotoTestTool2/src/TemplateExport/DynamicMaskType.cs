@@ -8,4 +8,6 @@ public record struct DynamicMaskType(DynamicMaskKind MaskKind, FaceSegments Mask
     public static bool operator ==(DynamicMaskType type, DynamicMaskKind kind) => type.MaskKind == kind;
 
     public static bool operator !=(DynamicMaskType type, DynamicMaskKind kind) => type.MaskKind != kind;
+
+    public string GetFriendlyName() => MaskKind.GetFriendlyName();
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Microsoft.Msagl.Drawing;
 using PhotoTestTool2.TemplateExport;
+using Color = Microsoft.Msagl.Drawing.Color;
 
 namespace PhotoTestTool2.CustomUI.MaskDependencies
 {
