@@ -11,7 +11,7 @@ namespace PhotoTestTool2.Project;
 /// settings, and the template last read from the documents. A project not saved yet is temporary.
 /// </summary>
 [XmlRoot("PTT_PROJECT")]
-public class Ptt2Project
+public class Ptt2Project : IDetectorVersionProvider
 {
     public const string FileExtension = ".pttp2";
 
