@@ -1,36 +1,33 @@
+using System;
 using System.ComponentModel;
+using System.Windows.Forms;
 using CoreUI.GoogleAnalytics;
 
 namespace PhotoTestTool2.Methods
 {
-    /// <summary>
-    /// Base of the forms a property editor opens for a value: it keeps the value, the editing context
-    /// and the service provider, and closes with a result.
-    /// (Written by b-positions for its editors; b-editors owns this type.)
-    /// </summary>
-    public class FormWithValue : GATrackedForm
-    {
-        public FormWithValue()
-        {
-        }
+	/// <summary>
+	/// Base of the forms that view and modify a value (see <see cref="IFormWithValue{TForm}"/>):
+	/// keeps the edited value, the descriptor context and the service provider they were created with.
+	/// </summary>
+	public class FormWithValue : GATrackedForm
+	{
+		protected readonly IServiceProvider serviceProvider;
 
-        public FormWithValue(object value, ITypeDescriptorContext context, IServiceProvider provider)
-        {
-            Value = value;
-            Context = context;
-            Provider = provider;
-        }
+		public FormWithValue(object value, ITypeDescriptorContext context, IServiceProvider provider)
+		{
+			this.Value = value;
+			this.Context = context;
+			this.serviceProvider = provider;
+		}
 
-        public object Value { get; protected set; }
+		public object Value { get; protected set; }
 
-        public ITypeDescriptorContext Context { get; }
+		public ITypeDescriptorContext Context { get; }
 
-        public IServiceProvider Provider { get; }
-
-        public void Close(DialogResult result)
-        {
-            DialogResult = result;
-            Close();
-        }
-    }
+		protected void Close(DialogResult result)
+		{
+			this.DialogResult = result;
+			this.Close();
+		}
+	}
 }

@@ -11,7 +11,7 @@ namespace PhotoTestTool2.Project;
 /// settings, and the template last read from the documents. A project not saved yet is temporary.
 /// </summary>
 [XmlRoot("PTT_PROJECT")]
-public class Ptt2Project
+public class Ptt2Project : IDetectorVersionProvider
 {
     public const string FileExtension = ".pttp2";
 
@@ -72,5 +72,13 @@ public class Ptt2Project
         using (var stream = File.Create(path))
             XmlUtils.Serialize(stream, this);
         FilePath = System.IO.Path.GetFullPath(path);
+    }
+
+    /// <summary>Used where no project is at hand: it names no detector settings, so processing takes its defaults.</summary>
+    public static IDetectorVersionProvider DefaultDetectorVersionProvider { get; } = new NoDetectorSettings();
+
+    private sealed class NoDetectorSettings : IDetectorVersionProvider
+    {
+        public DetectorSettings GetDetectorSettings(DynamicMaskKind maskKind) => null;
     }
 }
