@@ -1,7 +1,5 @@
 using CoreUI;
 using CoreUI.GoogleAnalytics;
-using ControlLibrary.Windows.Controls;
-using ControlLibrary.Windows.PreviewControl;
 using PhotoTestTool2.Core;
 using PhotoTestTool2.Entities;
 using PhotoTestTool2.GoogleAnalytics;

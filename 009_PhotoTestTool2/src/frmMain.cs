@@ -13,6 +13,7 @@ using PhotoTestTool2.Core;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.Methods.Reflection;
 using ControlLibrary;
+using ControlLibrary.Windows;
 using SystemDialogs;
 using PhotoTestTool2.UpdateChecker;
 using Path = System.IO.Path;

@@ -13,4 +13,8 @@ public static class FilePathUtils
             name += extension!.StartsWith(".") ? extension : "." + extension;
         return Path.Combine(folder, name);
     }
+
+    /// <summary>Whether both name the same file (full paths, ignoring case); a null path equals only null.</summary>
+    public static bool ComparePaths(string? a, string? b) =>
+        a == null || b == null ? a == b : string.Equals(Path.GetFullPath(a), Path.GetFullPath(b), StringComparison.OrdinalIgnoreCase);
 }

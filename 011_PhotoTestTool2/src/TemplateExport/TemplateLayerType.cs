@@ -7,4 +7,7 @@ public enum TemplateLayerType
     SpriteLayer,
     ImageLayer,
     FaceWarpMeshLayer,
+    MaskLayer,
+    DisplacementMapLayer,
+    BasisLayer,
 }

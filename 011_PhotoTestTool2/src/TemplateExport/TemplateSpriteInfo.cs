@@ -10,6 +10,9 @@ public class TemplateSpriteInfo : TemplateLayerInfoBase
     /// <summary>The Photoshop group the sprite belongs to, if any; its sprites share the group's bounds.</summary>
     [XmlIgnore] public GroupInfo group { get; set; }
 
+    /// <summary>The property the rasterization manager is opened on.</summary>
+    [XmlIgnore, System.ComponentModel.Browsable(false)] public object EditorRunnerField { get; set; }
+
     public class GroupInfo
     {
         public Rectangle Bounds { get; set; }

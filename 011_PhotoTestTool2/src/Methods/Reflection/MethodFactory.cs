@@ -11,6 +11,9 @@ namespace PhotoTestTool2.Methods.Reflection;
 /// </summary>
 public static class MethodFactory
 {
+    /// <summary>The main window's provider, held weakly; methods that ask the user reach it through here.</summary>
+    public static WeakReference<SystemDialogs.IUserInteractionProvider> UserInteractionProvider { get; } = new(null!);
+
     public enum ParseResult
     {
         Success,
