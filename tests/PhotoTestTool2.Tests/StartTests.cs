@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Windows.Forms;
 using Autofac;
 using PhotoshopInterop;
 using PhotoshopInterop.Windows;
