@@ -22,7 +22,7 @@ public static class UILanguageExtensions
     /// <summary>The language's name in itself.</summary>
     public static string GetDescription(this UILanguage language) => language.GetFriendlyName();
 
-    /// <summary>Russian when the current UI culture is Russian, English otherwise.</summary>
+    /// <summary>English when the current UI culture is English; Russian otherwise, as the neutral resources are Russian.</summary>
     public static UILanguage FromCurrentCulture() =>
-        CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ru" ? UILanguage.Russian : UILanguage.English;
+        CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "en" ? UILanguage.English : UILanguage.Russian;
 }
