@@ -14,13 +14,12 @@ public class frmAbout : GATrackedForm
         FormBorderStyle = FormBorderStyle.FixedDialog;
         StartPosition = FormStartPosition.CenterParent;
         MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-        AutoSize = true;
-        AutoSizeMode = AutoSizeMode.GrowAndShrink;
+        ClientSize = new Size(360, 150);
         var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
         Controls.Add(new Label
         {
-            AutoSize = true,
-            Dock = DockStyle.Top,
+            Dock = DockStyle.Fill,
+            TextAlign = ContentAlignment.MiddleCenter,
             Padding = new Padding(16),
             Text = $"{Application.ProductName}\n{Application.ProductVersion}\n{assembly.GetCustomAttribute<AssemblyCopyrightAttribute>()?.Copyright}",
         });
