@@ -710,6 +710,8 @@ namespace PhotoTestTool2
             items.Add(toolStripSeparatorRecentFiles);
             items.Add(emptyRecentFilesListToolStripMenuItem);
 
+            // Mono lays the drop-down out on each item Clear removes, measuring the disposed images.
+            recentFilesToolStripMenuItem.DropDown.SuspendLayout();
             //there're static items, dispose only images
             foreach(ToolStripItem oldItem in recentFilesToolStripMenuItem.DropDownItems)
             {
@@ -724,6 +726,7 @@ namespace PhotoTestTool2
             recentFilesToolStripMenuItem.DropDownItems.Clear();
             // it is faster to add all items _after_ menu is cleared
             recentFilesToolStripMenuItem.DropDownItems.AddRange(items.ToArray());
+            recentFilesToolStripMenuItem.DropDown.ResumeLayout();
         }
         #endregion
 
