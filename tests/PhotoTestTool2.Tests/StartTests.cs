@@ -9,6 +9,9 @@ using PhotoTestTool2.Core.UI;
 using PhotoTestTool2.Properties;
 using SystemDialogs;
 
+// Both classes change the shared Settings.Default and start GA: they run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // The main window's start (helper b-main of issue 8): Program's composition and the rules of TestTool's start jobs.
 [Collection("Photoshop")]
 public class StartTests
@@ -19,6 +22,7 @@ public class StartTests
     public void ProgramComposition_ResolvesMainWindow_AndLoadListsDefaultPhotosWithATemporaryProject()
     {
         Settings.Default.DoNotShowGreetingsForm = true;
+        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
         var builder = new ContainerBuilder().UseWindowsPhotoshopInterop().UseCore().UseWindowsServices();
         builder.Register(_ => new frmMain([])).AsSelf();
         using var container = builder.Build();
