@@ -8,7 +8,6 @@ public class DetectorSettings(DynamicMaskKind maskKind, string version)
     public DynamicMaskKind MaskKind { get; } = maskKind;
 
     public string Version { get; } = version;
-    public Dictionary<string, string> AdditionalSettings { get; set; } = [];
 
     public Dictionary<string, string> AdditionalSettings { get; set; }
 }
