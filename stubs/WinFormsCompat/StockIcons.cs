@@ -10,11 +10,9 @@ public enum StockIconId
     Error = 80,
 }
 
-[Flags]
 public enum StockIconOptions
 {
     Default = 0,
-    SmallIcon = 1,
 }
 
 public static class StockIconExtensions
@@ -32,8 +30,7 @@ public static class StockIconExtensions
                 StockIconId.Error => SystemIcons.Error,
                 _ => SystemIcons.Application,
             };
-            Size size = (options & StockIconOptions.SmallIcon) != 0 ? SystemInformation.SmallIconSize : SystemInformation.IconSize;
-            return new Icon(source, size);
+            return new Icon(source, SystemInformation.IconSize);
         }
     }
 }

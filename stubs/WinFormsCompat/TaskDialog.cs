@@ -26,12 +26,6 @@ public class TaskDialogButton
 {
     public TaskDialogButton(string? text = null) => this.Text = text;
 
-    private TaskDialogButton(string text, DialogResult result)
-    {
-        this.Text = text;
-        this.Result = result;
-    }
-
     public string? Text { get; set; }
 
     public bool Enabled { get; set; } = true;
@@ -39,16 +33,13 @@ public class TaskDialogButton
     /// <summary>Whether clicking the button closes the dialog.</summary>
     public bool AllowCloseDialog { get; set; } = true;
 
-    /// <summary>The result a standard button gives; None for a custom one.</summary>
-    internal DialogResult Result { get; }
-
     /// <summary>Raised when the user clicks the button, before the dialog closes.</summary>
     public event EventHandler? Click;
 
     internal void OnClick() => this.Click?.Invoke(this, EventArgs.Empty);
 
-    public static TaskDialogButton OK { get; } = new("OK", DialogResult.OK);
-    public static TaskDialogButton Cancel { get; } = new("Cancel", DialogResult.Cancel);
+    public static TaskDialogButton OK { get; } = new("OK");
+    public static TaskDialogButton Cancel { get; } = new("Cancel");
 }
 
 public sealed class TaskDialogCommandLinkButton : TaskDialogButton
@@ -118,9 +109,6 @@ public class TaskDialogPage
 
 public static class TaskDialog
 {
-    public static TaskDialogButton ShowDialog(TaskDialogPage page, TaskDialogStartupLocation startupLocation = TaskDialogStartupLocation.CenterOwner)
-        => ShowDialog(null, page, startupLocation);
-
     /// <summary>Shows the page modally and returns the button that closed it.</summary>
     public static TaskDialogButton ShowDialog(IWin32Window? owner, TaskDialogPage page, TaskDialogStartupLocation startupLocation = TaskDialogStartupLocation.CenterOwner)
     {
