@@ -12,8 +12,6 @@ namespace ControlzEx
         public static readonly DependencyProperty AutoMoveProperty = DependencyProperty.RegisterAttached(
             "AutoMove", typeof(bool), typeof(ToolTipAssist), new PropertyMetadata(false, OnAutoMoveChanged));
 
-        public static bool GetAutoMove(ToolTip element) => (bool)element.GetValue(AutoMoveProperty);
-
         public static void SetAutoMove(ToolTip element, bool value) => element.SetValue(AutoMoveProperty, value);
 
         private static void OnAutoMoveChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

@@ -74,7 +74,7 @@ public class ViewModelTests
         var ioc = new MvxIoCProvider();
         ioc.RegisterSingleton<IMvxIoCProvider>(ioc);
         ioc.RegisterType<IMvxViewModelLoader, MvxViewModelLoader>();
-        ioc.RegisterSingleton<IMvxNavigationService>(() => ioc.IoCConstruct<MvxNavigationService>());
+        ioc.RegisterSingleton<IMvxNavigationService>(ioc.IoCConstruct<MvxNavigationService>());
         return ioc.Resolve<IMvxNavigationService>();
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross's binding context and fluent binding set: the context holds the data context
-// bindings read; the set only knows its target (no binding engine here).
+// bindings read; the set is the type a binding set is made as (no binding engine here).
 using MvvmCross.Base;
 
 namespace MvvmCross.Binding.BindingContext
@@ -18,10 +18,9 @@ namespace MvvmCross.Binding.BindingContext
         IMvxBindingContext BindingContext { get; set; }
     }
 
-    public class MvxFluentBindingDescriptionSet<TOwningTarget, TSource>(TOwningTarget bindingContextOwner)
+    public class MvxFluentBindingDescriptionSet<TOwningTarget, TSource>
         where TOwningTarget : class, IMvxBindingContextOwner
     {
-        public TOwningTarget BindingContextOwner { get; } = bindingContextOwner;
     }
 
     public static class MvxBindingContextOwnerExtensions
@@ -31,7 +30,7 @@ namespace MvvmCross.Binding.BindingContext
 
         public static MvxFluentBindingDescriptionSet<TOwningTarget, TSource> CreateBindingSet<TOwningTarget, TSource>(this TOwningTarget self)
             where TOwningTarget : class, IMvxBindingContextOwner
-            => new(self);
+            => new();
     }
 }
 

@@ -19,7 +19,6 @@ namespace MvvmCross.IoC
         T Resolve<T>() where T : class;
         bool TryResolve<T>(out T resolved) where T : class;
         void RegisterSingleton<TInterface>(TInterface theObject) where TInterface : class;
-        void RegisterSingleton<TInterface>(Func<TInterface> theConstructor) where TInterface : class;
         void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom;
         T IoCConstruct<T>() where T : class;
         object IoCConstruct(Type type);
@@ -72,12 +71,6 @@ namespace MvvmCross.IoC
 
         public void RegisterSingleton<TInterface>(TInterface theObject) where TInterface : class
             => Set(typeof(TInterface), () => theObject);
-
-        public void RegisterSingleton<TInterface>(Func<TInterface> theConstructor) where TInterface : class
-        {
-            var lazy = new Lazy<TInterface>(theConstructor);
-            Set(typeof(TInterface), () => lazy.Value);
-        }
 
         public void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom
             => Set(typeof(TFrom), () => IoCConstruct(typeof(TTo)));

@@ -32,10 +32,10 @@ namespace MvvmCross.Navigation
             => Show(viewModelLoader.LoadViewModel(new MvxViewModelRequest(typeof(TViewModel)), null, null));
 
         public Task<bool> Navigate<TViewModel, TParameter>(TParameter param) where TViewModel : IMvxViewModel<TParameter>
-            => Show(viewModelLoader.LoadViewModel(new MvxViewModelRequest(typeof(TViewModel)), param, null));
+            => Show(viewModelLoader.LoadViewModel(new MvxViewModelRequest(typeof(TViewModel)), param));
 
         public Task<bool> Navigate<TParameter>(IMvxViewModel<TParameter> viewModel, TParameter param)
-            => Show(viewModelLoader.LoadViewModel(new MvxViewModelInstanceRequest(viewModel), param, null));
+            => Show(viewModelLoader.LoadViewModel(new MvxViewModelInstanceRequest(viewModel), param));
 
         private async Task<bool> Show(IMvxViewModel viewModel)
         {

@@ -22,9 +22,7 @@ namespace MvvmCross.ViewModels
         void ViewDisappeared();
         void ViewDestroy(bool viewFinishing = true);
         void Init(IMvxBundle? parameters);
-        void ReloadState(IMvxBundle? state);
         void Start();
-        void SaveState(IMvxBundle state);
         void Prepare();
         Task Initialize();
         MvxNotifyTask InitializeTask { get; set; }
@@ -75,40 +73,41 @@ namespace MvvmCross.ViewModels
 
     public class MvxViewModelRequest(Type viewModelType)
     {
-        public Type ViewModelType { get; set; } = viewModelType;
+        public Type ViewModelType { get; } = viewModelType;
     }
 
     /// <summary>A request that carries a view model already made.</summary>
     public class MvxViewModelInstanceRequest(IMvxViewModel viewModelInstance) : MvxViewModelRequest(viewModelInstance.GetType())
     {
-        public IMvxViewModel ViewModelInstance { get; set; } = viewModelInstance;
+        public IMvxViewModel ViewModelInstance { get; } = viewModelInstance;
     }
 
     public interface IMvxViewModelLoader
     {
         IMvxViewModel LoadViewModel(MvxViewModelRequest request, IMvxBundle? savedState, object? navigationArgs);
-        IMvxViewModel LoadViewModel<TParameter>(MvxViewModelRequest request, TParameter param, IMvxBundle? savedState);
+        IMvxViewModel LoadViewModel<TParameter>(MvxViewModelRequest request, TParameter param);
     }
 
     /// <summary>
     /// Constructs the requested view model through the IoC provider (or takes the instance of an instance
-    /// request) and runs Init, ReloadState, Start, Prepare, Prepare(parameter) and Initialize in that order.
+    /// request) and runs Init, Start, Prepare, Prepare(parameter) and Initialize in that order. The suite
+    /// passes no saved state or navigation arguments.
     /// </summary>
     public class MvxViewModelLoader(IMvxIoCProvider iocProvider) : IMvxViewModelLoader
     {
         public IMvxViewModel LoadViewModel(MvxViewModelRequest request, IMvxBundle? savedState, object? navigationArgs)
         {
             var viewModel = Create(request);
-            RunLifecycle(viewModel, savedState, () => { });
+            RunLifecycle(viewModel, () => { });
             return viewModel;
         }
 
-        public IMvxViewModel LoadViewModel<TParameter>(MvxViewModelRequest request, TParameter param, IMvxBundle? savedState)
+        public IMvxViewModel LoadViewModel<TParameter>(MvxViewModelRequest request, TParameter param)
         {
             var viewModel = Create(request);
             if (viewModel is not IMvxViewModel<TParameter> withParameter)
                 throw new MvvmCross.Exceptions.MvxException($"{request.ViewModelType} does not take a {typeof(TParameter)} parameter");
-            RunLifecycle(viewModel, savedState, () => withParameter.Prepare(param));
+            RunLifecycle(viewModel, () => withParameter.Prepare(param));
             return viewModel;
         }
 
@@ -117,11 +116,9 @@ namespace MvvmCross.ViewModels
                 ? instanceRequest.ViewModelInstance
                 : (IMvxViewModel)iocProvider.IoCConstruct(request.ViewModelType);
 
-        private static void RunLifecycle(IMvxViewModel viewModel, IMvxBundle? savedState, Action prepareWithParameter)
+        private static void RunLifecycle(IMvxViewModel viewModel, Action prepareWithParameter)
         {
             viewModel.Init(null);
-            if (savedState != null)
-                viewModel.ReloadState(savedState);
             viewModel.Start();
             viewModel.Prepare();
             prepareWithParameter();

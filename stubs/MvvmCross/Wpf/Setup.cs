@@ -31,7 +31,7 @@ namespace MvvmCross.Platforms.Wpf.Core
             ioc.RegisterSingleton<IMvxViewModelLoader>(new MvxViewModelLoader(ioc));
             ioc.RegisterSingleton(CreateWpfViewsContainer());
             ioc.RegisterSingleton<IMvxViewPresenter>(CreateViewPresenter(root));
-            ioc.RegisterSingleton<IMvxNavigationService>(() => ioc.IoCConstruct<MvxNavigationService>());
+            ioc.RegisterSingleton<IMvxNavigationService>(ioc.IoCConstruct<MvxNavigationService>());
             InitializeFirstChance(ioc);
             CreateApp().Initialize();
             InitializeLastChance(ioc);

@@ -18,7 +18,6 @@ namespace MvvmCross.Platforms.Wpf.Views
 
     public interface IMvxWindow : IMvxWpfView
     {
-        string Identifier { get; set; }
     }
 
     /// <summary>
@@ -60,8 +59,6 @@ namespace MvvmCross.Platforms.Wpf.Views
             }
         }
 
-        public string Identifier { get; set; }
-
         public IMvxBindingContext BindingContext { get; set; } = new MvxBindingContext();
 
         object? MvvmCross.Base.IMvxDataConsumer.DataContext
@@ -76,7 +73,7 @@ namespace MvvmCross.Platforms.Wpf.Views
         FrameworkElement CreateView(MvxViewModelRequest request);
     }
 
-    /// <summary>Makes the view registered for the request's view-model type and gives it its view model.</summary>
+    /// <summary>Makes the view registered for the request's view-model type and gives it the request's view model.</summary>
     public class MvxWpfViewsContainer : IMvxWpfViewsContainer
     {
         private readonly Dictionary<Type, Type> viewTypes = new();
@@ -88,10 +85,8 @@ namespace MvvmCross.Platforms.Wpf.Views
             if (!viewTypes.TryGetValue(request.ViewModelType, out var viewType))
                 throw new MvvmCross.Exceptions.MvxException($"No view registered for {request.ViewModelType}");
             var view = (FrameworkElement)Activator.CreateInstance(viewType);
-            if (view is IMvxWpfView wpfView)
-                wpfView.ViewModel = request is MvxViewModelInstanceRequest instanceRequest
-                    ? instanceRequest.ViewModelInstance
-                    : Mvx.IoCProvider!.Resolve<IMvxViewModelLoader>().LoadViewModel(request, null, null);
+            if (view is IMvxWpfView wpfView && request is MvxViewModelInstanceRequest instanceRequest)
+                wpfView.ViewModel = instanceRequest.ViewModelInstance;
             return view;
         }
     }
