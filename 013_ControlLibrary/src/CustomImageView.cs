@@ -29,12 +29,6 @@ public class CustomImageView : UserControl
 
     public ImageBox ImageBox { get; }
 
-    public ZoomModes ZoomMode
-    {
-        get => this.zoomModes.ZoomMode;
-        set => this.zoomModes.ZoomMode = value;
-    }
-
     public bool FixZoomMode
     {
         get => this.zoomModes.FixZoomMode;

@@ -26,7 +26,6 @@ public class IntValueSelector : UserControl
 
     public event EventHandler ValueChanged;
 
-    [Browsable(true), EditorBrowsable(EditorBrowsableState.Always), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
     public override string Text
     {
         get => this.caption.Text;

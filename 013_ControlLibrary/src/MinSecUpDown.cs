@@ -22,8 +22,6 @@ public class MinSecUpDown : UserControl
         this.seconds.ValueChanged += (s, e) => this.OnPartChanged();
     }
 
-    public event EventHandler ValueChanged;
-
     public int Minimum
     {
         get => this.minimum;
@@ -51,13 +49,10 @@ public class MinSecUpDown : UserControl
         set
         {
             value = Math.Max(this.minimum, Math.Min(this.maximum, value));
-            var old = this.TotalSecondsValue;
             this.updating = true;
             this.minutes.Value = value / 60;
             this.seconds.Value = value % 60;
             this.updating = false;
-            if (old != value)
-                this.ValueChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 

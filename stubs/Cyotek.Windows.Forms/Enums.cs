@@ -1,15 +1,15 @@
 // Stand-in for Cyotek.Windows.Forms: the enums and event args its callers name.
 namespace Cyotek.Windows.Forms;
 
-public enum ImageBoxPanMode { None, Left, Middle, Both }
+public enum ImageBoxPanMode { None, Both }
 
-public enum ImageBoxSizeMode { Normal, Fit, Stretch }
+public enum ImageBoxSizeMode { Normal, Fit }
 
-public enum ImageBoxGridDisplayMode { None, Client, Image }
+public enum ImageBoxGridDisplayMode { None, Client }
 
 public enum ImageBoxBorderStyle { None, FixedSingle }
 
-public enum ColorSliderNubStyle { None, BottomRight, TopLeft }
+public enum ColorSliderNubStyle { None }
 
 public class ImageBoxZoomEventArgs(int oldZoom, int newZoom) : EventArgs
 {

@@ -158,14 +158,7 @@ public class ImageBox : Control
         base.OnMouseDown(e);
         if (!this.Focused)
             this.Focus();
-        bool panButton = this.PanMode switch
-        {
-            ImageBoxPanMode.Both => e.Button is MouseButtons.Left or MouseButtons.Middle,
-            ImageBoxPanMode.Left => e.Button == MouseButtons.Left,
-            ImageBoxPanMode.Middle => e.Button == MouseButtons.Middle,
-            _ => false
-        };
-        if (panButton && this.image != null)
+        if (this.PanMode == ImageBoxPanMode.Both && e.Button is MouseButtons.Left or MouseButtons.Middle && this.image != null)
         {
             this.IsPanning = true;
             this.panStart = e.Location;

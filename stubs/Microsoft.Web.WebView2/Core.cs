@@ -40,11 +40,6 @@ public class CoreWebView2
         this.NavigationStarting?.Invoke(this, args);
         return !args.Cancel;
     }
-
-    internal void OnNewWindowRequested(string uri)
-    {
-        this.NewWindowRequested?.Invoke(this, new CoreWebView2NewWindowRequestedEventArgs(uri));
-    }
 }
 
 public class CoreWebView2Settings

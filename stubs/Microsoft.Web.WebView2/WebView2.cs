@@ -40,11 +40,16 @@ public class WebView2 : Control
         get => this.source;
         set
         {
-            if (this.CoreWebView2 != null && !this.CoreWebView2.OnNavigationStarting(value.AbsoluteUri))
-                return;
-            if (this.source != null)
-                this.history.Push(this.source);
+            // Source names the new address while NavigationStarting runs; a cancel restores it.
+            var previous = this.source;
             this.source = value;
+            if (this.CoreWebView2 != null && !this.CoreWebView2.OnNavigationStarting(value.AbsoluteUri))
+            {
+                this.source = previous;
+                return;
+            }
+            if (previous != null)
+                this.history.Push(previous);
             if (this.CoreWebView2 != null)
                 this.Load(value);
         }

@@ -73,7 +73,7 @@ public class ZoomTests
     {
         var view = new CustomImageView { Size = new Size(200, 230), FixZoomMode = true };
         view.ImageBox.Image = new Bitmap(100, 100);
-        view.ZoomMode = ZoomModes.Fit;
+        view.Controls.OfType<ZoomModesControl.ZoomModesControl>().Single().ZoomMode = ZoomModes.Fit;
         var fitSmall = view.ImageBox.Zoom;
 
         view.ImageBox.Image = new Bitmap(400, 400);

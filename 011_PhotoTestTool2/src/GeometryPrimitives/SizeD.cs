@@ -5,6 +5,6 @@ namespace GeometryPrimitives;
 /// </summary>
 public struct SizeD(double width, double height)
 {
-    public double Width { get; set; } = width;
-    public double Height { get; set; } = height;
+    public double Width { get; } = width;
+    public double Height { get; } = height;
 }

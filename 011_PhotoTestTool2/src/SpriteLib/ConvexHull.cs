@@ -65,7 +65,7 @@ public static class ConvexHull
         for (int i = 0; i < edges; i++)
         {
             var candidate = NearestOnSegment(hull[i], hull[(i + 1) % hull.Length], point);
-            var distance = point.DistanceTo(candidate);
+            var distance = SpriteGeometry.DistanceTo(point, candidate);
             if (distance < bestDistance)
             {
                 bestDistance = distance;

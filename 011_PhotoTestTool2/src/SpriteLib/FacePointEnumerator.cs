@@ -68,9 +68,9 @@ public static class FacePointEnumerator
         new(FacePoint.AnimalMouth, PointType.Animal, 0.50, 0.75),
     ];
 
-    public const int FacePointsCount = 100;
-    public const int TattooPointsFirst = 3000;
-    public const int TattooPointsCount = 200;
+    private const int FacePointsCount = 100;
+    private const int TattooPointsFirst = 3000;
+    private const int TattooPointsCount = 200;
 
     /// <summary>Every face point id the detector gives.</summary>
     public static IReadOnlyCollection<FacePoint> FacePoints { get; } =
