@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Globalization;
+using PhotoTestTool2.Localization;
 
 namespace PhotoTestTool2;
 
@@ -24,5 +25,5 @@ public static class UILanguageExtensions
 
     /// <summary>English when the current UI culture is English; Russian otherwise, as the neutral resources are Russian.</summary>
     public static UILanguage FromCurrentCulture() =>
-        CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "en" ? UILanguage.English : UILanguage.Russian;
+        LocalizationUtils.IsEnglishUICulture() ? UILanguage.English : UILanguage.Russian;
 }

@@ -1,16 +1,11 @@
-// Stand-in for Photoshop's RGBColor and SolidColor: a colour by its red, green and blue values (0-255).
+// Stand-in for Photoshop's RGBColor and SolidColor. The program only creates them so far (PhotoshopFactoryWin,
+// its start-up check); no member of theirs is called yet.
 namespace Photoshop;
 
 public class RGBColor
 {
-    public double Red { get; set; }
-
-    public double Green { get; set; }
-
-    public double Blue { get; set; }
 }
 
 public class SolidColor
 {
-    public RGBColor RGB { get; set; } = new();
 }

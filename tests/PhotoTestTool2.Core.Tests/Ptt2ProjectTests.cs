@@ -9,9 +9,15 @@ public class Ptt2ProjectTests
     [Fact]
     public void SavedProjectOpensBackWithItsTemplate()
     {
-        var orientation = new TemplateOrientationInfo { Orientation = TemplateOrientation.Vertical };
-        orientation.AddLayer(new TemplateLayerInfo { Name = "фон", LayerPngPath = "bg.png", LayerPersistentId = 7 });
-        orientation.AddLayer(new TemplateUserImageInfo { Name = "Лицо", LayerPngPath = "face.png", ImageIndex = 1 });
+        var orientation = new TemplateOrientationInfo
+        {
+            Orientation = TemplateOrientation.Vertical,
+            LayersXml =
+            [
+                new TemplateLayerInfo { Name = "фон", LayerPngPath = "bg.png", LayerPersistentId = 7 },
+                new TemplateUserImageInfo { Name = "Лицо", LayerPngPath = "face.png", ImageIndex = 1 },
+            ],
+        };
         var frame = new TemplateFrameInfo();
         frame.orientations[TemplateOrientation.Vertical] = orientation;
         var project = new Ptt2Project

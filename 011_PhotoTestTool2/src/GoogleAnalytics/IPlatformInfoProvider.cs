@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 
 namespace PhotoTestTool2.GoogleAnalytics
@@ -6,7 +5,7 @@ namespace PhotoTestTool2.GoogleAnalytics
     /// <summary>Client id, language and screen details reported with telemetry.</summary>
     public interface IPlatformInfoProvider
     {
-        string AnonymousClientId { get; set; }
+        string AnonymousClientId { get; }
         string UserLanguage { get; }
         int? ScreenColors { get; }
         Size? ScreenResolution { get; }

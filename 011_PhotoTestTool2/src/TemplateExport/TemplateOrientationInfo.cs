@@ -23,12 +23,6 @@ public class TemplateOrientationInfo
         }
     }
 
-    public void AddLayer(TemplateLayerInfoBase layer)
-    {
-        layer.Parent = this;
-        layers.Add(layer);
-    }
-
     public IEnumerable<TemplateLayerInfoBase> EnumerateLayers(TemplateLayerType type) => layers.Where(x => x.LayerType == type);
 
     [XmlIgnore] public IEnumerable<TemplateUserImageInfo> UserImages => layers.OfType<TemplateUserImageInfo>();

@@ -1,5 +1,0 @@
-namespace PhotoTestTool2.TemplateExport.OrientationManager;
-
-public static class OrientationManager
-{
-}
