@@ -12,7 +12,7 @@ using SystemDialogs;
 // Both classes change the shared Settings.Default and start GA: they run one after the other.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The main window's start (helper b-main of issue 8): Program's composition and the rules of TestTool's start jobs.
+// The main window's start: Program's composition and the rules of TestTool's start jobs.
 [Collection("Photoshop")]
 public class StartTests
 {

@@ -4,7 +4,7 @@ using PhotoTestTool2;
 using PhotoTestTool2.GoogleAnalytics;
 using PhotoTestTool2.Properties;
 
-// The start's settings and telemetry rules (helper ga of issue 8).
+// The start's settings and telemetry rules.
 public class StartupSettingsTests
 {
     [Fact]

@@ -39,7 +39,6 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     public event EventHandler? ProcessingSettingsChanged;
 
     private readonly IUserInteractionProvider userInteraction;
-    private readonly IRestoreDocumentsProvider restoreDocuments;
     private Ptt2Project project;
     private TemplateInfo? template;
     /// <summary>The project as it was last opened or saved, to tell whether it changed since.</summary>
@@ -48,7 +47,6 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     public TestTool(IUserInteractionProvider userInteraction, IRestoreDocumentsProvider restoreDocuments)
     {
         this.userInteraction = userInteraction;
-        this.restoreDocuments = restoreDocuments;
         SetProject(new Ptt2Project());
         Directory.CreateDirectory(project.DataBasePath);
         Settings.Default.PropertyChanged += Settings_PropertyChanged;
@@ -248,7 +246,6 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     public void Dispose()
     {
         Settings.Default.PropertyChanged -= Settings_PropertyChanged;
-        Processing.Dispose();
         foreach (var image in TestImages)
             image.Dispose();
     }

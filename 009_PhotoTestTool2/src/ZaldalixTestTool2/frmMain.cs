@@ -614,27 +614,27 @@ namespace PhotoTestTool2
             panelAddRemoveTestPhotos.Size = new System.Drawing.Size(190, 27);
             panelAddRemoveTestPhotos.TabIndex = 3;
             // 
-            // btnAddTestPhoto
+            // btnAddTestZaldalix
             // 
             btnAddTestPhoto.Dock = System.Windows.Forms.DockStyle.Right;
             btnAddTestPhoto.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             btnAddTestPhoto.Location = new System.Drawing.Point(14, 0);
             btnAddTestPhoto.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            btnAddTestPhoto.Name = "btnAddTestPhoto";
+            btnAddTestPhoto.Name = "btnAddTestZaldalix";
             btnAddTestPhoto.Size = new System.Drawing.Size(88, 27);
             btnAddTestPhoto.TabIndex = 1;
             btnAddTestPhoto.Text = "Добавить";
             btnAddTestPhoto.UseVisualStyleBackColor = true;
             btnAddTestPhoto.Click += btnAddTestPhoto_Click;
             // 
-            // btnRemoveTestPhoto
+            // btnRemoveTestZaldalix
             // 
             btnRemoveTestPhoto.Dock = System.Windows.Forms.DockStyle.Right;
             btnRemoveTestPhoto.Enabled = false;
             btnRemoveTestPhoto.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             btnRemoveTestPhoto.Location = new System.Drawing.Point(102, 0);
             btnRemoveTestPhoto.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            btnRemoveTestPhoto.Name = "btnRemoveTestPhoto";
+            btnRemoveTestPhoto.Name = "btnRemoveTestZaldalix";
             btnRemoveTestPhoto.Size = new System.Drawing.Size(88, 27);
             btnRemoveTestPhoto.TabIndex = 0;
             btnRemoveTestPhoto.Text = "Удалить";
