@@ -1,5 +1,7 @@
 using PhotoTestTool2;
+using PhotoTestTool2.Parallelism;
 using PhotoTestTool2.Processing;
+using PhotoTestTool2.Processing.Xml;
 using System.Diagnostics.CodeAnalysis;
 
 

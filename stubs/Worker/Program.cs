@@ -55,8 +55,8 @@ internal static class Program
             .Select(x => Attr(x, "file")).FirstOrDefault();
         using Image<Rgba32>? basis = basisFile != null ? Image.Load<Rgba32>(Path.Combine(resources, basisFile)) : null;
 
-        Size size = Attr(autoResize ?? new XElement("A"), "enabled") == "true"
-            ? Image.Identify(Photo(photos, (int)Number(autoResize!, "image_index", 0))).Size()
+        Size size = autoResize != null && Attr(autoResize, "enabled") == "true"
+            ? Image.Identify(Photo(photos, (int)Number(autoResize, "image_index", 0))).Size()
             : basis?.Size() ?? firstPhoto.Size();
 
         var frames = layers.SelectMany(Frames).Where(f => f >= 0).Distinct().OrderBy(f => f).ToList();

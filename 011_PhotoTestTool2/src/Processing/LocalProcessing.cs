@@ -1,3 +1,5 @@
+using PhotoTestTool2.Processing.Xml;
+
 namespace PhotoTestTool2.Processing;
 
 /// <summary>Renders on this machine with the worker program named by the WorkerPath setting.</summary>

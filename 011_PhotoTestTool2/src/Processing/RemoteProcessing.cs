@@ -1,3 +1,4 @@
+using PhotoTestTool2.Processing.Xml;
 using ptBrokerSettings;
 
 namespace PhotoTestTool2.Processing;

@@ -1,0 +1,7 @@
+namespace PhotoTestTool2.Processing.Xml;
+
+public enum ResultFormat
+{
+    Jpeg,
+    Gif,
+}
