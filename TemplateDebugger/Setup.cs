@@ -21,7 +21,7 @@ public class Setup : MvxWpfAppWithMainWindowSetup<CoreApp, TemplateDebuggerViewM
         iocProvider.RegisterSingleton<IParentWindowProviderWPF>(new SimpleWpfParentWindowProviderService());
         iocProvider.RegisterType<IFileSelectionService, FileSelectionService>();
         iocProvider.RegisterType<IMessageBoxProvider, MessageBoxProviderImplWPF>();
-        iocProvider.RegisterType<IFileResourcesPathResolver, AppFolderResourcesPathResolver>();
+        iocProvider.RegisterType<IFileResourcesPathResolver, WinResolver>();
         iocProvider.RegisterSingleton<IMvxNativeColor>(new MvxWpfColor());
     }
 

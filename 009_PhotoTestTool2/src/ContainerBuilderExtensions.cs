@@ -11,7 +11,7 @@ public static class ContainerBuilderExtensions
     /// <summary>The core services: resource files resolved against the program's folder (also for FileResourcesPathResolver).</summary>
     public static ContainerBuilder UseCore(this ContainerBuilder builder)
     {
-        builder.RegisterType<AppFolderResourcesPathResolver>().As<IFileResourcesPathResolver>().SingleInstance();
+        builder.RegisterType<WinResolver>().As<IFileResourcesPathResolver>().SingleInstance();
         builder.RegisterBuildCallback(scope => FileResourcesPathResolver.Resolver = scope.Resolve<IFileResourcesPathResolver>());
         return builder;
     }

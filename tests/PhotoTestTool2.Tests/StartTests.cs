@@ -86,17 +86,7 @@ public class StartTests
     private sealed class NoPhotoshop : IPhotoshopFactory
     {
         public bool AllInstancesCanBeCreated() => false;
-        public bool IsConcurrentReadsSupported => false;
         public Photoshop.Application? CreateApplication() => null;
-        public Photoshop.Application? RecreateApplication() => null;
-        public bool TeardownApplication(Photoshop.Application application) => false;
-        public Photoshop.ActionList? CreateActionList() => null;
-        public Photoshop.ActionReference? CreateActionReference() => null;
-        public Photoshop.ActionDescriptor? CreateActionDescriptor() => null;
-        public Photoshop.RGBColor? CreateRGBColor() => null;
-        public Photoshop.BMPSaveOptions? CreateBMPSaveOptions() => null;
-        public Photoshop.PNGSaveOptions? CreatePNGSaveOptions() => null;
-        public Photoshop.SolidColor? CreateSolidColor() => null;
     }
 
     private sealed class Answers(UserResponse answer) : IUserInteractionProvider

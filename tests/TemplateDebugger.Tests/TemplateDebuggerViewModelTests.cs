@@ -25,7 +25,7 @@ public sealed class TemplateDebuggerViewModelTests : IDisposable
     {
         MvxIoCProvider.Initialize();
         Mvx.IoCProvider!.RegisterSingleton<IMvxMainThreadAsyncDispatcher>(new MvxMainThreadAsyncDispatcher());
-        vm = new TemplateDebuggerViewModel(dialogs, new AppFolderResourcesPathResolver(), null!, dialogs);
+        vm = new TemplateDebuggerViewModel(dialogs, new WinResolver(), null!, dialogs);
     }
 
     private void WriteTemplate(string version = "4.0")

@@ -6,7 +6,7 @@ namespace PhotoTestTool2.Core;
 public static class FileResourcesPathResolver
 {
     /// <summary>Set by UseCore when the container is built; until then the program's folder.</summary>
-    public static IFileResourcesPathResolver Resolver { get; set; } = new AppFolderResourcesPathResolver();
+    public static IFileResourcesPathResolver Resolver { get; set; } = new WinResolver();
 
     public static string Resolve(params string[] pathParts) => Resolver.Resolve(pathParts);
 }

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using System.Xml.Serialization;
+using PhotoTestTool2.TemplateExport.Xml;
 using PhotoshopInterop.Windows;
 using PhotoTestTool2.Core.UI;
 using PhotoTestTool2.Project;
@@ -260,7 +260,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     private static string ProjectXml(Ptt2Project value)
     {
         using var writer = new StringWriter();
-        new XmlSerializer(typeof(Ptt2Project)).Serialize(writer, value);
+        XmlUtils.Serialize(writer, value);
         return writer.ToString();
     }
 
