@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.Msagl.GraphViewerGdi.GViewer: a control that lays out a Drawing.Graph with
 // the layered (Sugiyama) layout of the layout core and draws the nodes as labelled boxes and the
-// edges as routed curves with arrowheads, fitted to the control. Dragging pans while
+// edges as routed curves with arrowheads, fitted to the control and centred in it. Dragging pans while
 // PanButtonPressed is set; the mouse wheel zooms.
 using Microsoft.Msagl.Core.Geometry;
 using Microsoft.Msagl.Core.Geometry.Curves;
@@ -117,12 +117,20 @@ public class GViewer : UserControl
         return Math.Min(fit, 1) * this.ZoomF;
     }
 
-    private PointF ToScreen(Point p)
+    /// <summary>Where the graph box's top left lands: centred in the client area, as MSAGL's viewer shows it.</summary>
+    private PointF Origin()
     {
         var box = this.geometry.BoundingBox;
         return new PointF(
-            (float)((p.X - box.Left) * this.scale) + 10 + this.offset.X,
-            (float)((box.Top - p.Y) * this.scale) + 10 + this.offset.Y);
+            (float)Math.Max(10, (this.ClientSize.Width - box.Width * this.scale) / 2) + this.offset.X,
+            (float)Math.Max(10, (this.ClientSize.Height - box.Height * this.scale) / 2) + this.offset.Y);
+    }
+
+    private PointF ToScreen(Point p)
+    {
+        var box = this.geometry.BoundingBox;
+        var origin = this.Origin();
+        return new PointF((float)((p.X - box.Left) * this.scale) + origin.X, (float)((box.Top - p.Y) * this.scale) + origin.Y);
     }
 
     private Point ToGraph(System.Drawing.Point p)
@@ -130,7 +138,8 @@ public class GViewer : UserControl
         if (this.geometry == null)
             return new Point();
         var box = this.geometry.BoundingBox;
-        return new Point((p.X - 10 - this.offset.X) / this.scale + box.Left, box.Top - (p.Y - 10 - this.offset.Y) / this.scale);
+        var origin = this.Origin();
+        return new Point((p.X - origin.X) / this.scale + box.Left, box.Top - (p.Y - origin.Y) / this.scale);
     }
 
     private static System.Drawing.Color ToGdi(Drawing.Color c) => System.Drawing.Color.FromArgb(c.A, c.R, c.G, c.B);

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing.Imaging;
 using System.IO;
 using Microsoft.Msagl.Drawing;
+using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport;
 using Color = Microsoft.Msagl.Drawing.Color;
 
@@ -13,6 +15,31 @@ namespace PhotoTestTool2.CustomUI.MaskDependencies
     /// </summary>
     public abstract class GraphWorkerBase
     {
+        /// <summary>The colour of an edge from a mask source to the layer it masks.</summary>
+        public static readonly Color MaskEdgeColor = new(0, 90, 220);
+
+        /// <summary>The colour of an edge from a position source to the layer it places.</summary>
+        public static readonly Color PositionEdgeColor = new(0, 150, 60);
+
+        /// <summary>The legend's rows, top down: a colour and what it stands for.</summary>
+        protected abstract IEnumerable<(Color Color, string Text)> LegendItems { get; }
+
+        /// <summary>A graph with a node per layer of the orientation; none for a null orientation.</summary>
+        protected static Graph CreateLayersGraph(TemplateOrientationInfo info)
+        {
+            var graph = new Graph();
+            foreach (var layer in info?.Layers ?? [])
+                graph.AddNode(layer.Name);
+            return graph;
+        }
+
+        /// <summary>Adds an edge from each mask source of the geometry to the layer that uses it.</summary>
+        protected static void AddEdges(Graph graph, TemplateLayerInfoBase layer, DynamicMaskGeometry geometry, Color color)
+        {
+            foreach (var mask in geometry?.Masks ?? [])
+                graph.AddEdge(mask.UserImageInfo.Name, layer.Name).Attr.Color = color;
+        }
+
         /// <summary>Paints the layers of a dependency cycle, and the edges joining them, red; null draws nothing.</summary>
         public static void HighlightCycle(List<TemplateLayerInfoBase> cycleFound, Graph graph)
         {
@@ -33,7 +60,31 @@ namespace PhotoTestTool2.CustomUI.MaskDependencies
             }
         }
 
-        /// <summary>The legend as a PNG stream. The dependency graphs belong to the mask-editor job.</summary>
-        public Stream DrawAndSaveLegend() => throw new NotImplementedException();
+        /// <summary>The legend as a 390 by 70 PNG stream: a coloured arrow and its meaning per row.</summary>
+        public Stream DrawAndSaveLegend()
+        {
+            var stream = new MemoryStream();
+            using (var bitmap = new Bitmap(390, 70))
+            using (var graphics = Graphics.FromImage(bitmap))
+            using (var font = new Font(FontFamily.GenericSansSerif, 9f))
+            {
+                graphics.Clear(System.Drawing.Color.White);
+                graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                int y = 12;
+                foreach (var (color, text) in LegendItems)
+                {
+                    using (var pen = new Pen(System.Drawing.Color.FromArgb(color.A, color.R, color.G, color.B), 2f))
+                    {
+                        pen.CustomEndCap = new System.Drawing.Drawing2D.AdjustableArrowCap(4, 5);
+                        graphics.DrawLine(pen, 8, y, 58, y);
+                    }
+                    graphics.DrawString(text, font, Brushes.Black, 68, y - 8);
+                    y += 22;
+                }
+                bitmap.Save(stream, ImageFormat.Png);
+            }
+            stream.Position = 0;
+            return stream;
+        }
     }
 }
