@@ -1,11 +1,12 @@
+using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport.OrientationManager;
 using SystemDialogs;
 
 namespace PhotoTestTool2.TemplateExport
 {
     /// <summary>
-    /// The copy-orientation dialog's logic. The choices are plain; the rules (default names, the result
-    /// and its checks) come with the orientations job (a later issue of issue 8's list).
+    /// The copy-orientation dialog's logic: the new document's state and default name, the result and
+    /// its check.
     /// </summary>
     public class TemplateOrientationFormHelper
     {
@@ -26,16 +27,75 @@ namespace PhotoTestTool2.TemplateExport
             this.messageBoxProvider = messageBoxProvider;
         }
 
-        public string GetDefaultNewDocFilename(string currentName, ComboItem source, ComboItem target) => throw new NotImplementedException();
+        /// <summary>
+        /// The default name for a copy pasted as the target, unless the user typed a name of his own:
+        /// an empty name, or the default of another target, is replaced; null keeps the current one.
+        /// </summary>
+        public string GetDefaultNewDocFilename(string currentName, ComboItem source, ComboItem target)
+        {
+            if (target == null || target.IsEmpty)
+                return null;
+            if (currentName.Length > 0 && !ALL_ORIENTATIONS.Any(o => currentName == GetDefaultName(source, o)))
+                return null;
+            return GetDefaultName(source, target.Orientation.Value);
+        }
 
-        public string GetNewDocFileName(string name) => throw new NotImplementedException();
+        /// <summary>The project's name (else the source document's) with the orientation's suffix.</summary>
+        private string GetDefaultName(ComboItem source, TemplateOrientation target)
+        {
+            var baseName = Path.GetFileNameWithoutExtension(projectName ?? string.Empty);
+            if (baseName.Length == 0 && source is { IsEmpty: false })
+                baseName = Path.GetFileNameWithoutExtension(GetDocument(source.Orientation.Value));
+            return GetNewDocFileName($"{baseName}_{target.GetSuffix()}");
+        }
 
-        public (bool Checked, bool Enabled) GetNewDocumentUiState() => throw new NotImplementedException();
+        /// <summary>The typed name as a file name: characters a file name can't hold become '_', and it ends in .psd.</summary>
+        public string GetNewDocFileName(string name)
+        {
+            foreach (var c in Path.GetInvalidFileNameChars())
+                name = name.Replace(c, '_');
+            return name.EndsWith(".psd", StringComparison.OrdinalIgnoreCase) ? name : name + ".psd";
+        }
 
-        public CopySettings CreateResult(ComboItem source, ComboItem target, ComboItem change, bool newDocRequested, string newDocFileName) =>
-            throw new NotImplementedException();
+        /// <summary>
+        /// A new document is a must unless the template's orientations already share one (joined)
+        /// document, where the copy may go as another orientation's layer set.
+        /// </summary>
+        public (bool Checked, bool Enabled) GetNewDocumentUiState()
+        {
+            bool joined = template.Documents.Count > 1 && template.Documents.Values.Distinct(StringComparer.OrdinalIgnoreCase).Count() == 1;
+            return joined ? (false, true) : (true, false);
+        }
 
-        public bool ValidateResult(CopySettings settings) => throw new NotImplementedException();
+        public CopySettings CreateResult(ComboItem source, ComboItem target, ComboItem change, bool newDocRequested, string newDocFileName)
+        {
+            var sourceDocument = GetDocument(source.Orientation.Value);
+            return new CopySettings
+            {
+                Source = source.Orientation.Value,
+                Target = target.Orientation.Value,
+                PanoramaNewOrientation = source.Orientation == TemplateOrientation.Panorama ? change?.Orientation : null,
+                NewDocument = newDocRequested,
+                NewDocumentPath = newDocRequested
+                    ? Path.Combine(sourceDocument.Length > 0 ? Path.GetDirectoryName(sourceDocument) : string.Empty, newDocFileName)
+                    : null,
+            };
+        }
+
+        /// <summary>Refuses, telling the user, a new document that would overwrite an existing file.</summary>
+        public bool ValidateResult(CopySettings settings)
+        {
+            if (settings.NewDocument && File.Exists(settings.NewDocumentPath))
+            {
+                messageBoxProvider.Show(string.Format(StringResources.OrientationFormMBFileExists, settings.NewDocumentPath),
+                    StringResources.MBTitleError, UserResponseOption.OK, MessageType.Error);
+                return false;
+            }
+            return true;
+        }
+
+        private string GetDocument(TemplateOrientation orientation) =>
+            template.Documents.TryGetValue(orientation, out var path) && path != null ? path : string.Empty;
 
         /// <summary>An orientation in the dialog's lists; the empty item stands for no choice.</summary>
         public class ComboItem
@@ -48,6 +108,10 @@ namespace PhotoTestTool2.TemplateExport
             }
 
             public TemplateOrientation? Orientation { get; }
+
+            /// <summary>The lists' ValueMember and DisplayMember.</summary>
+            public ComboItem Self => this;
+            public string Name => ToString();
 
             public bool IsEmpty => Orientation == null;
 
