@@ -1,7 +1,8 @@
 // Stand-in for the renderer (the worker that applies a prepared template to photos).
 // Usage: Worker <resources folder> <result path (.jpg/.png/.gif)> <photo> [<photo> ...]
 // Reads resources/inserttemplate.xml and composes a plain result: the basis image of the orientation
-// closest to the first photo (unless the template is transparent), then each layer by id: its layer
+// closest to the first photo (unless the template is transparent), then each layer by id (of a
+// template with several orientations, only the layers of the one that suits the photo): its layer
 // image, or for a user-photo layer the photo at its image_index, stretched to the rectangle of its
 // insert points (the whole frame without them), drawn with its opacity. Methods, masks and
 // detections are not applied. A .gif result gets one frame per animation frame index.
@@ -46,11 +47,18 @@ internal static class Program
         var template = root.Element("TEMPLATE") ?? new XElement("TEMPLATE");
         bool transparent = Attr(root, "transparent") == "1";
         var autoResize = template.Element("AUTO_RESIZE");
+        var bases = template.Element("BACKGROUND_BASIS")?.Elements("LAYER").ToList() ?? [];
         var layers = template.Element("LAYERS")?.Elements("INSERT_IMAGE").OrderBy(x => Number(x, "id", 0)).ToList() ?? [];
 
         using var firstPhoto = Image.Load<Rgba32>(photos[0]);
         float photoProportion = (float)firstPhoto.Width / firstPhoto.Height;
-        string? basisFile = template.Element("BACKGROUND_BASIS")?.Elements("LAYER")
+        // The orientation of the template proportion closest to the photo's (basis layers first on a
+        // tie); the layers of the other orientations are skipped, those of proportion 0 belong to all.
+        var proportions = bases.Concat(layers).Select(x => Number(x, "proportion", 0)).Where(x => x != 0).ToList();
+        int orientation = proportions.Count == 0 ? 0
+            : OrientationOf(proportions.OrderBy(x => Math.Abs(x - photoProportion)).First());
+        layers = layers.Where(x => Number(x, "proportion", 0) == 0 || OrientationOf(Number(x, "proportion", 0)) == orientation).ToList();
+        string? basisFile = bases
             .OrderBy(x => Math.Abs(Number(x, "proportion", 0) - photoProportion))
             .Select(x => Attr(x, "file")).FirstOrDefault();
         using Image<Rgba32>? basis = basisFile != null ? Image.Load<Rgba32>(Path.Combine(resources, basisFile)) : null;
@@ -85,6 +93,11 @@ internal static class Program
         result.Save(resultPath);
         result.Dispose();
     }
+
+    /// <summary>The orientation a proportion (width / height) falls in, as the program's TemplateOrientation reads it:
+    /// stories, vertical, square, horizontal, panorama.</summary>
+    private static int OrientationOf(float proportion) =>
+        proportion <= 0.6f ? 1 : proportion < 0.9f ? 2 : proportion <= 1.12f ? 3 : proportion <= 2f ? 4 : 5;
 
     private static IEnumerable<int> Frames(XElement layer) =>
         Attr(layer, "frame_index")?.Split(',').Select(x => int.Parse(x.Trim(), CultureInfo.InvariantCulture)) ?? [-1];
