@@ -2,11 +2,13 @@ using System.Drawing;
 using Cyotek.Windows.Forms;
 using Microsoft.Msagl.GraphViewerGdi;
 using PhotoTestTool2.CustomUI.MaskDependencies;
+using PhotoTestTool2.DynamicMaskEditor;
 using PhotoTestTool2.TemplateExport;
 using Graph = Microsoft.Msagl.Drawing.Graph;
 using MsaglColor = Microsoft.Msagl.Drawing.Color;
 
-// Template → Show layer dependencies, and the position graph of the mask editor's cycle error.
+// Template → Show layer dependencies, the position graph of the mask editor's cycle error, and which
+// detector masks the layers use (the detection editor's marks).
 public class LayerDependencyGraphTests
 {
     // "Лицо" masks "Рамка" and places "Фото 2"; "Фото 2" places "Рамка".
@@ -57,5 +59,16 @@ public class LayerDependencyGraphTests
         string red = Rgb(MsaglColor.Red), position = Rgb(GraphWorkerBase.PositionEdgeColor);
         Assert.Equal([$"Лицо>Фото 2 {red}", $"Фото 2>Лицо {red}", $"Фото 2>Рамка {position}"], Edges(graph));
         Assert.Equal(["Лицо", "Фото 2"], graph.Nodes.Where(n => Rgb(n.Attr.FillColor) == red).Select(n => n.Id).OrderBy(x => x, StringComparer.Ordinal));
+    }
+
+    [Fact]
+    public void MaskIsUsed_CountsTheEditedLayersPendingMaskOrPosition_InPlaceOfItsStoredOne()
+    {
+        var hairOfFace = new DynamicMaskApplyInfo { Masks = [new DynamicMaskInfo(face) { FilterType = DynamicMaskKind.hair }] };
+
+        Assert.False(MaskUsageChecker.MaskIsUsed(DynamicMaskKind.hair, face, null, null));
+        Assert.True(MaskUsageChecker.MaskIsUsed(DynamicMaskKind.hair, face, hairOfFace, frame));
+        Assert.True(MaskUsageChecker.MaskIsUsed(DynamicMaskKind.face, photo2, hairOfFace, frame));
+        Assert.False(MaskUsageChecker.MaskIsUsed(DynamicMaskKind.face, photo2, new DynamicPositionMaskInfo(), frame));
     }
 }
