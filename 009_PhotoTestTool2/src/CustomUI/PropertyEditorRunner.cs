@@ -28,16 +28,15 @@ public class PropertyEditorRunner : ITypeDescriptorContext, IWindowsFormsEditorS
 
     public void AddService(Type serviceType, object service) => services.AddService(serviceType, service);
 
-    /// <summary>Runs the editor and stores the value it returns; returns that value (the old one when nothing changed).</summary>
+    /// <summary>
+    /// Runs the editor and returns the value it gives (the old one when nothing changed); the caller
+    /// stores it. A property without an editor opens nothing, as in the grid.
+    /// </summary>
     public object? Run()
     {
-        var editor = (UITypeEditor?)property.GetEditor(typeof(UITypeEditor))
-            ?? throw new InvalidOperationException($"{property.Name} has no editor");
-        var oldValue = property.GetValue(instance);
-        var newValue = editor.EditValue(this, this, oldValue);
-        if (!ReferenceEquals(oldValue, newValue) && !property.IsReadOnly)
-            property.SetValue(instance, newValue);
-        return newValue;
+        var editor = (UITypeEditor?)property.GetEditor(typeof(UITypeEditor));
+        var value = property.GetValue(instance);
+        return editor == null ? value : editor.EditValue(this, this, value);
     }
 
     public IContainer? Container => null;

@@ -3,8 +3,10 @@ using PhotoTestTool2.TemplateExport;
 
 namespace PhotoTestTool2.Methods;
 
-/// <summary>Starts the method editor on a new or an existing rasterization of a user image onto a sprite
-/// (the filter-editors job, a later issue of issue 8's list).</summary>
+/// <summary>
+/// Starts the method editor on a new rasterization of a user image onto a sprite (added to the list), or
+/// on an existing one; either is selected and its position opened at once.
+/// </summary>
 public class RasterizationService(TemplateUserImageInfo userImage, TemplateSpriteInfo sprite,
     SQMethodRasterization? rasterization, RasterizationService.StartupAction action) : IStartupService<SQMethodBase>
 {
@@ -14,7 +16,18 @@ public class RasterizationService(TemplateUserImageInfo userImage, TemplateSprit
         Edit,
     }
 
-    public SQMethodBase[] GetAdditionalItems(IItemDescriptor<SQMethodBase> descriptor) => throw new NotImplementedException();
+    public SQMethodBase[] GetAdditionalItems(IItemDescriptor<SQMethodBase> descriptor)
+    {
+        if (action != StartupAction.New)
+            return [];
+        rasterization = (SQMethodRasterization)descriptor.CreateSilent(typeof(SQMethodRasterization));
+        rasterization.Sprite = sprite;
+        return [rasterization];
+    }
 
-    public SQMethodBase[] GetItemsToEdit(SQMethodBase[] additionalItems, out string caption) => throw new NotImplementedException();
+    public SQMethodBase[] GetItemsToEdit(SQMethodBase[] additionalItems, out string caption)
+    {
+        caption = nameof(SQMethodRasterization.PositionParams);
+        return [rasterization!];
+    }
 }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Text.Json.Serialization;
 using PhotoTestTool2.TemplateExport;
 
 namespace PhotoTestTool2.Methods;
@@ -6,7 +7,7 @@ namespace PhotoTestTool2.Methods;
 /// <summary>The light artist's scene: its lights, the ambient light and the reflection and landscape images.</summary>
 public class LightArtistData
 {
-    public List<LightSource> LightSources { get; private set; } = [];
+    [JsonInclude] public List<LightSource> LightSources { get; private set; } = [];
     public int AmbientIntensity { get; set; }
     public Color AmbientColor { get; set; }
     public int ReflectDiffuseToMirrorRatio { get; set; }

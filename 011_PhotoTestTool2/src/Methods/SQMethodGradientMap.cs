@@ -1,4 +1,6 @@
+using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
 using System.Globalization;
 
 namespace PhotoTestTool2.Methods;
@@ -8,6 +10,7 @@ public class SQMethodGradientMap : SQMethodBase
 {
     public override string Name => "gradient_map";
 
+    [Editor("PhotoTestTool2.Methods.FormWithValueUIEditor`1[[PhotoTestTool2.CustomUI.GradientColorEditorForm, PhotoTestTool2]], PhotoTestTool2", typeof(UITypeEditor))]
     public List<ColorPoint> ColorPoints { get; set; } = [];
 
     protected override IEnumerable<(string, object)> GetParams() =>

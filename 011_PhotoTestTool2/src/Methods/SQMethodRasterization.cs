@@ -16,6 +16,9 @@ public class SQMethodRasterization : SQMethodBase
     /// <summary>The sprite layer the method draws.</summary>
     public TemplateSpriteInfo Sprite { get; set; }
 
+    /// <summary>Where and how large the sprite is drawn: the part the sprite editor edits.</summary>
+    public EditableParams PositionParams { get; set; } = new();
+
     // Written into the template by the processing job (a later issue).
     protected override IEnumerable<(string Key, object Value)> GetParams() => throw new NotImplementedException();
 

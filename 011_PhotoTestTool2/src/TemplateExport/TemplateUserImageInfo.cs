@@ -10,6 +10,7 @@ public class TemplateUserImageInfo : TemplateLayerInfoBase, IDynamicMaskTarget, 
 
     [XmlAttribute("image_index")] public byte ImageIndex { get; set; }
 
+    [System.ComponentModel.Editor("PhotoTestTool2.Methods.MethodCollectionEditorV2, PhotoTestTool2", typeof(System.Drawing.Design.UITypeEditor))]
     [XmlIgnore] public List<SQMethodBase> MethodsList { get; set; } = [];
 
     [XmlAttribute("type")] public UserImage.UserImageType UserImageType { get; set; }
