@@ -12,8 +12,8 @@ internal class LightSourceViewModelWin : LightSourceViewModel
         _imageBox = imageBox;
 
         // Position limits follow the image size in pixels, and editors are disabled while no image
-        // is loaded.
-        _imageBox.ImageChanged += (_, _) =>
+        // is loaded; a source added while an image is shown takes its size at once.
+        EventHandler imageChanged = (_, _) =>
         {
             PositionEditorsEnabled = _imageBox.Image != null;
 
@@ -23,5 +23,7 @@ internal class LightSourceViewModelWin : LightSourceViewModel
                 PositionYMax = _imageBox.Image.Height;
             }
         };
+        _imageBox.ImageChanged += imageChanged;
+        imageChanged(this, EventArgs.Empty);
     }
 }

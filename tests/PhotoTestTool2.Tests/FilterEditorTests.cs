@@ -1,0 +1,318 @@
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using PhotoTestTool2.Core;
+using PhotoTestTool2.CustomUI;
+using PhotoTestTool2.CustomUI.CollectionEditor;
+using PhotoTestTool2.Methods;
+using PhotoTestTool2.TemplateExport;
+using SystemDialogs.Tests;
+
+// The filter editors as the main window opens them: PropertyEditorRunner on a layer (or a method) of a
+// template built here, the windows answered from a timer. The previews are not looked at: the one-layer
+// preview template (CustomTemplateCreator) is a later job.
+public class FilterEditorTests
+{
+    private readonly TemplateUserImageInfo layer = new() { Name = "photo" };
+    private readonly TemplateSpriteInfo sprite = new() { Name = "hat" };
+    private readonly PhotoTestTool2.CustomUI.ServiceProvider services = new();
+
+    public FilterEditorTests()
+    {
+        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
+        new TemplateOrientationInfo().LayersXml = [layer, sprite];
+        layer.MethodsList.Add(new SQMethodLuminosity { Value = 10, UserImage = layer });
+        services.AddService(typeof(PreviewControl.IImageProvider), new Photos());
+    }
+
+    [Fact]
+    public void AddingAMethod_AndOk_KeepsItBoundToTheLayer_AndNamesTheLayer()
+    {
+        var changed = new List<TemplateUserImageInfo>();
+        MethodCollectionChanged handler = (_, e) => changed.AddRange(e.UserImages);
+        MethodCollectionEditorV2.CollectionChanged += handler;
+        try
+        {
+            var step = 0;
+            Ui.Run(() => new PropertyEditorRunner(layer, nameof(layer.MethodsList), services).Run(), dialog =>
+            {
+                if (dialog is MethodCreationForm creation)
+                {
+                    var types = Ui.All(creation).OfType<ListBox>().Single();
+                    types.SelectedItem = typeof(SQMethodGradientMap);
+                    creation.AcceptButton.PerformClick();
+                }
+                else
+                {
+                    Click(dialog, step++ == 0 ? "addButton" : "okButton");
+                }
+            });
+        }
+        finally
+        {
+            MethodCollectionEditorV2.CollectionChanged -= handler;
+        }
+
+        Assert.Equal(2, layer.MethodsList.Count);
+        Assert.Same(layer, Assert.IsType<SQMethodGradientMap>(layer.MethodsList[1]).UserImage);
+        Assert.Equal(new[] { layer }, changed);
+    }
+
+    [Fact]
+    public void Cancel_RestoresTheEnabledState_AndTheList()
+    {
+        var luminosity = layer.MethodsList[0];
+        var gradient = new SQMethodGradientMap { UserImage = layer };
+        layer.MethodsList.Add(gradient);
+
+        var edited = (Enabled: true, Count: 0);
+
+        Ui.Run(() => new PropertyEditorRunner(layer, nameof(layer.MethodsList), services).Run(), dialog =>
+        {
+            var list = Field<ListView>(dialog, "listView");
+            list.Items[0].Checked = false;
+            list.Items[0].Selected = false;
+            list.Items[1].Selected = true;
+            Invoke(dialog, "DeleteSelectedNodes");
+            edited = (luminosity.Enabled, list.Items.Count);
+            Click(dialog, "cancelButton");
+        });
+
+        Assert.Equal((false, 1), edited);
+        Assert.True(luminosity.Enabled);
+        Assert.Equal(new[] { luminosity, gradient }, layer.MethodsList);
+    }
+
+    [Fact]
+    public void CopyAndPaste_GiveAnEqualMethod_AndOtherTextPastesNothing()
+    {
+        var gradient = new SQMethodGradientMap { UserImage = layer, ColorPoints = [new(Color.FromArgb(255, 10, 20, 30), 0), new(Color.FromArgb(40, 50, 60), 70)] };
+        layer.MethodsList[0] = gradient;
+        var step = 0;
+
+        Ui.Run(() => new PropertyEditorRunner(layer, nameof(layer.MethodsList), services).Run(), dialog =>
+        {
+            switch (step++)
+            {
+                case 0:
+                    Click(dialog, "copyButton");
+                    break;
+                case 1:
+                    Click(dialog, "pasteButton");
+                    break;
+                case 2:
+                    Clipboard.SetText("[gradient_map:colors=(#FFFFFF,0)]");
+                    Click(dialog, "pasteButton");
+                    break;
+                default:
+                    Click(dialog, "okButton");
+                    break;
+            }
+        });
+
+        Assert.Equal(2, layer.MethodsList.Count);
+        var pasted = Assert.IsType<SQMethodGradientMap>(layer.MethodsList[1]);
+        Assert.NotSame(gradient, pasted);
+        Assert.Same(layer, pasted.UserImage);
+        Assert.Equal(gradient.ColorPoints.Select(x => (x.Color.ToArgb(), x.Location)), pasted.ColorPoints.Select(x => (x.Color.ToArgb(), x.Location)));
+    }
+
+    [Theory]
+    [InlineData(RasterizationService.StartupAction.New, 3)]
+    [InlineData(RasterizationService.StartupAction.Edit, 2)]
+    public void Rasterization_NewAddsOneOnTheSprite_EditAddsNone_AndEitherIsSelected(RasterizationService.StartupAction action, int count)
+    {
+        var existing = new SQMethodRasterization { UserImage = layer, Sprite = sprite };
+        layer.MethodsList.Add(existing);
+        var runner = new PropertyEditorRunner(layer, nameof(layer.MethodsList), services);
+        runner.AddService(typeof(IStartupService<SQMethodBase>),
+            new RasterizationService(layer, sprite, action == RasterizationService.StartupAction.Edit ? existing : null, action));
+        object? selected = null;
+
+        Ui.Run(() => runner.Run(), dialog =>
+        {
+            selected = Field<ListView>(dialog, "listView").SelectedItems[0].Tag;
+            Click(dialog, "okButton");
+        });
+
+        Assert.Equal(count, layer.MethodsList.Count);
+        var rasterization = Assert.IsType<SQMethodRasterization>(layer.MethodsList.Last());
+        Assert.Same(sprite, rasterization.Sprite);
+        Assert.Same(rasterization, selected);
+    }
+
+    [Fact]
+    public void GradientStops_ComeBackOnOk_WithThePresetsHiddenWithoutSupport()
+    {
+        var stops = new List<SQMethodGradientMap.ColorPoint> { new(Color.Red, 0), new(Color.Blue, 100) };
+        var gradient = new SQMethodGradientMap { UserImage = layer, ColorPoints = stops };
+        services.AddService(typeof(IItemsProviderEx<GradientMap>), new NoPresets());
+
+        var result = Ui.Run(() => ThreadContext.Run(() => new PropertyEditorRunner(gradient, nameof(gradient.ColorPoints), services).Run()), dialog =>
+        {
+            Assert.False(Field<Control>(dialog, "psdGradientMaps").Visible);
+            Click(dialog, "AddButton");
+            Click(dialog, "okButton");
+        });
+
+        Assert.Equal(3, Assert.IsType<List<SQMethodGradientMap.ColorPoint>>(result).Count);
+        Assert.Same(stops, gradient.ColorPoints);
+    }
+
+    [Fact]
+    public void ALightAddedAndMoved_ComesBackWithItsData()
+    {
+        var light = new SQMethodLightArtist { UserImage = layer };
+        light.EditableParams.LightSources.Add(new LightSource());
+
+        var result = Ui.Run(() => new PropertyEditorRunner(light, nameof(light.EditableParams), services).Run(), dialog =>
+        {
+            var preview = Ui.All(dialog).OfType<PreviewControl>().Single();
+            preview.GetImageView().ImageBox.Image = new Bitmap(200, 100);
+            Click(dialog, "addButton");
+            dialog.BeginInvoke(() =>
+            {
+                Field<ListBox>(dialog, "listBox1").SelectedIndex = 1;
+                Field<NumericUpDown>(dialog, "positionXEditor").Value = 50;
+                Field<NumericUpDown>(dialog, "positionYEditor").Value = 25;
+                Field<Button>(dialog, "okButton").PerformClick();
+            });
+        });
+
+        var source = Assert.IsType<LightArtistData>(result).LightSources[1];
+        Assert.Equal((0.25f, 0.25f), (source.Position.X, source.Position.Y));
+        Assert.Single(light.EditableParams.LightSources);
+    }
+
+    [Theory]
+    [InlineData("anger=0.5\nfear=0.25\ndisgust=0\nhappiness=1\nsadness=0\nsurprise=0.75", true)]
+    [InlineData("anger=0.5\nfear=very", false)]
+    public void EmotionsFile_LoadsAndOkKeepsIt_OrTellsWhatIsWrong(string file, bool good)
+    {
+        var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+        File.WriteAllText(path, file);
+        var emotions = new SQMethodEmotions { UserImage = layer };
+        services.AddService(typeof(ICancellationService), new SimpleCancellationService());
+        var messages = new List<string>();
+
+        var result = Ui.Run(() => new PropertyEditorRunner(emotions, nameof(emotions.EditableParams), services).Run(), dialog =>
+        {
+            if (dialog is EmotionValuesUiEditorForm)
+            {
+                if (messages.Count == 0)
+                    dialog.BeginInvoke(() => Invoke(dialog, "LoadValues", path));
+                else
+                    Click(dialog, good ? "btnOk" : "btnCancel");
+            }
+            else
+            {
+                messages.Add(string.Join(" ", Ui.All(dialog).Select(x => x.Text).Append(dialog.Text)));
+                dialog.Close();
+            }
+        });
+
+        var values = ((SQMethodEmotions.EditableParamsStruct)result!).Values;
+        Assert.Equal(good ? new[] { 0.5f, 0, 0.25f, 1, 0, 0.75f } : null, values);
+        Assert.Contains(good ? "" : path, Assert.Single(messages));
+    }
+
+    [Fact]
+    public void F1_ShowsTheHelpPageOfTheSelectedMethod()
+    {
+        string? page = null;
+        Ui.Run(() => new PropertyEditorRunner(layer, nameof(layer.MethodsList), services).Run(), dialog =>
+        {
+            var help = Application.OpenForms.OfType<MethodHelpBrowser>().SingleOrDefault();
+            if (help == null)
+            {
+                var msg = new Message();
+                dialog.GetType().GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(dialog, [msg, Keys.F1]);
+                return;
+            }
+
+            page = Ui.All(help).OfType<TextBox>().Single().Text;
+            Click(dialog, "cancelButton");
+        });
+
+        Assert.Contains("(luminosity)", page);
+    }
+
+    /// <summary>Clicks a button or tool strip button of the form, once the timer's tick has returned.</summary>
+    private static void Click(Form form, string name) => form.BeginInvoke(() =>
+    {
+        switch (Field<object>(form, name))
+        {
+            case ToolStripSplitButton split:
+                split.PerformButtonClick();
+                break;
+            case ToolStripItem item:
+                item.PerformClick();
+                break;
+            case Button button:
+                button.PerformClick();
+                break;
+        }
+    });
+
+    private static T Field<T>(Form form, string name) where T : class
+    {
+        for (var type = form.GetType(); type != null; type = type.BaseType)
+        {
+            if (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) is { } field)
+                return (T)field.GetValue(form)!;
+        }
+
+        throw new MissingFieldException(form.GetType().Name, name);
+    }
+
+    private static void Invoke(Form form, string method, params object[] args)
+    {
+        for (var type = form.GetType(); type != null; type = type.BaseType)
+        {
+            if (type.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic) is { } m)
+            {
+                m.Invoke(form, args);
+                return;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Mono's WinForms context posts through one control made on the first UI thread, and each test has a UI
+    /// thread of its own: while <see cref="Run"/> runs, the editors' awaits come back on this thread.
+    /// </summary>
+    private sealed class ThreadContext : SynchronizationContext
+    {
+        private readonly Control control = new();
+
+        private ThreadContext() => _ = control.Handle;
+
+        public static T Run<T>(Func<T> body)
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new ThreadContext());
+            try
+            {
+                return body();
+            }
+            finally
+            {
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+            }
+        }
+
+        public override void Post(SendOrPostCallback d, object? state) => control.BeginInvoke(d, state);
+    }
+
+    private sealed class Photos : PreviewControl.IImageProvider
+    {
+        public IEnumerable<ImageWithThumbnail> GetImages() =>
+            [new TestImageInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TestPhotos", "30faces", "face1.jpg"))];
+    }
+
+    private sealed class NoPresets : IItemsProviderEx<GradientMap>
+    {
+        public bool Supported => false;
+        public IEnumerable<GradientMap> GetItems() => [];
+    }
+}
