@@ -1,22 +1,25 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
 namespace PhotoTestTool2.Methods
 {
 	/// <summary>
-	/// The modal editor of a property whose value a <see cref="IFormWithValue{TForm}"/> form edits: the form
-	/// is made by its static Create(value, context, provider); OK gives the form's Value, anything else the
-	/// old value.
+	/// The modal editor of a property whose value a <see cref="FormWithValue"/> form edits: the form is made
+	/// by its static Create(value, context, provider), or by its constructor of those where it has none (the
+	/// face editor); OK gives the form's Value, anything else the old value.
 	/// </summary>
 	public class FormWithValueUIEditor<TForm> : UITypeEditor
-		where TForm : Form, IFormWithValue<TForm>
+		where TForm : FormWithValue
 	{
 		private static readonly Func<object, ITypeDescriptorContext, IServiceProvider, TForm> create =
-			(Func<object, ITypeDescriptorContext, IServiceProvider, TForm>)Delegate.CreateDelegate(
-				typeof(Func<object, ITypeDescriptorContext, IServiceProvider, TForm>), typeof(TForm), "Create");
+			typeof(TForm).GetMethod("Create", BindingFlags.Public | BindingFlags.Static) != null
+				? (Func<object, ITypeDescriptorContext, IServiceProvider, TForm>)Delegate.CreateDelegate(
+					typeof(Func<object, ITypeDescriptorContext, IServiceProvider, TForm>), typeof(TForm), "Create")
+				: (value, context, provider) => (TForm)Activator.CreateInstance(typeof(TForm), value, context, provider);
 
 		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context) => UITypeEditorEditStyle.Modal;
 

@@ -1,11 +1,35 @@
+using System.Drawing;
+using ControlLibrary.Sprite;
+using PhotoTestTool2.CustomUI.MenuDescriptor;
+using SpriteLib;
+using SystemDialogs;
+
 namespace PhotoTestTool2.PositionEditors
 {
     /// <summary>
-    /// What the face and sprite position editors ask of their form in common (previews, progress,
-    /// menus). The editors are written by the position-editor job (a later issue), which adds the
-    /// members they call.
+    /// What the face and sprite position editors ask of their form in common: the edited object, the
+    /// previews and their progress, the position control, the menus and messages.
     /// </summary>
-    public interface IPositionEditorCommonUI
+    public interface IPositionEditorCommonUI : IMessageBoxProvider
     {
+        object ContextInstance { get; }
+        bool AutoPreviewAllowed { get; set; }
+        event EventHandler AutoPreviewAllowedChanged;
+        bool PreviewButtonVisible { get; set; }
+        bool IsPreviewVisible(int index);
+        void SetPreview(int index, string imagePath, string imageText = null);
+        void FitPreview(int index);
+        void ProgressStep();
+        int ProcessingProgressBarValue { get; set; }
+        bool ProcessingProgressBarVisible { set; }
+        bool CancelProgressButtonVisible { set; }
+        event EventHandler<PositionChangedEventArgs> PositionChanged;
+        event EventHandler PreviewButtonClick;
+        event EventHandler CancelProgressClick;
+        List<PositionPoint> GetWeighedPosition();
+        StickerPosition GetPosition();
+        void ResetPosition();
+        void FillCopyFromMenu(MenuDescriptor menuDescriptor);
+        void FillAdditionalLayersMenu(MenuDescriptor menuDescriptor);
     }
 }

@@ -1,7 +1,18 @@
+using SpriteLib;
+using static PhotoTestTool2.Methods.SQMethodRasterization;
+
 namespace PhotoTestTool2.PositionEditors
 {
-    /// <summary>The sprite editor's form (members added with the sprite editor, a later issue).</summary>
+    /// <summary>The sprite editor's form: the position mode, size, rotation and centre offset it shows.</summary>
     public interface IStickerPositionEditorUI : IPositionEditorCommonUI
     {
+        PositionModeEnum PositionMode { get; set; }
+        Tuple<FacePoint, FacePoint> GetRotation();
+        SpriteSize GetSize();
+        void UpdateSettingsFromEditableParams(EditableParams editableParams);
+        event EventHandler SizeValueChanged;
+        decimal SizeValue { get; set; }
+        event EventHandler CenterOffsetValueChanged;
+        (decimal X, decimal Y) CenterOffset { get; set; }
     }
 }

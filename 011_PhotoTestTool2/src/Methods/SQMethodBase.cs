@@ -1,6 +1,8 @@
+using System.Drawing;
 using System.Globalization;
 using System.Xml.Serialization;
 using PhotoTestTool2.TemplateExport;
+using SpriteLib;
 
 namespace PhotoTestTool2.Methods;
 
@@ -33,4 +35,19 @@ public abstract class SQMethodBase
     };
 
     public SQMethodBase Clone() => (SQMethodBase)MemberwiseClone();
+
+    /// <summary>Weighted points as "(point,weight),(point,weight)...".</summary>
+    protected static string FormatPosition(IEnumerable<PositionPoint> position) =>
+        string.Join(",", position.Select(x => FormattableString.Invariant($"({(int)x.facePoint},{x.weight})")));
+
+    /// <summary>A point pair as "(first,second)"; none as empty.</summary>
+    protected static string FormatPair(Tuple<FacePoint, FacePoint> pair) => pair == null ? "" : $"({(int)pair.Item1},{(int)pair.Item2})";
+
+    protected static string FormatColor(Color color) => $"#{color.R:X2}{color.G:X2}{color.B:X2}";
+
+    protected static List<PositionPoint> ClonePosition(IEnumerable<PositionPoint> position) =>
+        position.Select(x => new PositionPoint { facePoint = x.facePoint, weight = x.weight }).ToList();
+
+    protected static bool SamePosition(List<PositionPoint> a, List<PositionPoint> b) =>
+        a.Select(x => (x.facePoint, x.weight)).SequenceEqual(b.Select(x => (x.facePoint, x.weight)));
 }

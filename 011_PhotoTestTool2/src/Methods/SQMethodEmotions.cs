@@ -11,8 +11,10 @@ public class SQMethodEmotions : SQMethodBase
     [Editor("PhotoTestTool2.Methods.FormWithValueUIEditor`1[[PhotoTestTool2.CustomUI.EmotionValuesUiEditorForm, PhotoTestTool2]], PhotoTestTool2", typeof(UITypeEditor))]
     public EditableParamsStruct EditableParams { get; set; }
 
-    // The method's parameters belong to the filter methods' own job (a later issue).
-    protected override IEnumerable<(string Key, object Value)> GetParams() => throw new NotImplementedException();
+    /// <summary>The model, then each of its emotions with its strength (none before any were set).</summary>
+    protected override IEnumerable<(string Key, object Value)> GetParams() =>
+        GetEmotionNames(EditableParams.Model).Select((name, i) => (name, (object)EditableParams.Values?[i]))
+            .Prepend(("model", EditableParams.Model.ToString().ToLowerInvariant()));
 
     /// <summary>The emotion model the values are made for.</summary>
     public enum Models

@@ -11,6 +11,7 @@ public class TemplateSpriteInfo : TemplateLayerInfoBase
     [XmlIgnore] public GroupInfo group { get; set; }
 
     /// <summary>The property the rasterization manager is opened on.</summary>
+    [System.ComponentModel.Editor("PhotoTestTool2.Methods.FormWithValueUIEditor`1[[PhotoTestTool2.CustomUI.RasterizationManagerForm, PhotoTestTool2]], PhotoTestTool2", typeof(System.Drawing.Design.UITypeEditor))]
     [XmlIgnore, System.ComponentModel.Browsable(false)] public object EditorRunnerField { get; set; }
 
     public class GroupInfo
