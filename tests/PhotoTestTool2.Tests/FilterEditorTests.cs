@@ -122,6 +122,7 @@ public class FilterEditorTests
     [InlineData(RasterizationService.StartupAction.Edit, 2)]
     public void Rasterization_NewAddsOneOnTheSprite_EditAddsNone_AndEitherIsSelected(RasterizationService.StartupAction action, int count)
     {
+        sprite.LayerPngPath = new Photos().GetImages().Single().Path;
         var existing = new SQMethodRasterization { UserImage = layer, Sprite = sprite };
         layer.MethodsList.Add(existing);
         var runner = new PropertyEditorRunner(layer, nameof(layer.MethodsList), services);
@@ -131,6 +132,11 @@ public class FilterEditorTests
 
         Ui.Run(() => runner.Run(), dialog =>
         {
+            if (dialog is PhotoTestTool2.PositionEditors.StickerEditor.SpriteEditorForm)
+            {
+                Click(dialog, "cancelButton");
+                return;
+            }
             selected = Field<ListView>(dialog, "listView").SelectedItems[0].Tag;
             Click(dialog, "okButton");
         });
@@ -238,7 +244,7 @@ public class FilterEditorTests
     }
 
     /// <summary>Clicks a button or tool strip button of the form, once the timer's tick has returned.</summary>
-    private static void Click(Form form, string name) => form.BeginInvoke(() =>
+    internal static void Click(Form form, string name) => form.BeginInvoke(() =>
     {
         switch (Field<object>(form, name))
         {
@@ -254,7 +260,7 @@ public class FilterEditorTests
         }
     });
 
-    private static T Field<T>(Form form, string name) where T : class
+    internal static T Field<T>(Form form, string name) where T : class
     {
         for (var type = form.GetType(); type != null; type = type.BaseType)
         {
@@ -304,7 +310,7 @@ public class FilterEditorTests
         public override void Post(SendOrPostCallback d, object? state) => control.BeginInvoke(d, state);
     }
 
-    private sealed class Photos : PreviewControl.IImageProvider
+    internal sealed class Photos : PreviewControl.IImageProvider
     {
         public IEnumerable<ImageWithThumbnail> GetImages() =>
             [new TestImageInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TestPhotos", "30faces", "face1.jpg"))];
