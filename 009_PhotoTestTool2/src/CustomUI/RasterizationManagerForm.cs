@@ -29,7 +29,7 @@ public class RasterizationManagerForm : FormWithValue, IFormWithValue<Rasterizat
         originalLists = (sprite.Parent?.UserImages ?? []).ToDictionary(x => x, x => x.MethodsList.ToList());
 
         Text = $"{StringResources.ManageRasterizations}: {sprite.Name}";
-        ClientSize = new Size(480, 320);
+        ClientSize = new Size(680, 320);
         StartPosition = FormStartPosition.CenterParent;
         MinimizeBox = false;
         ShowInTaskbar = false;

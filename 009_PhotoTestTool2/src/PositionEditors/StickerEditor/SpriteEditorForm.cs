@@ -144,6 +144,9 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
         {
             warningLabel.MaximumSize = LogicalToDeviceUnits(warningLabel.MaximumSize);
             lblObjectFilterConflictWarning.MaximumSize = LogicalToDeviceUnits(lblObjectFilterConflictWarning.MaximumSize);
+            // Mono sizes an auto-sized NumericUpDown to a few pixels: the offset and size boxes keep a fixed size.
+            offsetX.AutoSize = offsetY.AutoSize = faceSizeValue.AutoSize = false;
+            offsetX.Size = offsetY.Size = faceSizeValue.Size = LogicalToDeviceUnits(new Size(53, 20));
         }
 
         private void _updateImageBox(Cyotek.Windows.Forms.ImageBox imageBox, string imagePath)
