@@ -40,10 +40,10 @@ public static class LangUtilsWin
         => GetDroppedFiles(e)?.FirstOrDefault();
     public static string[]? GetDroppedFiles(DragEventArgs e)
     {
-        // Other data object types give null.
+        // Other data object types (Mono's among them) give their plain file list.
         if (e.Data is not System.Windows.Forms.ITypedDataObject data)
         {
-            return null;
+            return e.Data?.GetData(DataFormats.FileDrop) as string[];
         }
 
         if (data.TryGetData(DataFormats.FileDrop, out string[]? result))

@@ -4,6 +4,7 @@ using PhotoTestTool2.TemplateExport.Xml;
 using PhotoshopInterop.Windows;
 using PhotoTestTool2.Core.UI;
 using PhotoTestTool2.Project;
+using PhotoTestTool2.Project.Xml;
 using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport;
 using SixLabors.ImageSharp;
@@ -38,7 +39,21 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     public event ProcessingFinishedHandler? ProcessingFinished;
     public event EventHandler? ProcessingSettingsChanged;
 
+    /// <summary>The longer side of new documents, in pixels.</summary>
+    public const int NewDocumentLongerSide = 1600;
+
+    /// <summary>New documents' sizes by the orientation they hold (a document for several takes its first one's).</summary>
+    private static readonly Dictionary<TemplateOrientation, (int Width, int Height)> newDocumentSizes = new()
+    {
+        [TemplateOrientation.Vertical] = (1200, NewDocumentLongerSide),
+        [TemplateOrientation.Horizontal] = (NewDocumentLongerSide, 1200),
+        [TemplateOrientation.Square] = (NewDocumentLongerSide, NewDocumentLongerSide),
+        [TemplateOrientation.Strip] = (900, NewDocumentLongerSide),
+        [TemplateOrientation.Universal] = (NewDocumentLongerSide, NewDocumentLongerSide),
+    };
+
     private readonly IUserInteractionProvider userInteraction;
+    private readonly IRestoreDocumentsProvider restoreDocuments;
     private Ptt2Project project;
     private TemplateInfo? template;
     /// <summary>The project as it was last opened or saved, to tell whether it changed since.</summary>
@@ -47,12 +62,16 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     public TestTool(IUserInteractionProvider userInteraction, IRestoreDocumentsProvider restoreDocuments)
     {
         this.userInteraction = userInteraction;
+        this.restoreDocuments = restoreDocuments;
         SetProject(new Ptt2Project());
         Directory.CreateDirectory(project.DataBasePath);
         Settings.Default.PropertyChanged += Settings_PropertyChanged;
     }
 
     public Ptt2Project Project => project;
+
+    /// <summary>Where the tool's questions and messages go.</summary>
+    public IUserInteractionProvider UserInteraction => userInteraction;
 
     public TemplateInfo? Template
     {
@@ -159,7 +178,11 @@ public class TestTool : INotifyPropertyChanged, IDisposable
         }
     }
 
-    /// <summary>Opens a *.pttp2 project; tells the user and returns false when it cannot be read.</summary>
+    /// <summary>
+    /// Opens a *.pttp2 project and its documents in Photoshop; tells the user and returns false when it cannot be
+    /// read. Missing documents are asked for: found again, or the project opens with its kept template and no
+    /// documents, or (Cancel) the current project stays.
+    /// </summary>
     public bool OpenProject(string path)
     {
         Ptt2Project opened;
@@ -175,11 +198,100 @@ public class TestTool : INotifyPropertyChanged, IDisposable
             return false;
         }
 
+        var missing = opened.Documents.Where(x => !File.Exists(x.Path)).Select(x => x.Type).ToList();
+        var restored = missing.Count == 0 ? null
+            : restoreDocuments.RestoreDocuments(opened.Documents.ToDictionary(x => x.Type, x => x.Path), missing, opened.Template != null);
+        if (restored?.Mode == IRestoreDocumentsProvider.OpenMode.Cancel)
+            return false;
+
         SetProject(opened);
+        if (restored?.Mode == IRestoreDocumentsProvider.OpenMode.TryOpenInPhotoshop)
+            MoveDocuments(opened.Documents.GroupBy(x => x.Path, StringComparer.OrdinalIgnoreCase)
+                .ToDictionary(x => x.Key, x => restored.DocPaths[x.First().Type], StringComparer.OrdinalIgnoreCase), opened.Template);
+        if (restored?.Mode != IRestoreDocumentsProvider.OpenMode.OpenWithNewTemplate)
+            OpenDocuments(opened);
         RecentFiles.Add(opened.FilePath);
         OnPropertyChanged(nameof(RecentFiles));
         Template = opened.Template;
         return true;
+    }
+
+    /// <summary>Opens the project's documents in Photoshop; tells the user when it cannot.</summary>
+    private void OpenDocuments(Ptt2Project opened)
+    {
+        try
+        {
+            ExecuteWithPsApplication(application =>
+            {
+                foreach (var documentPath in opened.Documents.Select(x => x.Path).Distinct(StringComparer.OrdinalIgnoreCase))
+                    application.Open(documentPath);
+            });
+        }
+        catch (Exception e) when (e is COMException || e is InvalidOperationException)
+        {
+            userInteraction.Show(e.Message, StringResources.MBTitleError, UserResponseOption.OK, MessageType.Error);
+        }
+    }
+
+    /// <summary>Points the project's documents, and the template's, from their old paths to the new ones.</summary>
+    private void MoveDocuments(Dictionary<string, string> newPaths, TemplateInfo? movedTemplate)
+    {
+        foreach (var document in project.Documents)
+            document.Path = newPaths[document.Path];
+        foreach (var orientation in movedTemplate?.Documents.Keys.ToList() ?? [])
+            if (newPaths.TryGetValue(movedTemplate!.Documents[orientation], out var newPath))
+                movedTemplate.Documents[orientation] = newPath;
+    }
+
+    /// <summary>
+    /// Creates the project <paramref name="options"/> describe and makes it current. Its documents are the open
+    /// documents chosen, else new ones (one per orientation when they are separate, else one for all), sized for
+    /// their orientation and saved beside the project file. Tells the user and returns false when that fails.
+    /// </summary>
+    public bool CreateProject(Photoshop.Application application, ProjectCreationOptions options)
+    {
+        var created = new Ptt2Project
+        {
+            Type = options.Type,
+            IsAnimated = options.UseAnimation,
+            SupportsTransparency = options.Transparency,
+            AutoResizeEnabled = options.AutoResizeEnabled,
+            AutoResizeMinSize = options.AutoResizeMinValue,
+        };
+        created.Subsizes.Enabled = options.SubsizesEnabled;
+        created.Subsizes.AddRange(options.Subsizes.OrderBy(x => x));
+        try
+        {
+            created.Documents.AddRange(options.ExistingDocuments.Count > 0
+                ? options.ExistingDocuments.Select(x => new Document { Orientation = x.Key, Path = x.Value })
+                : CreateDocuments(application, options));
+            created.Save(options.Path);
+        }
+        catch (Exception e) when (e is COMException || e is IOException || e is UnauthorizedAccessException)
+        {
+            userInteraction.Show(e.Message, StringResources.MBTitleError, UserResponseOption.OK, MessageType.Error);
+            return false;
+        }
+
+        SetProject(created);
+        RecentFiles.Add(created.FilePath);
+        OnPropertyChanged(nameof(RecentFiles));
+        Template = null;
+        return true;
+    }
+
+    private static IEnumerable<Document> CreateDocuments(Photoshop.Application application, ProjectCreationOptions options)
+    {
+        var orientations = newDocumentSizes.Keys.Where(x => options.Orientations.HasFlag(x)).ToList();
+        foreach (var documentOrientations in options.MultipleNewDocuments ? orientations.Select(x => new List<TemplateOrientation> { x }) : [orientations])
+        {
+            var path = Path.ChangeExtension(options.Path, null) + (options.MultipleNewDocuments ? "_" + documentOrientations[0].GetSuffix() : "") + ".psd";
+            var (width, height) = newDocumentSizes[documentOrientations[0]];
+            var document = application.Documents.Add(width, height, 72, Path.GetFileNameWithoutExtension(path));
+            document.SaveAs(path);
+            foreach (var orientation in documentOrientations)
+                yield return new Document { Orientation = orientation, Path = document.FullName };
+        }
     }
 
     public string GenerateMainWindowName(string version)
@@ -207,7 +319,10 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     /// <summary>A temporary project counts as changed once it holds documents.</summary>
     public bool IsProjectChanged => project.IsTemporary ? !project.IsEmpty : ProjectXml(project) != savedProjectXml;
 
-    /// <summary>Saves the project to its file, asking for one for Save As or a temporary project; false when the user cancels.</summary>
+    /// <summary>
+    /// Saves the project to its file, asking for one for Save As or a temporary project; Save As also saves its
+    /// documents beside the new file. False when the user cancels or the documents can't be saved.
+    /// </summary>
     public bool SaveProject(SaveMode mode)
     {
         var path = project.FilePath;
@@ -220,6 +335,8 @@ public class TestTool : INotifyPropertyChanged, IDisposable
         }
 
         project.Template = template;
+        if (mode == SaveMode.SaveAs && !SaveDocumentsBeside(path))
+            return false;
         project.Save(path);
         savedProjectXml = ProjectXml(project);
         RecentFiles.Add(project.FilePath);
@@ -227,6 +344,43 @@ public class TestTool : INotifyPropertyChanged, IDisposable
         OnPropertyChanged("Project.FilePath");
         return true;
     }
+
+    /// <summary>Saves the project's documents (through Photoshop) into the folder of <paramref name="projectPath"/>, which the project then names.</summary>
+    private bool SaveDocumentsBeside(string projectPath)
+    {
+        var folder = Path.GetDirectoryName(Path.GetFullPath(projectPath));
+        var newPaths = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        try
+        {
+            ExecuteWithPsApplication(application =>
+            {
+                foreach (var documentPath in project.Documents.Select(x => x.Path).Distinct(StringComparer.OrdinalIgnoreCase))
+                {
+                    newPaths[documentPath] = Path.Combine(folder, Path.GetFileName(documentPath));
+                    application.Open(documentPath).SaveAs(newPaths[documentPath]);
+                }
+            });
+        }
+        catch (Exception e) when (e is COMException || e is InvalidOperationException)
+        {
+            userInteraction.Show(e.Message, StringResources.MBTitleError, UserResponseOption.OK, MessageType.Error);
+            return false;
+        }
+        MoveDocuments(newPaths, template);
+        return true;
+    }
+
+    /// <summary>
+    /// Shows the project dialog, which applies its changes to the project on OK; the result tells the main window
+    /// to drop the parsed template (the documents changed) and to reset it (the project changed).
+    /// </summary>
+    public IEditProjectUI.EditProjectResult EditProject(IEditProjectUI ui) =>
+        ui.ShowDialog() == UserResponse.OK
+            ? new IEditProjectUI.EditProjectResult(true, ui.TemplateIsInvalid, ui.ShouldUpdateTemplate)
+            : new IEditProjectUI.EditProjectResult(false, false, false);
+
+    /// <summary>Keeps the parsed template, as it is now, in the project.</summary>
+    public void CopyDataFromTemplateToProject() => project.Template = template;
 
     /// <summary>The largest project subsize that the photo's longer side reaches, or -1 when it reaches none.</summary>
     public int GetSubsize(int width, int height)
@@ -257,7 +411,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
         OnPropertyChanged(nameof(Project));
     }
 
-    private static string ProjectXml(Ptt2Project value)
+    internal static string ProjectXml(Ptt2Project value)
     {
         using var writer = new StringWriter();
         XmlUtils.Serialize(writer, value);
@@ -279,11 +433,8 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     public void ExecuteWithPsApplication(Action<Photoshop.Application> action) =>
         PsAppStore.BorrowApplication(shouldStartNewInstanceIfNotStarted: true, action);
 
-    // The members below belong to later jobs (projects, PSD parsing, layers, processing, export,
+    // The members below belong to later jobs (PSD parsing, layers, processing, export,
     // orientations, animation frames) and are not written yet.
-    public bool CreateProject(Photoshop.Application application, ProjectCreationOptions options) => throw new NotImplementedException();
-    public IEditProjectUI.EditProjectResult EditProject(IEditProjectUI ui) => throw new NotImplementedException();
-    public void CopyDataFromTemplateToProject() => throw new NotImplementedException();
     public PSDParseResult ParsePSD(bool parseAllLayers, bool parseAllFrames, bool parseOnlyFramesDelays, TemplateLayerInfoBase layer, int frameIndex) => throw new NotImplementedException();
     public void UpdateSpritesInResources(bool getAnimations, TemplateFrameInfo frame, TemplateLayerInfoBase layer) => throw new NotImplementedException();
     public ValidationResult ValidateTemplateBeforeProcessing(Func<string, string, bool> showValidationError, bool allFrames, int frameIndex) => throw new NotImplementedException();

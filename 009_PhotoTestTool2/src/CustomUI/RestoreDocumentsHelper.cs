@@ -47,7 +47,7 @@ namespace PhotoTestTool2.CustomUI
 
         public void OpenFaqLink()
         {
-            throw new NotImplementedException();
+            SysLib.SystemUtils.OpenHyperlink(Properties.StringResources.RestoreDocumentFormFaqLink);
         }
     }
 }

@@ -3,14 +3,17 @@ using PhotoTestTool2.TemplateExport;
 namespace PhotoTestTool2.Project;
 
 /// <summary>
-/// A row of the project dialog's detector-versions grid: a detector, its chosen version and the versions
-/// offered. Filled with the project-editing job (a later issue of issue 8's list).
+/// A row of the project dialog's detector-versions grid: a detector, its chosen version (the one the settings
+/// name, else the first offered) and the versions offered.
 /// </summary>
 public class DetectorVersionDisplayInfo
 {
     public DetectorVersionDisplayInfo(DetectorSettings settings, List<VersionInfo> availableVersions)
     {
-        throw new NotImplementedException();
+        MaskKind = settings.MaskKind;
+        Text = settings.MaskKind.GetFriendlyName();
+        AvailableVersions = availableVersions;
+        Version = availableVersions.FirstOrDefault(x => x.Version == settings.Version) ?? availableVersions[0];
     }
 
     public string Text { get; }
@@ -27,8 +30,8 @@ public class DetectorVersionDisplayInfo
     }
 
     /// <summary>A version's additional settings as the property grid edits them.</summary>
-    public class AdditionalSettingsObject
+    public class AdditionalSettingsObject(Dictionary<string, string> settings)
     {
-        public Dictionary<string, string> GetSettings() => throw new NotImplementedException();
+        public Dictionary<string, string> GetSettings() => new(settings);
     }
 }

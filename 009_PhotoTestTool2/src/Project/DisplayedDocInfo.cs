@@ -2,7 +2,7 @@ using PhotoTestTool2.TemplateExport;
 
 namespace PhotoTestTool2.Project;
 
-/// <summary>A row of the project dialogs' document grid.</summary>
+/// <summary>A row of the project dialogs' document grid; an orientation of NONE leaves the document out.</summary>
 public class DisplayedDocInfo
 {
     public string Name { get; set; }

@@ -39,6 +39,15 @@ namespace PhotoTestTool2.Project
             LocalizeComponent();
             SetProjectType();
             this.useAnimation.Checked = project.IsAnimated;
+            this.chkTransparency.Checked = project.SupportsTransparency;
+            this.useAutoResize.Checked = project.AutoResizeEnabled;
+            this.autoResize.Value = project.AutoResizeMinSize;
+            this.useGlobalPalette.Checked = project.UseGlobalPalette;
+            this.usePaletteForEachFrame.Checked = !project.UseGlobalPalette;
+            this.symmetricCycling.Checked = project.GlobalPaletteCycledAnimation;
+            this.globalPaletteFrameNumber.Value = project.GlobalPaletteFrameIndex + 1;
+            this.radioGif.Checked = project.AnimationResultType == AnimationResultType.Gif;
+            this.radioMp4.Checked = project.AnimationResultType == AnimationResultType.Mp4;
             this.useSubsizes.Checked = this.subsizesWereEnabled;
             UpdateDocumentsList();
             this.docList.DataSource = this.documents;

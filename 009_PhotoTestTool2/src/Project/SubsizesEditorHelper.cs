@@ -2,6 +2,10 @@ namespace PhotoTestTool2.Project;
 
 public static class SubsizesEditorHelper
 {
-    /// <summary>The subsizes offered first for documents of the given dimension (the projects job, a later issue).</summary>
-    public static IEnumerable<int> MakeDefaults(int dimension) => throw new NotImplementedException();
+    /// <summary>The subsizes offered first for documents of the given dimension: its halves, down to 200.</summary>
+    public static IEnumerable<int> MakeDefaults(int dimension)
+    {
+        for (var size = dimension / 2; size >= 200; size /= 2)
+            yield return size;
+    }
 }

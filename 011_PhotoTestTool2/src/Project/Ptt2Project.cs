@@ -2,13 +2,15 @@ using System.Xml;
 using System.Xml.Serialization;
 using PhotoTestTool2.Project.Xml;
 using PhotoTestTool2.TemplateExport;
+using PhotoTestTool2.TemplateExport.Xml;
 using XmlUtils = PhotoTestTool2.TemplateExport.Xml.XmlUtils;
 
 namespace PhotoTestTool2.Project;
 
 /// <summary>
 /// A PhotoTestTool2 project, kept as XML in a *.pttp2 file: the template's documents, its type and
-/// settings, and the template last read from the documents. A project not saved yet is temporary.
+/// settings, the layers' own settings, and the template last read from the documents. A project not
+/// saved yet is temporary.
 /// </summary>
 [XmlRoot("PTT_PROJECT")]
 public class Ptt2Project : IDetectorVersionProvider
@@ -44,6 +46,32 @@ public class Ptt2Project : IDetectorVersionProvider
         }
     }
 
+    [XmlAttribute("transparency")] public bool SupportsTransparency { get; set; }
+
+    [XmlAttribute("auto_resize")] public bool AutoResizeEnabled { get; set; }
+
+    /// <summary>The template's smallest size while auto-resize is on: photos smaller than it are not enlarged.</summary>
+    [XmlAttribute("auto_resize_min")] public int AutoResizeMinSize { get; set; } = 200;
+
+    /// <summary>An animation's result: one palette for all frames (made from frame GlobalPaletteFrameIndex), else one per frame.</summary>
+    [XmlAttribute("global_palette")] public bool UseGlobalPalette { get; set; }
+
+    [XmlAttribute("palette_cycled")] public bool GlobalPaletteCycledAnimation { get; set; }
+
+    [XmlAttribute("palette_frame")] public int GlobalPaletteFrameIndex { get; set; }
+
+    [XmlAttribute("animation_result")] public AnimationResultType AnimationResultType { get; set; }
+
+    [XmlElement("PRE_PROCESS")] public PreProcess Preprocess { get; set; }
+
+    [XmlArray("DETECTORS"), XmlArrayItem("DETECTOR")] public List<DetectorSettings> Detectors { get; set; } = [];
+
+    /// <summary>
+    /// The layers' own settings as the DataSavers wrote them, one layer per Photoshop id: a reparse gives
+    /// them back to the layer with the same id.
+    /// </summary>
+    [XmlArray("LAYERS"), XmlArrayItem("LAYER")] public List<TemplateLayerInfoBase> LayerSettings { get; set; } = [];
+
     /// <summary>Where results were last exported to.</summary>
     [XmlElement("RESULTS")] public string ResultsPath { get; set; }
 
@@ -55,8 +83,16 @@ public class Ptt2Project : IDetectorVersionProvider
         ? System.IO.Path.Combine(System.IO.Path.GetTempPath(), "PhotoTestTool2")
         : System.IO.Path.ChangeExtension(FilePath, null) + "_data";
 
-    /// <summary>The detector settings the project keeps for a mask kind (the project-editing job, a later issue).</summary>
-    public DetectorSettings GetDetectorSettings(DynamicMaskKind kind) => throw new NotImplementedException();
+    /// <summary>The detector settings the project keeps for a mask kind, else the kind's default.</summary>
+    public DetectorSettings GetDetectorSettings(DynamicMaskKind kind) =>
+        Detectors.FirstOrDefault(x => x.MaskKind == kind) ?? new DetectorSettings(kind, null);
+
+    /// <summary>Keeps <paramref name="layer"/> as the settings of its Photoshop id, in place of those kept before.</summary>
+    public void SetLayerSettings(TemplateLayerInfoBase layer)
+    {
+        LayerSettings.RemoveAll(x => x.LayerPersistentId == layer.LayerPersistentId);
+        LayerSettings.Add(layer);
+    }
 
     public static Ptt2Project Load(string path)
     {

@@ -2,8 +2,11 @@ using PhotoTestTool2.Project;
 
 namespace PhotoTestTool2.TemplateExport.DataSavers;
 
-/// <summary>Writes a user image's filter methods into the project (the layers job, a later issue of issue 8's list).</summary>
+/// <summary>
+/// Writes a user image's filter methods into the project: the project keeps the layer with its methods under the
+/// layer's Photoshop id (the methods have no XML form yet, so they are kept while the program runs).
+/// </summary>
 public static class ProjectMethodSaver
 {
-    public static void UpdateMethodsInfo(TemplateUserImageInfo userImage, Ptt2Project project) => throw new NotImplementedException();
+    public static void UpdateMethodsInfo(TemplateUserImageInfo userImage, Ptt2Project project) => project.SetLayerSettings(userImage);
 }

@@ -2,8 +2,11 @@ using PhotoTestTool2.Project;
 
 namespace PhotoTestTool2.TemplateExport.DataSavers;
 
-/// <summary>Writes a user image layer's settings into the project (the layers job, a later issue of issue 8's list).</summary>
+/// <summary>
+/// Writes a user image layer's settings (photo index, type, masks, detection) into the project, under the layer's
+/// Photoshop id.
+/// </summary>
 public static class UserImageSaver
 {
-    public static void UpdateUserImageInfo(TemplateUserImageInfo userImage, Ptt2Project project) => throw new NotImplementedException();
+    public static void UpdateUserImageInfo(TemplateUserImageInfo userImage, Ptt2Project project) => project.SetLayerSettings(userImage);
 }

@@ -1,4 +1,5 @@
 using System.Xml.Serialization;
+using PhotoTestTool2.TemplateExport;
 
 namespace PhotoTestTool2.Project.Xml;
 
@@ -14,7 +15,24 @@ public class Document
         STORIES,
     }
 
+    private static readonly (TYPE Type, TemplateOrientation Orientation)[] orientations =
+    [
+        (TYPE.UNIVERSAL, TemplateOrientation.Universal),
+        (TYPE.VERTICAL, TemplateOrientation.Vertical),
+        (TYPE.HORIZONTAL, TemplateOrientation.Horizontal),
+        (TYPE.SQUARE, TemplateOrientation.Square),
+        (TYPE.STORIES, TemplateOrientation.Strip),
+    ];
+
     [XmlAttribute("type")] public TYPE Type { get; set; }
 
     [XmlAttribute("path")] public string Path { get; set; } = "";
+
+    /// <summary>Type as the template's orientation.</summary>
+    [XmlIgnore]
+    public TemplateOrientation Orientation
+    {
+        get => orientations.First(x => x.Type == Type).Orientation;
+        set => Type = orientations.First(x => x.Orientation == value).Type;
+    }
 }
