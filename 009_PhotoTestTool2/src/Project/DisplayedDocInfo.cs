@@ -9,4 +9,11 @@ public class DisplayedDocInfo
     public string Path { get; set; }
     public string DisplayPath => Path;
     public TemplateOrientation Orientation { get; set; }
+
+    /// <summary>Orientation as the grid's orientation column shows it.</summary>
+    public string OrientationLabel
+    {
+        get => PsdDataGridView.OrientationItems.First(x => x.Orientation == Orientation).Label;
+        set => Orientation = PsdDataGridView.OrientationItems.First(x => x.Label == value).Orientation;
+    }
 }

@@ -6,7 +6,8 @@ namespace PhotoTestTool2.Project;
 /// <summary>
 /// The project dialogs' grid of Photoshop documents (name, path, orientation): it adds these columns where the
 /// dialog designed none, names them, and offers the orientations (or none: the document is not used) in the
-/// orientation column.
+/// orientation column. That column holds the orientation's label as its items: Mono's combo cells show and
+/// select the bound value itself, whatever DisplayMember and ValueMember say, and select nothing from a DataSource.
 /// </summary>
 public class PsdDataGridView : DataGridView
 {
@@ -31,21 +32,18 @@ public class PsdDataGridView : DataGridView
             Columns.AddRange(
                 new DataGridViewTextBoxColumn { DataPropertyName = nameof(DisplayedDocInfo.Name), ReadOnly = true, AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells },
                 new DataGridViewTextBoxColumn { DataPropertyName = nameof(DisplayedDocInfo.DisplayPath), ReadOnly = true, AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill },
-                new DataGridViewComboBoxColumn { DataPropertyName = nameof(DisplayedDocInfo.Orientation), FlatStyle = FlatStyle.Flat, Width = 150 });
+                new DataGridViewComboBoxColumn { FlatStyle = FlatStyle.Flat, Width = 150 });
         }
         foreach (DataGridViewColumn column in Columns)
         {
-            column.HeaderText = column.DataPropertyName switch
-            {
-                nameof(DisplayedDocInfo.Name) => StringResources.ProjectDlgNameColumn,
-                nameof(DisplayedDocInfo.Orientation) => StringResources.ProjectDlgOrientationColumn,
-                _ => StringResources.ProjectDlgPathColumn,
-            };
+            column.HeaderText = column.DataPropertyName == nameof(DisplayedDocInfo.Name) ? StringResources.ProjectDlgNameColumn : StringResources.ProjectDlgPathColumn;
             if (column is DataGridViewComboBoxColumn orientations)
             {
-                orientations.DisplayMember = nameof(OrientationItem.Label);
-                orientations.ValueMember = nameof(OrientationItem.Orientation);
-                orientations.DataSource = OrientationItems;
+                orientations.HeaderText = StringResources.ProjectDlgOrientationColumn;
+                orientations.DataPropertyName = nameof(DisplayedDocInfo.OrientationLabel);
+                orientations.DisplayMember = orientations.ValueMember = "";
+                orientations.Items.Clear();
+                orientations.Items.AddRange(OrientationItems.Select(x => x.Label).ToArray());
             }
         }
         base.OnDataSourceChanged(e);
