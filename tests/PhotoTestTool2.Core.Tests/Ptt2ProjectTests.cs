@@ -1,6 +1,7 @@
 using PhotoTestTool2.Project;
 using PhotoTestTool2.Project.Xml;
 using PhotoTestTool2.TemplateExport;
+using PhotoTestTool2.TemplateExport.OrientationManager;
 
 namespace PhotoTestTool2.Core.Tests;
 
@@ -57,5 +58,40 @@ public class Ptt2ProjectTests
         {
             File.Delete(path);
         }
+    }
+
+    [Fact]
+    public void DetectorSettings_AreTheKeptOnes_ElseTheKindsDefault_AndSurviveSaving()
+    {
+        var project = new Ptt2Project { Detectors = { new DetectorSettings(DynamicMaskKind.hair, "2.1") { AdditionalSettings = new() { ["fill"] = "1" } } } };
+        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Ptt2Project.FileExtension);
+        project.Save(path);
+
+        var opened = Ptt2Project.Load(path);
+
+        var face = opened.GetDetectorSettings(DynamicMaskKind.face);
+        Assert.Equal((DynamicMaskKind.face, null), (face.MaskKind, face.Version));
+        var hair = opened.GetDetectorSettings(DynamicMaskKind.hair);
+        Assert.Equal("2.1", hair.Version);
+        Assert.Equal("1", hair.AdditionalSettings["fill"]);
+        File.Delete(path);
+    }
+
+    [Theory]
+    [InlineData("v.psd", "h.psd", true, false)]
+    [InlineData("both.psd", "both.psd", false, true)]
+    [InlineData("v.psd", null, false, false)]
+    public void Orientations_JoinWhenInSeveralDocuments_SplitWhenADocumentHoldsSeveral(string vertical, string? horizontal, bool join, bool split)
+    {
+        var project = new Ptt2Project { Documents = { new Document { Type = Document.TYPE.VERTICAL, Path = vertical } } };
+        var template = new TemplateInfo { Documents = { [TemplateOrientation.Vertical] = vertical } };
+        if (horizontal != null)
+        {
+            project.Documents.Add(new Document { Type = Document.TYPE.HORIZONTAL, Path = horizontal });
+            template.Documents[TemplateOrientation.Horizontal] = horizontal;
+        }
+
+        Assert.Equal((join, join), (TemplateOrientationManager.CanJoinProject(project), TemplateOrientationManager.CanJoinTemplate(template)));
+        Assert.Equal((split, split), (TemplateOrientationManager.CanSplitProject(project), TemplateOrientationManager.CanSplitTemplate(template)));
     }
 }

@@ -27,6 +27,9 @@ public class DetectorVersionDisplayInfo
         public VersionInfo Self => this;
         public string Version { get; set; }
         public AdditionalSettingsObject AdditionalSettings { get; set; }
+
+        /// <summary>Text: Mono's combo cells show the value itself, whatever DisplayMember says.</summary>
+        public override string ToString() => Text;
     }
 
     /// <summary>A version's additional settings as the property grid edits them.</summary>

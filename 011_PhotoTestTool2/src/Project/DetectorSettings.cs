@@ -21,7 +21,7 @@ public class DetectorSettings(DynamicMaskKind maskKind, string version)
     public Setting[] AdditionalSettingsXml
     {
         get => AdditionalSettings?.Select(x => new Setting { Name = x.Key, Value = x.Value }).ToArray() ?? [];
-        set => AdditionalSettings = value.ToDictionary(x => x.Name, x => x.Value);
+        set => AdditionalSettings = value?.ToDictionary(x => x.Name, x => x.Value);
     }
 
     public class Setting

@@ -1,0 +1,406 @@
+using System.ComponentModel;
+using System.Reflection;
+using System.Windows.Forms;
+using Autofac;
+using PhotoshopInterop.Windows;
+using PhotoTestTool2;
+using PhotoTestTool2.Core;
+using PhotoTestTool2.CustomUI;
+using PhotoTestTool2.Project;
+using PhotoTestTool2.Project.Xml;
+using PhotoTestTool2.Properties;
+using PhotoTestTool2.TemplateExport;
+using PhotoTestTool2.TemplateExport.DataSavers;
+using SystemDialogs;
+
+// The project jobs as frmMain joins them: TestTool, its dialogs and helpers, with the Photoshop stand-in.
+[Collection("Photoshop")]
+public class ProjectTests
+{
+    private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+    private readonly Photoshop.Application photoshop;
+
+    public ProjectTests()
+    {
+        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
+        RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
+        Directory.CreateDirectory(Path.Combine(folder, "moved"));
+        new ContainerBuilder().UseWindowsPhotoshopInterop().Build();
+        typeof(PsAppStore).GetField("application", BindingFlags.Static | BindingFlags.NonPublic)!.SetValue(null, null);
+        Photoshop.Application? started = null;
+        PsAppStore.BorrowApplication(true, x => started = x);
+        photoshop = started!;
+    }
+
+    [Theory]
+    [InlineData(TemplateOrientation.Universal, false, new[] { "p.psd" }, 1600, 1600)]
+    [InlineData(TemplateOrientation.Vertical | TemplateOrientation.Horizontal, true, new[] { "p_vertical.psd", "p_horizontal.psd" }, 1200, 1600)]
+    [InlineData(TemplateOrientation.Vertical | TemplateOrientation.Horizontal, false, new[] { "p.psd" }, 1200, 1600)]
+    public void Create_WithNewDocuments_WritesProjectAndDocuments_AndMakesItCurrent(TemplateOrientation orientations, bool separate, string[] documents, int width, int height)
+    {
+        var ui = new Ui(Path.Combine(folder, "p.pttp2"));
+        using var tool = new TestTool(ui, null!);
+        var ok = new NewProjectDlgHelper(tool, ui).OkButtonAction(new() { UseNewPSD = true, Documents = [], Subsizes = new HashSet<int>() });
+        var options = new ProjectCreationOptions { Path = ok.Path, Type = ProjectType.Face, Orientations = orientations, MultipleNewDocuments = separate };
+
+        var created = false;
+        tool.ExecuteWithPsApplication(x => created = tool.CreateProject(x, options));
+
+        Assert.True(created);
+        Assert.Equal(ok.Path, tool.Project.FilePath);
+        Assert.Equal(ok.Path, RecentFiles.GetEntries().First().path);
+        Assert.Equal(ProjectType.Face, Ptt2Project.Load(ok.Path).Type);
+        Assert.Equal(documents.Select(x => Path.Combine(folder, x)), tool.Project.Documents.Select(x => x.Path).Distinct());
+        Assert.All(documents, x => Assert.True(File.Exists(Path.Combine(folder, x))));
+        Assert.Equal(orientations == TemplateOrientation.Universal ? 1 : 2, tool.Project.Documents.Count);
+        var first = photoshop.Documents.Cast<Photoshop.Document>().First();
+        Assert.Equal((width, height), ((int)first.Width, (int)first.Height));
+        Assert.EndsWith("p.pttp2", tool.GenerateMainWindowName("2"));
+    }
+
+    [Fact]
+    public void Create_FromADocumentOpenInPhotoshop_TakesItForTheOrientationOfItsProportion()
+    {
+        var psd = Path.Combine(folder, "open.psd");
+        photoshop.Documents.Add(900, 1600).SaveAs(psd);
+        photoshop.Documents.Add(800, 800); // not saved: not offered
+        var ui = new Ui(Path.Combine(folder, "p.pttp2"));
+        using var tool = new TestTool(ui, null!);
+        var helper = new NewProjectDlgHelper(tool, ui);
+        var rows = new BindingList<DisplayedDocInfo>(helper.GetDocumentsList());
+        var ok = helper.OkButtonAction(new() { Documents = rows, UseSubsizes = true, Subsizes = new HashSet<int> { 800 } });
+        var options = new ProjectCreationOptions { Path = ok.Path, Orientations = TemplateOrientation.Universal, SubsizesEnabled = true };
+        foreach (var (orientation, path) in helper.GetSelectedDocuments(rows))
+            options.ExistingDocuments.Add(orientation, path);
+        options.Subsizes.UnionWith(ok.Subsizes);
+
+        tool.ExecuteWithPsApplication(x => Assert.True(tool.CreateProject(x, options)));
+
+        var document = Assert.Single(tool.Project.Documents);
+        Assert.Equal((Document.TYPE.STORIES, psd), (document.Type, document.Path));
+        Assert.Equal([800], tool.Project.Subsizes);
+        Assert.Equal(["open.psd", "p.pttp2"], Directory.GetFiles(folder).Select(Path.GetFileName).Where(x => x != "recent.txt").OrderBy(x => x));
+    }
+
+    [Fact]
+    public void Open_AProjectHoldingATemplate_InTheMainWindow_OpensItsDocumentAndTemplate()
+    {
+        var path = SavedProject();
+
+        var template = OnUiThread(() =>
+        {
+            using var form = MainWindow();
+            Assert.True(form.Tool.OpenProject(path));
+            Application.DoEvents();
+            return form.Tool.Template;
+        });
+
+        Assert.Equal(["v.psd", "h.psd"], template!.Documents.Values.Select(Path.GetFileName));
+        Assert.Equal(Path.Combine(folder, "h.psd"), photoshop.ActiveDocument.FullName);
+        Assert.Equal(2, photoshop.Documents.Count);
+    }
+
+    [Fact]
+    public void Drop_OfAProjectFile_OnTheMainWindow_OpensIt()
+    {
+        var path = SavedProject();
+        var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+
+        var opened = OnUiThread(() =>
+        {
+            using var form = MainWindow();
+            typeof(frmMain).GetMethod("frmMain_DragEnter", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(form, [form, drop]);
+            typeof(frmMain).GetMethod("frmMain_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(form, [form, drop]);
+            return form.Tool.Project.FilePath;
+        });
+
+        Assert.Equal(DragDropEffects.Copy, drop.Effect);
+        Assert.Equal(path, opened);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void Edit_ShowsTheProjectsOwnSettings_AndAChangeSurvivesSaveAndReopening(bool changeTransparency)
+    {
+        var path = SavedProject(x =>
+        {
+            x.SupportsTransparency = true;
+            x.AutoResizeEnabled = true;
+            x.AutoResizeMinSize = 700;
+            x.UseGlobalPalette = true;
+            x.GlobalPaletteFrameIndex = 2;
+            x.Detectors.Add(new DetectorSettings(DynamicMaskKind.hair, "2.1"));
+        });
+        var ui = new Ui(null);
+        using var tool = new TestTool(ui, null!);
+        Assert.True(tool.OpenProject(path), string.Join("|", ui.Messages));
+
+        AnswerWhenShown(() =>
+        {
+            var dialog = Application.OpenForms.OfType<EditProjectDlg>().Single();
+            if (changeTransparency)
+                ((CheckBox)dialog.Controls.Find("chkTransparency", true)[0]).Checked = false;
+            ((Button)dialog.Controls.Find("buttonOk", true)[0]).PerformClick();
+        });
+        var result = OnUiThread(() =>
+        {
+            using var dialog = new EditProjectDlg(tool, tool.Project, tool.Template);
+            return tool.EditProject(dialog);
+        });
+        Assert.True(tool.SaveProject(SaveMode.Save));
+
+        Assert.Equal(new IEditProjectUI.EditProjectResult(true, false, changeTransparency), result);
+        var reopened = Ptt2Project.Load(path);
+        Assert.Equal(!changeTransparency, reopened.SupportsTransparency);
+        Assert.Equal((true, 700, true, 2), (reopened.AutoResizeEnabled, reopened.AutoResizeMinSize, reopened.UseGlobalPalette, reopened.GlobalPaletteFrameIndex));
+        Assert.Equal("2.1", reopened.GetDetectorSettings(DynamicMaskKind.hair).Version);
+    }
+
+    [Fact]
+    public void SaveAs_WritesTheProjectAndItsDocumentsToTheNewFolder()
+    {
+        var path = SavedProject();
+        var newPath = Path.Combine(folder, "moved", "q.pttp2");
+        var ui = new Ui(newPath);
+        using var tool = new TestTool(ui, null!);
+        tool.OpenProject(path);
+
+        Assert.True(tool.SaveProject(SaveMode.SaveAs));
+
+        Assert.Equal(newPath, tool.Project.FilePath);
+        var saved = Ptt2Project.Load(newPath);
+        Assert.Equal([Path.Combine(folder, "moved", "v.psd"), Path.Combine(folder, "moved", "h.psd")], saved.Documents.Select(x => x.Path));
+        Assert.Equal(saved.Documents.Select(x => x.Path), saved.Template.Documents.Values);
+        Assert.All(saved.Documents, x => Assert.True(File.Exists(x.Path)));
+    }
+
+    [Theory]
+    [InlineData("ContinueWithPsd", true)]
+    [InlineData("ContinueWithoutPsd", true)]
+    [InlineData("buttonCancel", false)]
+    public void Open_WithAMissingDocument_AsksForIt_InTheRestoreForm(string button, bool opened)
+    {
+        var path = SavedProject();
+        var moved = Path.Combine(folder, "moved", "v.psd");
+        File.Move(Path.Combine(folder, "v.psd"), moved);
+        using var tool = new TestTool(new Ui(null), new RestoreDocumentsWin(new NoWindow()));
+        AnswerWhenShown(() =>
+        {
+            var form = Application.OpenForms.OfType<RestoreDocumentsForm>().Single();
+            form.TrySetNewPath(moved, Document.TYPE.VERTICAL);
+            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+        });
+
+        Assert.Equal(opened, OnUiThread(() => tool.OpenProject(path)));
+
+        Assert.Equal(opened, !tool.Project.IsTemporary);
+        Assert.Equal(opened, tool.Template != null);
+        Assert.Equal(button == "ContinueWithPsd" ? 2 : 0, photoshop.Documents.Count);
+        if (button == "ContinueWithPsd")
+            Assert.Equal([moved, moved], [tool.Project.Documents[0].Path, tool.Template!.Documents[TemplateOrientation.Vertical]]);
+    }
+
+    [Fact]
+    public void LayerSettings_WrittenByTheDataSavers_AreKeptOnePerLayerId_AndReadBack()
+    {
+        var path = SavedProject();
+        using var tool = new TestTool(new Ui(null), null!);
+        tool.OpenProject(path);
+        var face = (TemplateUserImageInfo)tool.Template!.GetLayers(0, TemplateOrientation.Vertical)[1];
+
+        face.ImageIndex = 1;
+        UserImageSaver.UpdateUserImageInfo(face, tool.Project);
+        face.ImageIndex = 2;
+        ProjectMethodSaver.UpdateMethodsInfo(face, tool.Project);
+        GraphicLayerSaver.UpdateGraphicLayerInfo((TemplateLayerInfo)tool.Template.GetLayers(0, TemplateOrientation.Vertical)[0], tool.Project);
+        Assert.True(tool.IsProjectChanged);
+        tool.SaveProject(SaveMode.Save);
+
+        var kept = Ptt2Project.Load(path).LayerSettings;
+        Assert.Equal([8ul, 7ul], kept.Select(x => x.LayerPersistentId!.Value));
+        Assert.Equal(2, Assert.IsType<TemplateUserImageInfo>(kept[0]).ImageIndex);
+    }
+
+    [Theory]
+    [InlineData(new TemplateOrientation[0], "ProjectDlgNoDocumentChosen")]
+    [InlineData(new[] { TemplateOrientation.Vertical, TemplateOrientation.Vertical }, "ProjectDlgOrientationRepeatedFmt")]
+    [InlineData(new[] { TemplateOrientation.Universal, TemplateOrientation.Square }, "ProjectDlgUniversalWithOthers")]
+    [InlineData(new[] { TemplateOrientation.Vertical, TemplateOrientation.NONE, TemplateOrientation.Square }, null)]
+    public void NewProjectOk_RefusesWrongOrientations_ElseAsksThePath(TemplateOrientation[] orientations, string? refusal)
+    {
+        var ui = new Ui(Path.Combine(folder, "p.pttp2"));
+        using var tool = new TestTool(ui, null!);
+        var rows = new BindingList<DisplayedDocInfo>(orientations.Select((x, i) => new DisplayedDocInfo { Path = i + ".psd", Orientation = x }).ToList());
+
+        var status = new NewProjectDlgHelper(tool, ui).OkButtonAction(new() { Documents = rows, Subsizes = new HashSet<int>() });
+
+        Assert.Equal(refusal == null, status.Success);
+        Assert.Equal(refusal == null ? 1 : 0, ui.FilesAsked);
+        if (refusal != null)
+            Assert.StartsWith(StringResources.ResourceManager.GetString(refusal)!.Split('{')[0], Assert.Single(ui.Messages));
+    }
+
+    [Theory]
+    [InlineData(1600, new[] { 800, 400, 200 })]
+    [InlineData(1000, new[] { 500, 250 })]
+    [InlineData(300, new int[0])]
+    public void SubsizeDefaults_AreTheHalvesDownTo200(int dimension, int[] expected) =>
+        Assert.Equal(expected, SubsizesEditorHelper.MakeDefaults(dimension));
+
+    [Theory]
+    [InlineData(250, true)]
+    [InlineData(300, false)]
+    public void AutoResizeValue_OffTheStepsOf100_ShowsAnError(int value, bool error)
+    {
+        using var box = new NumericUpDown { Minimum = 200, Maximum = 10000 };
+        using var errors = new ErrorProvider();
+        ProjectDlgCommons.AddAutoresizeValidation(box, errors);
+
+        box.Value = value;
+
+        Assert.Equal(error, errors.GetError(box).Length > 0);
+    }
+
+    [Theory]
+    [InlineData(true, 1, true)]
+    [InlineData(false, 1, false)]
+    [InlineData(true, null, false)]
+    public void TurningAnimationOff_KeepsTheFrameTheUserNames_OrKeepsTheDialogOpen(bool disable, int? frame, bool success)
+    {
+        var project = new Ptt2Project { IsAnimated = true };
+        var frames = Enumerable.Range(0, 3).Select(_ => new TemplateFrameInfo()).ToList();
+        var template = new TemplateInfo { Frames = [.. frames] };
+        using var tool = new TestTool(new Ui(null), null!);
+        var helper = new EditProjectDlgHelper(tool, project, template, new AnimationAnswers(disable, frame));
+        bool update = false, invalid = false;
+
+        var (ok, _) = helper.OkHandler(false, false, 0, AnimationResultType.Gif, false, ProjectType.Frame, [new DisplayedDocInfo { Path = "v.psd", Orientation = TemplateOrientation.Vertical }],
+            false, false, new HashSet<int>(), false, false, 200, [], ref update, ref invalid);
+
+        Assert.Equal(success, ok);
+        Assert.Equal(success ? [frames[1]] : frames, template.Frames);
+        Assert.Equal(!success, project.IsAnimated);
+    }
+
+    /// <summary>A project in the test folder with two documents (vertical, horizontal) made by Photoshop and a template of two layers with their PNGs.</summary>
+    private string SavedProject(Action<Ptt2Project>? setUp = null)
+    {
+        var project = new Ptt2Project { Type = ProjectType.Frame };
+        var template = new TemplateInfo();
+        var orientation = new TemplateOrientationInfo
+        {
+            Orientation = TemplateOrientation.Vertical,
+            LayersXml = [new TemplateLayerInfo { Name = "frame", LayerPersistentId = 7 }, new TemplateUserImageInfo { Name = "SQ", LayerPersistentId = 8 }],
+        };
+        foreach (var layer in orientation.LayersXml)
+        {
+            layer.LayerPngPath = Path.Combine(folder, layer.Name + ".png");
+            using var image = new System.Drawing.Bitmap(8, 8);
+            image.Save(layer.LayerPngPath, System.Drawing.Imaging.ImageFormat.Png);
+        }
+        template.Frames.Add(new TemplateFrameInfo { OrientationsXml = [orientation] });
+        foreach (var (type, name) in new[] { (TemplateOrientation.Vertical, "v.psd"), (TemplateOrientation.Horizontal, "h.psd") })
+        {
+            var document = photoshop.Documents.Add(100, 100);
+            document.SaveAs(Path.Combine(folder, name));
+            document.Close();
+            project.Documents.Add(new Document { Orientation = type, Path = Path.Combine(folder, name) });
+            template.Documents[type] = Path.Combine(folder, name);
+        }
+        project.Template = template;
+        setUp?.Invoke(project);
+        var path = Path.Combine(folder, "project.pttp2");
+        project.Save(path);
+        return path;
+    }
+
+    /// <summary>The main window as Program composes and shows it (without the greetings form).</summary>
+    private static frmMain MainWindow()
+    {
+        Settings.Default.DoNotShowGreetingsForm = true;
+        var builder = new ContainerBuilder().UseCore().UseWindowsServices();
+        builder.Register(_ => new frmMain([])).AsSelf();
+        var form = builder.Build().Resolve<frmMain>();
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    /// <summary>Runs <paramref name="body"/> on a UI thread of its own, as SystemDialogs.Tests' Ui does; the dialog it opens is answered there.</summary>
+    private T OnUiThread<T>(Func<T> body)
+    {
+        T result = default!;
+        Exception? error = null;
+        var thread = new Thread(() =>
+        {
+            answer?.Invoke();
+            try { result = body(); }
+            catch (Exception e) { error = e; }
+        });
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the dialog was not closed");
+        if (error != null)
+            throw new Exception("UI thread failed", error);
+        return result;
+    }
+
+    private Action? answer;
+
+    /// <summary>Answers the next modal dialog of <see cref="OnUiThread"/> from a timer once it has stood for a tick, as the user would.</summary>
+    private void AnswerWhenShown(Action act) => answer = () =>
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 300 };
+        Form? seen = null;
+        timer.Tick += (_, _) =>
+        {
+            var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+            if (dialog != null && dialog == seen)
+            {
+                timer.Dispose();
+                act();
+            }
+            seen = dialog;
+        };
+        timer.Start();
+    };
+
+    private sealed class NoWindow : IParentWindowProviderWinForms
+    {
+        public IWin32Window? CurrentWindow => null;
+    }
+
+    private sealed class AnimationAnswers(bool disable, int? frame) : IEditProjectUI
+    {
+        public UserResponse ShowDialog() => UserResponse.OK;
+        public bool ShouldUpdateTemplate => false;
+        public bool TemplateIsInvalid => false;
+        public bool AskToDisableAnimation() => disable;
+        public int? AskUserForFrameIndexToKeep(int framesCount) => frame;
+    }
+
+    private sealed class Ui(string? fileToWrite) : IUserInteractionProvider
+    {
+        public List<string> Messages { get; } = [];
+        public int FilesAsked { get; private set; }
+
+        public UserResponse Show(string text, string? caption = null, UserResponseOption buttons = UserResponseOption.OK,
+            MessageType icon = MessageType.None, MessageDefaultButton defaultButton = MessageDefaultButton.Button1, string? helpFilePath = null)
+        {
+            Messages.Add(text);
+            return UserResponse.OK;
+        }
+
+        public string[]? SelectFileToRead(SelectFileToReadOptions? options = null) => null;
+
+        public string? SelectFileToWrite(SelectFileToWriteOptions? options = null)
+        {
+            FilesAsked++;
+            return fileToWrite;
+        }
+
+        public string[]? SelectFolder(SelectFolderOptions? options = null) => null;
+        public void ShowInExplorer(string path, bool openTarget) { }
+    }
+}
