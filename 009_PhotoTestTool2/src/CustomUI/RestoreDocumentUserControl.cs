@@ -48,6 +48,13 @@ namespace PhotoTestTool2.CustomUI
             set => pathBox.Text = value ?? "";
         }
 
+        /// <summary>The minimum size scales with the form too (Mono leaves it as designed, so hidden rows took more than their height away).</summary>
+        protected override void ScaleControl(System.Drawing.SizeF factor, BoundsSpecified specified)
+        {
+            MinimumSize = new System.Drawing.Size((int)(MinimumSize.Width * factor.Width), (int)(MinimumSize.Height * factor.Height));
+            base.ScaleControl(factor, specified);
+        }
+
         private void BrowseButton_Click(object sender, EventArgs e)
         {
             using var dialog = new OpenFileDialog { Filter = "PSD (*.psd)|*.psd", FileName = DocPath ?? "" };

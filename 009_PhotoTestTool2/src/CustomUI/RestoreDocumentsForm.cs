@@ -49,6 +49,8 @@ namespace PhotoTestTool2.CustomUI
                 );
 
             InitializeComponent();
+            // Mono wraps an auto-sized label at its minimum width, not at the width it is docked to.
+            DocumentNotFoundLabel.MinimumSize = new Size(ClientSize.Width, DocumentNotFoundLabel.MinimumSize.Height);
             LocalizeComponent();
 
             // Each of the five types maps to its own row; only rows for types in docsToFind are
