@@ -3,10 +3,9 @@ using static PhotoTestTool2.Methods.SQMethodRasterization;
 
 namespace PhotoTestTool2.PositionEditors
 {
-    /// <summary>The sprite editor's form: the position mode, size, rotation and centre offset it shows.</summary>
+    /// <summary>The sprite editor's form: the size, rotation and centre offset it shows.</summary>
     public interface IStickerPositionEditorUI : IPositionEditorCommonUI
     {
-        PositionModeEnum PositionMode { get; set; }
         Tuple<FacePoint, FacePoint> GetRotation();
         SpriteSize GetSize();
         void UpdateSettingsFromEditableParams(EditableParams editableParams);

@@ -75,10 +75,27 @@ namespace PhotoTestTool2.PositionEditors
             return userImage == null ? [] : userImage == Method?.UserImage && current != null ? current.CurrentList : userImage.MethodsList;
         }
 
-        /// <summary>Joins the form's events and fills its menus once it shows the copy.</summary>
-        protected void AttachUI<TMethod>(Func<TMethod, bool> copyFrom, Func<TMethod, string> text)
+        /// <summary>Shows the copy in the form.</summary>
+        protected abstract void ShowCopy();
+
+        /// <summary>Takes another method's position into the copy; false without one.</summary>
+        protected bool CopyFrom(TParams source)
+        {
+            if (source == null)
+                return false;
+            EditableParamsCopy = clone(source);
+            ShowCopy();
+            return true;
+        }
+
+        /// <summary>
+        /// Shows the copy (a copy without points starts on the default position), joins the form's events, fills its
+        /// menus and previews.
+        /// </summary>
+        protected void AttachUI<TMethod>(Func<TMethod, TParams> positionParams, Func<TMethod, string> text)
             where TMethod : SQMethodBase
         {
+            ShowCopy();
             ui.AutoPreviewAllowed = autoPreview;
             ui.PreviewButtonVisible = !autoPreview;
             ui.AutoPreviewAllowedChanged += OnAutoPreviewAllowedChanged;
@@ -95,7 +112,7 @@ namespace PhotoTestTool2.PositionEditors
                     Text = text(x),
                     Click = () =>
                     {
-                        if (copyFrom(x))
+                        if (CopyFrom(positionParams(x)))
                             DoPreviewIfAllowed();
                     },
                 }));
@@ -104,6 +121,13 @@ namespace PhotoTestTool2.PositionEditors
             }
             ui.FillCopyFromMenu(menu);
             ui.FillAdditionalLayersMenu(new MenuDescriptor());
+
+            if (PositionOf(EditableParamsCopy).Count == 0)
+            {
+                ui.ResetPosition();
+                OnPositionChanged();
+            }
+            DoPreviewIfAllowed();
         }
 
         private void OnAutoPreviewAllowedChanged(object sender, EventArgs e)

@@ -32,29 +32,12 @@ namespace PhotoTestTool2.PositionEditors.FaceEditor
             new(StringResources.PositionPresetEyes, [FacePoint.LeftEyeCenter, FacePoint.RightEyeCenter]));
 
         /// <summary>Shows the copy, else the default position.</summary>
-        public void UIReady()
-        {
-            ShowCopy();
-            AttachUI<SQMethodFaceInsertion>(CopyFrom, x => x.FriendlyName);
-            if (EditableParamsCopy.Position.Count == 0)
-            {
-                ui.ResetPosition();
-                OnPositionChanged();
-            }
-            DoPreviewIfAllowed();
-        }
+        public void UIReady() => AttachUI<SQMethodFaceInsertion>(x => x.PositionParams, x => x.FriendlyName);
 
-        private void ShowCopy()
+        protected override void ShowCopy()
         {
             ui.PositionMode = EditableParamsCopy.PositionMode;
             ui.SetPosition(EditableParamsCopy.Position, EditableParamsCopy.InnerRectPoint);
-        }
-
-        private bool CopyFrom(SQMethodFaceInsertion source)
-        {
-            EditableParamsCopy = source.PositionParams.Clone();
-            ShowCopy();
-            return true;
         }
 
         /// <summary>The control of a newly chosen mode starts on its default position when it holds none.</summary>

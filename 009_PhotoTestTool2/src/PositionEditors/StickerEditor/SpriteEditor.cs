@@ -106,19 +106,12 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
         /// <summary>Shows the copy (its object filter kept through the mode change), else the default position.</summary>
         public void UIReady()
         {
-            ShowCopy();
-            AttachUI<SQMethodRasterization>(CopyPositionFromItem, x => $"{x.FriendlyName} \"{x.Sprite?.Name}\"");
+            AttachUI<SQMethodRasterization>(x => x.PositionParams, x => $"{x.FriendlyName} \"{x.Sprite?.Name}\"");
             ui.SizeValueChanged += OnSizeValueChanged;
             ui.CenterOffsetValueChanged += OnCenterOffsetValueChanged;
-            if (EditableParamsCopy.Position.Count == 0)
-            {
-                ui.ResetPosition();
-                OnPositionChanged();
-            }
-            DoPreviewIfAllowed();
         }
 
-        private void ShowCopy()
+        protected override void ShowCopy()
         {
             var copy = EditableParamsCopy;
             var filter = (copy.ObjectIndex, copy.AnimalType, copy.FailOnDetectionErrors);
@@ -128,14 +121,7 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
         }
 
         /// <summary>Takes another rasterization's parameters into the copy.</summary>
-        public bool CopyPositionFromItem(SQMethodRasterization source)
-        {
-            if (source?.PositionParams == null)
-                return false;
-            EditableParamsCopy = source.PositionParams.Clone();
-            ShowCopy();
-            return true;
-        }
+        public bool CopyPositionFromItem(SQMethodRasterization source) => CopyFrom(source?.PositionParams);
 
         /// <summary>The control of a newly chosen mode starts on its default position when it holds none.</summary>
         protected override void OnPositionChanged()
