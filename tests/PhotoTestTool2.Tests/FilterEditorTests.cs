@@ -9,18 +9,17 @@ using PhotoTestTool2.TemplateExport;
 using SystemDialogs.Tests;
 
 // The filter editors as the main window opens them: PropertyEditorRunner on a layer (or a method) of a
-// template built here, the windows answered from a timer. The previews are not looked at: the one-layer
-// preview template (CustomTemplateCreator) is a later job.
+// template built here, the windows answered from a timer. The previews are not looked at: CustomTemplateCreator
+// builds no preview template yet.
 public class FilterEditorTests
 {
     private readonly TemplateUserImageInfo layer = new() { Name = "photo" };
-    private readonly TemplateSpriteInfo sprite = new() { Name = "hat" };
     private readonly PhotoTestTool2.CustomUI.ServiceProvider services = new();
 
     public FilterEditorTests()
     {
         PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
-        new TemplateOrientationInfo().LayersXml = [layer, sprite];
+        new TemplateOrientationInfo().LayersXml = [layer];
         layer.MethodsList.Add(new SQMethodLuminosity { Value = 10, UserImage = layer });
         services.AddService(typeof(PreviewControl.IImageProvider), new Photos());
     }
@@ -115,36 +114,6 @@ public class FilterEditorTests
         Assert.NotSame(gradient, pasted);
         Assert.Same(layer, pasted.UserImage);
         Assert.Equal(gradient.ColorPoints.Select(x => (x.Color.ToArgb(), x.Location)), pasted.ColorPoints.Select(x => (x.Color.ToArgb(), x.Location)));
-    }
-
-    [Theory]
-    [InlineData(RasterizationService.StartupAction.New, 3)]
-    [InlineData(RasterizationService.StartupAction.Edit, 2)]
-    public void Rasterization_NewAddsOneOnTheSprite_EditAddsNone_AndEitherIsSelected(RasterizationService.StartupAction action, int count)
-    {
-        sprite.LayerPngPath = new Photos().GetImages().Single().Path;
-        var existing = new SQMethodRasterization { UserImage = layer, Sprite = sprite };
-        layer.MethodsList.Add(existing);
-        var runner = new PropertyEditorRunner(layer, nameof(layer.MethodsList), services);
-        runner.AddService(typeof(IStartupService<SQMethodBase>),
-            new RasterizationService(layer, sprite, action == RasterizationService.StartupAction.Edit ? existing : null, action));
-        object? selected = null;
-
-        Ui.Run(() => runner.Run(), dialog =>
-        {
-            if (dialog is PhotoTestTool2.PositionEditors.StickerEditor.SpriteEditorForm)
-            {
-                Click(dialog, "cancelButton");
-                return;
-            }
-            selected = Field<ListView>(dialog, "listView").SelectedItems[0].Tag;
-            Click(dialog, "okButton");
-        });
-
-        Assert.Equal(count, layer.MethodsList.Count);
-        var rasterization = Assert.IsType<SQMethodRasterization>(layer.MethodsList.Last());
-        Assert.Same(sprite, rasterization.Sprite);
-        Assert.Same(rasterization, selected);
     }
 
     [Fact]

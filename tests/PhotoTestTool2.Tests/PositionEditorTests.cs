@@ -18,7 +18,7 @@ using static PhotoTestTool2.Methods.SQMethodRasterization;
 // The position editors as the main window opens them (the Layer menu's handlers: PropertyEditorRunner with
 // RasterizationService, the sprite's EditorRunnerField, a method's position row), on a template built here with a
 // photo layer and a sticker whose PNG is generated; the windows answered from a timer. The previews are not looked
-// at: the one-layer preview template (CustomTemplateCreator) is a later job.
+// at: CustomTemplateCreator builds no preview template yet.
 public sealed class PositionEditorTests : IDisposable
 {
     private readonly TemplateUserImageInfo layer = new() { Name = "photo" };
@@ -97,6 +97,7 @@ public sealed class PositionEditorTests : IDisposable
             Click(form, "okButton");
         }, methodsButton);
 
+        Assert.Same(method, Assert.Single(layer.MethodsList));
         Assert.Equal(size, method.PositionParams.Size.Value);
         Assert.Equal(2, method.PositionParams.Position.Count);
     }
