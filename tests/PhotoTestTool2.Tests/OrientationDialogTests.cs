@@ -5,6 +5,7 @@ using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.TemplateExport.OrientationManager;
 using SystemDialogs;
 using SystemDialogs.Tests;
+using static FilterEditorTests;
 
 // The orientation dialogs as frmMain's settings providers show them, and their helpers' rules.
 public sealed class OrientationDialogTests : IDisposable
@@ -30,9 +31,6 @@ public sealed class OrientationDialogTests : IDisposable
         var instance = Activator.CreateInstance(type, [null]);
         return Ui.Run(() => (T)type.GetMethod("GetSettings")!.Invoke(instance, args)!, onDialog);
     }
-
-    private static T Field<T>(Form form, string name) =>
-        (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(form)!;
 
     [Fact]
     public void Copy_IntoANewDocument_NamedAfterTheProjectAndTarget_BesideTheSource()
