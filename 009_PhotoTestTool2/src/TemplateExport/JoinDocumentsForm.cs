@@ -21,13 +21,11 @@ public class JoinDocumentsForm : GATrackedForm
     private readonly RadioButton removeRadioButton = new() { AutoSize = true, Location = new(230, 26), Text = StringResources.JoinFormSourceFilesRemove };
     private readonly RadioButton keepRadioButton = new() { AutoSize = true, Location = new(450, 26), Text = StringResources.JoinFormSourceFilesKeep };
     private readonly Button buttonOk = new() { Location = new(446, 256), Size = new(88, 27), Text = StringResources.FormButtonOK };
-    private readonly string[] sources;
 
     public JoinDocumentsForm(Ptt2Project project, TemplateInfo template)
     {
-        sources = template.Documents.OrderBy(x => x.Key).Select(x => x.Value).Where(x => !string.IsNullOrEmpty(x)).Distinct().ToArray();
         // Beside the first document, named after the project (a temporary one after that document).
-        string first = sources.FirstOrDefault() ?? string.Empty;
+        string first = template.Documents.OrderBy(x => x.Key).Select(x => x.Value).FirstOrDefault(x => !string.IsNullOrEmpty(x)) ?? string.Empty;
         string name = project.IsTemporary ? Path.GetFileNameWithoutExtension(first) + "_joined" : Path.GetFileNameWithoutExtension(project.FilePath);
         TargetPath = Path.Combine(first.Length > 0 ? Path.GetDirectoryName(first) : string.Empty, name + ".psd");
         CanvasSize = new System.Drawing.Size(DefaultCanvasSide, DefaultCanvasSide);
@@ -80,17 +78,11 @@ public class JoinDocumentsForm : GATrackedForm
             pathBox.Text = dialog.FileName;
     }
 
-    /// <summary>Takes the controls' values; a target that is one of the source documents is refused.</summary>
+    /// <summary>Takes the controls' values.</summary>
     private void buttonOk_Click(object sender, EventArgs e)
     {
-        string path = pathBox.Text.Trim();
-        if (sources.Contains(path, StringComparer.OrdinalIgnoreCase))
-        {
-            MessageBox.Show(this, StringResources.SplitDlgMBPathAlreadyUsed, StringResources.MBTitleError, MessageBoxButtons.OK, MessageBoxIcon.Error);
-            return;
-        }
         CanvasSize = new System.Drawing.Size((int)widthBox.Value, (int)heightBox.Value);
-        TargetPath = path;
+        TargetPath = pathBox.Text.Trim();
         SourceFilesAction = keepRadioButton.Checked ? SourceFilesActions.Copy
             : removeRadioButton.Checked ? SourceFilesActions.Delete : SourceFilesActions.Move;
         DialogResult = DialogResult.OK;
