@@ -110,7 +110,7 @@ public class GradientColorEditorHelper(
         if (gradientMap == null)
             return false;
 
-        // A preset's stops come with the document's gradient maps (the PSD parsing job, a later issue).
+        // A preset's stops come with the document's gradient maps, which GradientMap does not hold yet.
         throw new NotImplementedException();
     }
 
