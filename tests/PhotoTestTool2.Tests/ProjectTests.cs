@@ -92,7 +92,9 @@ public class ProjectTests
             using var form = MainWindow();
             Assert.True(form.Tool.OpenProject(path));
             Application.DoEvents();
-            return form.Tool.Template;
+            var opened = form.Tool.Template;
+            form.Close();
+            return opened;
         });
 
         Assert.Equal(["v.psd", "h.psd"], template!.Documents.Values.Select(Path.GetFileName));
@@ -111,7 +113,9 @@ public class ProjectTests
             using var form = MainWindow();
             typeof(frmMain).GetMethod("frmMain_DragEnter", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(form, [form, drop]);
             typeof(frmMain).GetMethod("frmMain_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(form, [form, drop]);
-            return form.Tool.Project.FilePath;
+            var opened = form.Tool.Project.FilePath;
+            form.Close();
+            return opened;
         });
 
         Assert.Equal(DragDropEffects.Copy, drop.Effect);
