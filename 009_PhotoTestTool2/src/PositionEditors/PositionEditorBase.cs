@@ -29,6 +29,7 @@ namespace PhotoTestTool2.PositionEditors
         private const int PreviewCount = 6;
 
         private readonly IPositionEditorCommonUI ui;
+        private readonly IServiceProvider provider;
         private readonly bool autoPreview;
         private readonly TParams original;
         private readonly Func<TParams, TParams> clone;
@@ -36,8 +37,6 @@ namespace PhotoTestTool2.PositionEditors
         private readonly LocalProcessing processing = new();
         private CancellationTokenSource previewCancellation;
         private bool saved;
-
-        protected readonly IServiceProvider provider;
 
         protected PositionEditorBase(IPositionEditorCommonUI ui, object value, IServiceProvider provider, bool autoPreview, Func<TParams, TParams> clone)
         {
@@ -263,7 +262,7 @@ namespace PhotoTestTool2.PositionEditors
         /// <summary>A predefined position as data: its name, points, and the size and rotation pairs.</summary>
         protected record Preset(string Name, FacePoint[] Points, (FacePoint, FacePoint)? Size = null, (FacePoint, FacePoint)? Rotation = null);
 
-        public virtual void Dispose()
+        public void Dispose()
         {
             previewCancellation?.Cancel();
             templateCreator.Dispose();
