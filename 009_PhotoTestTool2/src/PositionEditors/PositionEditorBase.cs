@@ -29,6 +29,7 @@ namespace PhotoTestTool2.PositionEditors
         private const int PreviewCount = 6;
 
         private readonly IPositionEditorCommonUI ui;
+        private readonly IServiceProvider provider;
         private readonly bool autoPreview;
         private readonly TParams original;
         private readonly Func<TParams, TParams> clone;
@@ -36,8 +37,6 @@ namespace PhotoTestTool2.PositionEditors
         private readonly LocalProcessing processing = new();
         private CancellationTokenSource previewCancellation;
         private bool saved;
-
-        protected readonly IServiceProvider provider;
 
         protected PositionEditorBase(IPositionEditorCommonUI ui, object value, IServiceProvider provider, bool autoPreview, Func<TParams, TParams> clone)
         {
@@ -75,10 +74,27 @@ namespace PhotoTestTool2.PositionEditors
             return userImage == null ? [] : userImage == Method?.UserImage && current != null ? current.CurrentList : userImage.MethodsList;
         }
 
-        /// <summary>Joins the form's events and fills its menus once it shows the copy.</summary>
-        protected void AttachUI<TMethod>(Func<TMethod, bool> copyFrom, Func<TMethod, string> text)
+        /// <summary>Shows the copy in the form.</summary>
+        protected abstract void ShowCopy();
+
+        /// <summary>Takes another method's position into the copy; false without one.</summary>
+        protected bool CopyFrom(TParams source)
+        {
+            if (source == null)
+                return false;
+            EditableParamsCopy = clone(source);
+            ShowCopy();
+            return true;
+        }
+
+        /// <summary>
+        /// Shows the copy (a copy without points starts on the default position), joins the form's events, fills its
+        /// menus and previews.
+        /// </summary>
+        protected void AttachUI<TMethod>(Func<TMethod, TParams> positionParams, Func<TMethod, string> text)
             where TMethod : SQMethodBase
         {
+            ShowCopy();
             ui.AutoPreviewAllowed = autoPreview;
             ui.PreviewButtonVisible = !autoPreview;
             ui.AutoPreviewAllowedChanged += OnAutoPreviewAllowedChanged;
@@ -95,7 +111,7 @@ namespace PhotoTestTool2.PositionEditors
                     Text = text(x),
                     Click = () =>
                     {
-                        if (copyFrom(x))
+                        if (CopyFrom(positionParams(x)))
                             DoPreviewIfAllowed();
                     },
                 }));
@@ -104,6 +120,13 @@ namespace PhotoTestTool2.PositionEditors
             }
             ui.FillCopyFromMenu(menu);
             ui.FillAdditionalLayersMenu(new MenuDescriptor());
+
+            if (PositionOf(EditableParamsCopy).Count == 0)
+            {
+                ui.ResetPosition();
+                OnPositionChanged();
+            }
+            DoPreviewIfAllowed();
         }
 
         private void OnAutoPreviewAllowedChanged(object sender, EventArgs e)
@@ -239,7 +262,7 @@ namespace PhotoTestTool2.PositionEditors
         /// <summary>A predefined position as data: its name, points, and the size and rotation pairs.</summary>
         protected record Preset(string Name, FacePoint[] Points, (FacePoint, FacePoint)? Size = null, (FacePoint, FacePoint)? Rotation = null);
 
-        public virtual void Dispose()
+        public void Dispose()
         {
             previewCancellation?.Cancel();
             templateCreator.Dispose();
