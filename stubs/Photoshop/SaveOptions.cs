@@ -1,5 +1,5 @@
-// Stand-in for Photoshop's PNGSaveOptions and BMPSaveOptions. The program only creates them so far
-// (PhotoshopFactoryWin, its start-up check); no member of theirs is called yet.
+// Stand-in for Photoshop's PNGSaveOptions and BMPSaveOptions: Document.SaveAs with PNGSaveOptions writes the visible
+// layers as one PNG image. BMPSaveOptions is only created (PhotoshopFactoryWin, its start-up check).
 namespace Photoshop;
 
 public class PNGSaveOptions

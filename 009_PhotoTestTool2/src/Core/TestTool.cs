@@ -7,6 +7,8 @@ using PhotoTestTool2.Project;
 using PhotoTestTool2.Project.Xml;
 using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport;
+using PhotoTestTool2.TemplateExport.DataSavers;
+using PhotoTestTool2.Methods;
 using SixLabors.ImageSharp;
 using SystemDialogs;
 
@@ -433,32 +435,411 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     public void ExecuteWithPsApplication(Action<Photoshop.Application> action) =>
         PsAppStore.BorrowApplication(shouldStartNewInstanceIfNotStarted: true, action);
 
-    // The members below belong to later jobs (PSD parsing, layers, processing, export,
-    // orientations, animation frames) and are not written yet.
-    public PSDParseResult ParsePSD(bool parseAllLayers, bool parseAllFrames, bool parseOnlyFramesDelays, TemplateLayerInfoBase layer, int frameIndex) => throw new NotImplementedException();
-    public void UpdateSpritesInResources(bool getAnimations, TemplateFrameInfo frame, TemplateLayerInfoBase layer) => throw new NotImplementedException();
+    /// <summary>Where a parse exports the layers' PNGs: the project's data folder.</summary>
+    private string LayersFolder => Path.Combine(project.DataBasePath, "layers");
+
+    /// <summary>
+    /// Reads the template from the project's documents in Photoshop (a temporary project takes the active document as
+    /// its document): all of it, which becomes <see cref="Template"/>; or one frame, the frames' delays, or one layer
+    /// in all frames or in one, in the template as it is. Each layer takes the settings the project keeps for its id,
+    /// else those of the layer it replaces. No document or a missing file is told to the user, and nothing is read.
+    /// </summary>
+    public PSDParseResult ParsePSD(bool parseAllLayers, bool parseAllFrames, bool parseOnlyFramesDelays, TemplateLayerInfoBase layer, int frameIndex)
+    {
+        var result = new PSDParseResult();
+        TemplateInfo parsed = null;
+        TryWithPhotoshop(application =>
+        {
+            var documents = TemplateDocuments(application);
+            if (documents == null)
+                return;
+            var parser = new TemplateParser(application, LayersFolder);
+            if (parseOnlyFramesDelays)
+                ReadFrameDelays(parser, documents[0].Document);
+            else if (layer != null)
+            {
+                if (!ReparseLayer(parser, documents, layer, parseAllFrames ? null : frameIndex, result))
+                    return;
+            }
+            else if (!parseAllFrames && template != null && frameIndex < template.FramesCount)
+                template.Frames[frameIndex] = parser.ParseFrame(documents, frameIndex, project.IsAnimated, x => SavedSettings(x, frameIndex));
+            else
+                parsed = Parse(parser, documents);
+            result.Succeded = true;
+        });
+        if (parsed != null)
+        {
+            Template = parsed;
+            CopyDataFromTemplateToProject();
+        }
+        return result;
+    }
+
+    /// <summary>The project's documents open in Photoshop with their orientations; null (the user told) when there are none or a file is missing.</summary>
+    private List<(TemplateOrientation Orientation, Photoshop.Document Document)> TemplateDocuments(Photoshop.Application application)
+    {
+        if (project.IsTemporary && application.Documents.Count > 0)
+        {
+            var active = application.ActiveDocument;
+            var orientation = TemplateOrientationExtensions.FromProportion((float)(active.Width / active.Height));
+            orientation = orientation == TemplateOrientation.Panorama ? TemplateOrientation.Universal : orientation;
+            project.Documents = [new Document { Orientation = orientation, Path = active.FullName }];
+            return [(orientation, active)];
+        }
+        var missing = project.Documents.FirstOrDefault(x => !File.Exists(x.Path));
+        if (project.Documents.Count == 0 || missing != null)
+        {
+            ShowError(missing == null ? StringResources.MainFormMBNoDocumentOpen : string.Format(StringResources.MainFormMBDocumentNotFoundFmt, missing.Path));
+            return null;
+        }
+        return project.Documents.Select(x => (x.Orientation, application.Open(x.Path))).ToList();
+    }
+
+    private TemplateInfo Parse(TemplateParser parser, List<(TemplateOrientation Orientation, Photoshop.Document Document)> documents)
+    {
+        var parsed = new TemplateInfo { Documents = documents.ToDictionary(x => x.Orientation, x => x.Document.FullName) };
+        var frames = project.IsAnimated ? documents.Max(x => parser.FramesCount(x.Document)) : 1;
+        for (var i = 0; i < frames; i++)
+            parsed.Frames.Add(parser.ParseFrame(documents, i, project.IsAnimated, x => SavedSettings(x, i)));
+        return parsed;
+    }
+
+    private void ReadFrameDelays(TemplateParser parser, Photoshop.Document document)
+    {
+        var count = parser.FramesCount(document);
+        for (var i = 0; i < template.FramesCount; i++)
+        {
+            parser.SelectFrame(document, Math.Min(i, count - 1));
+            template.Frames[i].Delay = parser.FrameDelay(document);
+        }
+    }
+
+    /// <summary>Reads <paramref name="layer"/> again in each frame holding it (only in <paramref name="onlyFrame"/> when given); false (the user told) when it is gone.</summary>
+    private bool ReparseLayer(TemplateParser parser, List<(TemplateOrientation Orientation, Photoshop.Document Document)> documents,
+        TemplateLayerInfoBase layer, int? onlyFrame, PSDParseResult result)
+    {
+        var document = documents.First(x => x.Orientation == layer.Orientation).Document;
+        foreach (var (old, frame) in SameLayers(layer).Where(x => onlyFrame == null || x.Frame == onlyFrame).ToList())
+        {
+            if (project.IsAnimated)
+                parser.SelectFrame(document, Math.Min(frame, parser.FramesCount(document) - 1));
+            var reparsed = parser.ReparseLayer(document, old);
+            if (reparsed == null)
+            {
+                ShowError(string.Format(StringResources.MainFormMBLayerNotInDocumentFmt, layer.Name));
+                return false;
+            }
+            result.ReparsedLayersInfo[frame] = reparsed;
+        }
+        return true;
+    }
+
+    /// <summary>The settings a parsed layer takes: those the project keeps for its id, else the template's layer of that id (in the same frame first).</summary>
+    private TemplateLayerInfoBase SavedSettings(TemplateLayerInfoBase layer, int frameIndex) =>
+        project.GetLayerSettings(layer) ?? (template?.Frames.Skip(frameIndex).Concat(template.Frames) ?? [])
+            .Select(x => x.GetOrientationInfo(layer.Orientation)).Where(x => x != null)
+            .SelectMany(x => x.Layers).FirstOrDefault(x => x.LayerPersistentId == layer.LayerPersistentId);
+
+    /// <summary>The layer and the layers of the same id in its orientation of the template's other frames, with their frames.</summary>
+    private IEnumerable<(TemplateLayerInfoBase Layer, int Frame)> SameLayers(TemplateLayerInfoBase layer) =>
+        (template?.Frames ?? []).SelectMany((frame, i) => (frame.GetOrientationInfo(layer.Orientation)?.Layers ?? [])
+            .Where(x => x.LayerPersistentId == layer.LayerPersistentId).Select(x => (x, i)));
+
+    /// <summary>
+    /// Exports again, from the documents open in Photoshop, the sprites the rasterizations of <paramref name="frame"/>
+    /// (of every frame with <paramref name="getAnimations"/>) draw, only <paramref name="layer"/> when it is one of them:
+    /// the template's resources then show them as the documents have them now.
+    /// </summary>
+    public void UpdateSpritesInResources(bool getAnimations, TemplateFrameInfo frame, TemplateLayerInfoBase layer)
+    {
+        var sprites = (getAnimations ? template?.Frames ?? [] : [frame]).SelectMany(x => x.orientations.Values).SelectMany(x => x.UserImages)
+            .SelectMany(x => x.MethodsList.OfType<SQMethodRasterization>()).Select(x => x.Sprite)
+            .Where(x => x != null && (layer is not TemplateSpriteInfo || x == layer)).Distinct().ToList();
+        if (sprites.Count > 0)
+            TryWithPhotoshop(application =>
+            {
+                var parser = new TemplateParser(application, LayersFolder);
+                foreach (var sprite in sprites)
+                {
+                    var path = DocumentPath(sprite.Orientation);
+                    var document = application.Documents.Cast<Photoshop.Document>().FirstOrDefault(x => string.Equals(x.FullName, path, StringComparison.OrdinalIgnoreCase));
+                    if (document != null && TemplateParser.FindLayer(document, sprite.LayerPersistentId) is { } found)
+                        parser.Export(document, found, sprite);
+                }
+            });
+    }
+
+    /// <summary>The path of the document holding <paramref name="orientation"/> (empty for a document without a file).</summary>
+    private string DocumentPath(TemplateOrientation orientation) =>
+        template != null && template.Documents.TryGetValue(orientation, out var path) ? path
+        : project.Documents.FirstOrDefault(x => x.Orientation == orientation)?.Path ?? "";
+
+    /// <summary>The document holding <paramref name="orientation"/>, opened (or brought to the front) in Photoshop.</summary>
+    private Photoshop.Document OpenDocument(Photoshop.Application application, TemplateOrientation orientation) =>
+        DocumentPath(orientation) is { Length: > 0 } path ? application.Open(path) : application.ActiveDocument;
+
+    private TemplateOrientationInfo OrientationInfo(TemplateOrientation orientation, int frameIndex) =>
+        template?.Frames.ElementAtOrDefault(frameIndex)?.GetOrientationInfo(orientation);
+
+    public IEnumerable<TemplateImageLayerInfo> GetTemplateImageLayers(TemplateOrientation orientation, int frameIndex) =>
+        OrientationInfo(orientation, frameIndex)?.ImageLayers ?? [];
+
+    public IEnumerable<GradientMap> GetGradientMapItems(TemplateOrientation orientation, int frameIndex) =>
+        OrientationInfo(orientation, frameIndex)?.GradientMaps ?? [];
+
+    /// <summary>The document's gradient maps are offered while the template has the orientation in that frame.</summary>
+    public bool IsGradientMapPsdSupported(TemplateOrientation orientation, int frameIndex) => OrientationInfo(orientation, frameIndex) != null;
+
+    public void InsertFaceLayer(string name) => InsertLayer(name);
+    public void InsertFrameLayer(string name) => InsertLayer(name);
+    public void InsertStickerLayer(string name) => InsertLayer(name);
+    public void InsertGraphicLayer(string name) => InsertLayer(name);
+    public void InsertImageLayer(string name) => InsertLayer(name);
+    public void InsertFaceWarpMeshLayer(string name) => InsertLayer(name);
+
+    /// <summary>The figure's kind comes with its name: FSQR cropped, FSQ not.</summary>
+    public void InsertFigureLayer(string name, bool crop) => InsertLayer(name);
+
+    /// <summary>
+    /// Adds a layer named <paramref name="name"/> to the active document, above its active layer, filled where a
+    /// layer of the kind its name gives (<see cref="TemplateParser.CreateLayer"/>) is drawn at first.
+    /// </summary>
+    private void InsertLayer(string name) => TryWithPhotoshop(application =>
+    {
+        if (application.Documents.Count == 0)
+        {
+            ShowError(StringResources.MainFormMBNoDocumentOpen);
+            return;
+        }
+        var document = application.ActiveDocument;
+        var (x, y, width, height, color) = NewLayerPlace(TemplateParser.CreateLayer(name));
+        AddFilledLayer(document, name, new System.Drawing.Rectangle((int)(x * document.Width), (int)(y * document.Height),
+            (int)(width * document.Width), (int)(height * document.Height)), color);
+    });
+
+    /// <summary>Where a new layer of each kind is drawn, in parts of the document's width and height, and in which colour.</summary>
+    private static (float X, float Y, float Width, float Height, System.Drawing.Color Color) NewLayerPlace(TemplateLayerInfoBase kind) => kind switch
+    {
+        TemplateUserImageInfo { UserImageType: UserImage.UserImageType.Face } => (0.35f, 0.2f, 0.3f, 0.4f, System.Drawing.Color.Khaki),
+        TemplateUserImageInfo { UserImageType: UserImage.UserImageType.FigureUncropped } => (0, 0, 1, 1, System.Drawing.Color.PaleGreen),
+        TemplateUserImageInfo { UserImageType: UserImage.UserImageType.FigureCropped } => (0.3f, 0.15f, 0.4f, 0.7f, System.Drawing.Color.PaleGreen),
+        TemplateUserImageInfo => (0.1f, 0.1f, 0.8f, 0.8f, System.Drawing.Color.LightSkyBlue),
+        TemplateSpriteInfo => (0.4f, 0.05f, 0.2f, 0.15f, System.Drawing.Color.Orange),
+        TemplateImageLayerInfo => (0.05f, 0.05f, 0.25f, 0.25f, System.Drawing.Color.Plum),
+        TemplateFaceWarpMeshInfo => (0.3f, 0.2f, 0.4f, 0.5f, System.Drawing.Color.Silver),
+        _ => (0, 0.85f, 1, 0.15f, System.Drawing.Color.SteelBlue),
+    };
+
+    /// <summary>A new layer above the active one, <paramref name="area"/> filled with <paramref name="color"/>; a document with a file is saved.</summary>
+    private static Photoshop.ArtLayer AddFilledLayer(Photoshop.Document document, string name, System.Drawing.Rectangle area, System.Drawing.Color color)
+    {
+        var layer = document.ArtLayers.Add();
+        layer.Name = name;
+        document.Selection.Select(new object[]
+        {
+            new object[] { (double)area.Left, (double)area.Top }, new object[] { (double)area.Right, (double)area.Top },
+            new object[] { (double)area.Right, (double)area.Bottom }, new object[] { (double)area.Left, (double)area.Bottom },
+        });
+        document.Selection.Fill(new Photoshop.SolidColor { RGB = new Photoshop.RGBColor { Red = color.R, Green = color.G, Blue = color.B } });
+        document.Selection.Deselect();
+        SaveDocument(document);
+        return layer;
+    }
+
+    /// <summary>Keeps what the program changed in a document in its file (a document without one stays unsaved).</summary>
+    private static void SaveDocument(Photoshop.Document document)
+    {
+        if (document.FullName.Length > 0)
+            document.Save();
+    }
+
+    /// <summary>Makes the layer the active layer of its document, in front; false (the user told) when the document no longer has it.</summary>
+    public bool SelectLayerInPhotoshop(TemplateLayerInfoBase layer)
+    {
+        var selected = false;
+        if (layer != null)
+            TryWithPhotoshop(application =>
+            {
+                var document = OpenDocument(application, layer.Orientation);
+                if (TemplateParser.FindLayer(document, layer.LayerPersistentId) is not { } found)
+                {
+                    ShowError(string.Format(StringResources.MainFormMBLayerNotInDocumentFmt, layer.Name));
+                    return;
+                }
+                application.ActiveDocument = document;
+                document.ActiveLayer = found;
+                selected = true;
+            });
+        return selected;
+    }
+
+    /// <summary>Distortion mode of the region that is the active layer in Photoshop (of the template's first frame holding it).</summary>
+    public void EditActiveLayerDisplacementMap()
+    {
+        TemplateUserImageInfo userImage = null;
+        var reached = TryWithPhotoshop(application =>
+        {
+            var document = application.Documents.Count > 0 ? application.ActiveDocument : null;
+            var active = (document?.ActiveLayer as Photoshop.Layer)?.id;
+            userImage = (template?.Frames ?? []).SelectMany(x => x.orientations.Values)
+                .Where(x => string.Equals(DocumentPath(x.Orientation), document?.FullName, StringComparison.OrdinalIgnoreCase))
+                .SelectMany(x => x.UserImages).FirstOrDefault(x => x.LayerPersistentId == (ulong?)active);
+        });
+        if (!reached)
+            return;
+        if (userImage == null)
+            ShowError(StringResources.MainFormMBActiveLayerNotRegion);
+        else
+            EditDisplacementMap(userImage);
+    }
+
+    /// <summary>
+    /// Turns the region's distortion mode on (a grey displacement map layer over its bounds, named after it:
+    /// <see cref="TemplateDisplacementMapInfo.NameFor"/>) or off (that layer deleted), in the document and the template.
+    /// </summary>
+    public void EditDisplacementMap(TemplateUserImageInfo userImage)
+    {
+        if (userImage == null)
+            return;
+        TryWithPhotoshop(application =>
+        {
+            var document = OpenDocument(application, userImage.Orientation);
+            if (userImage.DisplacementMap is { } map)
+            {
+                TemplateParser.FindLayer(document, map.LayerPersistentId)?.Delete();
+                SaveDocument(document);
+                userImage.Parent.Layers.Remove(map);
+                userImage.DisplacementMap = null;
+                return;
+            }
+            if (TemplateParser.FindLayer(document, userImage.LayerPersistentId) is not { } region)
+            {
+                ShowError(string.Format(StringResources.MainFormMBLayerNotInDocumentFmt, userImage.Name));
+                return;
+            }
+            application.ActiveDocument = document;
+            document.ActiveLayer = region;
+            var layer = AddFilledLayer(document, TemplateDisplacementMapInfo.NameFor(userImage.Name), userImage.Bounds, System.Drawing.Color.Gray);
+            var read = new TemplateParser(application, LayersFolder).ReadLayer(document, layer, userImage.Orientation, [userImage.Name]);
+            userImage.Parent.Add(read);
+            userImage.TakeSettings(userImage);
+        });
+    }
+
+    /// <summary>Fixed aspect ratio on or off for the region in every frame, kept in the project.</summary>
+    public void ToggleFixedRatioMode(TemplateUserImageInfo userImage)
+    {
+        if (userImage == null)
+            return;
+        foreach (TemplateUserImageInfo layer in SameLayers(userImage).Select(x => x.Layer).Append(userImage).Distinct())
+            layer.UserImageType ^= UserImage.UserImageType.FIXED_RATIO;
+        UserImageSaver.UpdateUserImageInfo(userImage, project);
+    }
+
+    /// <summary>
+    /// Makes the region another kind: its layer (and its displacement map) renamed in the document with the kind's
+    /// prefix (<see cref="UserImage.Rename"/>), in every frame of the template. A layer the document no longer has
+    /// gives <see cref="UserImageConverterException"/>.
+    /// </summary>
+    public void ConvertUserImageType(TemplateUserImageInfo userImage, UserImage.UserImageType type)
+    {
+        var name = UserImage.Rename(userImage.Name, type);
+        var found = false;
+        if (!TryWithPhotoshop(application =>
+            {
+                var document = OpenDocument(application, userImage.Orientation);
+                if (TemplateParser.FindLayer(document, userImage.LayerPersistentId) is not { } layer)
+                    return;
+                layer.Name = name;
+                if (userImage.DisplacementMap != null && TemplateParser.FindLayer(document, userImage.DisplacementMap.LayerPersistentId) is { } map)
+                    map.Name = TemplateDisplacementMapInfo.NameFor(name);
+                SaveDocument(document);
+                found = true;
+            }))
+            return;
+        if (!found)
+            throw new UserImageConverterException(string.Format(StringResources.MainFormMBLayerNotInDocumentFmt, userImage.Name));
+
+        foreach (TemplateUserImageInfo same in SameLayers(userImage).Select(x => x.Layer).Append(userImage).Distinct())
+        {
+            same.Name = name;
+            same.UserImageType = type | same.UserImageType & UserImage.UserImageType.FIXED_RATIO;
+            if (same.DisplacementMap != null)
+                same.DisplacementMap.Name = TemplateDisplacementMapInfo.NameFor(name);
+        }
+        UserImageSaver.UpdateUserImageInfo(userImage, project);
+        Template = template;
+    }
+
+    /// <summary>Copies frame <paramref name="frameIndex"/> after it in every document and reads the copy into the template.</summary>
+    public (bool needReset, bool needReparse) DuplicateFrame(int frameIndex)
+    {
+        if (template == null)
+            return (false, false);
+        var duplicated = false;
+        TryWithPhotoshop(application =>
+        {
+            var documents = TemplateDocuments(application);
+            if (documents == null)
+                return;
+            var parser = new TemplateParser(application, LayersFolder);
+            foreach (var document in documents.Select(x => x.Document).Distinct())
+            {
+                parser.DuplicateFrame(document, frameIndex);
+                SaveDocument(document);
+            }
+            template.Frames.Insert(frameIndex + 1, parser.ParseFrame(documents, frameIndex + 1, true, x => SavedSettings(x, frameIndex)));
+            duplicated = true;
+        });
+        return (duplicated, false);
+    }
+
+    /// <summary>
+    /// Shows the tween form over its owner; on OK adds the frames it asks for between frame <paramref name="frameIndex"/>
+    /// and its neighbour in every document. True when frames were added (the template is then read again).
+    /// </summary>
+    public bool TweenFrames(TweenForm form, int frameIndex)
+    {
+        if (form.ShowDialog(form.Owner) != DialogResult.OK)
+            return false;
+        var added = false;
+        TryWithPhotoshop(application =>
+        {
+            var documents = TemplateDocuments(application);
+            var parser = new TemplateParser(application, LayersFolder);
+            foreach (var document in documents?.Select(x => x.Document).Distinct() ?? [])
+            {
+                parser.TweenFrames(document, frameIndex, form.WithNextFrame, form.FramesToAdd, form.TweenPosition, form.TweenOpacity);
+                SaveDocument(document);
+                added = true;
+            }
+        });
+        return added;
+    }
+
+    /// <summary>Runs <paramref name="action"/> with Photoshop; tells the user and returns false when Photoshop or a document fails.</summary>
+    private bool TryWithPhotoshop(Action<Photoshop.Application> action)
+    {
+        try
+        {
+            ExecuteWithPsApplication(action);
+            return true;
+        }
+        catch (Exception e) when (e is COMException || e is InvalidOperationException || e is IOException || e is UnauthorizedAccessException)
+        {
+            ShowError(e.Message);
+            return false;
+        }
+    }
+
+    private void ShowError(string message) => userInteraction.Show(message, StringResources.MBTitleError, UserResponseOption.OK, MessageType.Error);
+
+    // The members below belong to later jobs (processing, export, orientations) and are not written yet.
     public ValidationResult ValidateTemplateBeforeProcessing(Func<string, string, bool> showValidationError, bool allFrames, int frameIndex) => throw new NotImplementedException();
     public bool ProcessTestImages(IEnumerable<TestImageInfo> images) => throw new NotImplementedException();
     public bool CancelProcessing() => throw new NotImplementedException();
-    public IEnumerable<TemplateImageLayerInfo> GetTemplateImageLayers(TemplateOrientation orientation, int frameIndex) => throw new NotImplementedException();
-    public IEnumerable<GradientMap> GetGradientMapItems(TemplateOrientation orientation, int frameIndex) => throw new NotImplementedException();
-    public bool IsGradientMapPsdSupported(TemplateOrientation orientation, int frameIndex) => throw new NotImplementedException();
-    public void InsertFaceLayer(string name) => throw new NotImplementedException();
-    public void InsertFrameLayer(string name) => throw new NotImplementedException();
-    public void InsertStickerLayer(string name) => throw new NotImplementedException();
-    public void InsertGraphicLayer(string name) => throw new NotImplementedException();
-    public void InsertImageLayer(string name) => throw new NotImplementedException();
-    public void InsertFaceWarpMeshLayer(string name) => throw new NotImplementedException();
-    public void InsertFigureLayer(string name, bool crop) => throw new NotImplementedException();
-    public bool SelectLayerInPhotoshop(TemplateLayerInfoBase layer) => throw new NotImplementedException();
-    public void EditActiveLayerDisplacementMap() => throw new NotImplementedException();
-    public void EditDisplacementMap(TemplateUserImageInfo userImage) => throw new NotImplementedException();
-    public void ToggleFixedRatioMode(TemplateUserImageInfo userImage) => throw new NotImplementedException();
-    public void ConvertUserImageType(TemplateUserImageInfo userImage, UserImage.UserImageType type) => throw new NotImplementedException();
     public SplitJoinResult CopyTemplateOrientation(ICopyOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
     public SplitJoinResult JoinTemplateOrientations(IJoinOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
     public SplitJoinResult SplitTemplateDocuments(ISplitOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
-    public (bool needReset, bool needReparse) DuplicateFrame(int frameIndex) => throw new NotImplementedException();
-    public bool TweenFrames(TweenForm form, int frameIndex) => throw new NotImplementedException();
     public void ExportTemplateToZip(ZipExporter.PreviewGeneration previewGeneration) => throw new NotImplementedException();
 }

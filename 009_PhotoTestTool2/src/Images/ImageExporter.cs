@@ -1,16 +1,25 @@
 using PhotoTestTool2.TemplateExport;
+using SixLabors.ImageSharp;
+using SixLabors.ImageSharp.PixelFormats;
+using SixLabors.ImageSharp.Processing;
 
 namespace PhotoTestTool2.Images
 {
     public static class ImageExporter
     {
         /// <summary>
-        /// Composes the sprites' layer images inside the group's bounds. Written with the layers job (a
-        /// later issue of issue 8's list), which gives the layers their places in the group.
+        /// Composes the sprites' layer images (each covering its bounds in the document) inside the group's bounds,
+        /// in the order given, each with its opacity.
         /// </summary>
         public static SixLabors.ImageSharp.Image MakeImage(IEnumerable<TemplateSpriteInfo> sprites, System.Drawing.Rectangle bounds)
         {
-            throw new NotImplementedException();
+            var image = new Image<Rgba32>(bounds.Width, bounds.Height);
+            foreach (var sprite in sprites)
+            {
+                using var layer = SixLabors.ImageSharp.Image.Load<Rgba32>(sprite.LayerPngPath);
+                image.Mutate(x => x.DrawImage(layer, new SixLabors.ImageSharp.Point(sprite.Bounds.X - bounds.X, sprite.Bounds.Y - bounds.Y), sprite.Opacity / 100f));
+            }
+            return image;
         }
     }
 }

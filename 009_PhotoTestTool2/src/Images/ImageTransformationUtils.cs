@@ -15,12 +15,24 @@ namespace PhotoTestTool2.Images
         public static ITransformerFactory Factory { get; set; } = new TransformerFactoryWin();
 
         /// <summary>
-        /// The marks a layer's preview shows (its region, its face points), or null. Written with the
-        /// layers job (a later issue of issue 8's list).
+        /// The marks a layer's preview shows, or null: a user image's region outlined over its image (which covers
+        /// the region's bounds), then the face points of its enabled face insertions.
         /// </summary>
         public static IImageTransformer<TImage> CreateTransformer<TImage>(TemplateLayerInfoBase layer)
         {
-            throw new NotImplementedException();
+            if (layer is not TemplateUserImageInfo userImage)
+                return null;
+            var (width, height) = (userImage.Bounds.Width, userImage.Bounds.Height);
+            var region = new Quadrangle(new(0, 0), new(width, 0), new(width, height), new(0, height));
+            var radius = Math.Max(2, Math.Min(width, height) / 100);
+            return new Chain<TImage>([Factory.CreatePreviewBorderDrawer<TImage>(region),
+                .. userImage.MethodsList.OfType<SQMethodFaceInsertion>().Where(x => x.Enabled)
+                    .Select(x => Factory.CreatePreviewFacePointsDrawer<TImage>(x, radius))]);
+        }
+
+        private sealed class Chain<TImage>(List<IImageTransformer<TImage>> transformers) : IImageTransformer<TImage>
+        {
+            public TImage Transform(TImage originalImage) => transformers.Aggregate(originalImage, (image, x) => x.Transform(image));
         }
     }
 }

@@ -15,10 +15,14 @@ namespace PhotoTestTool2.Images
         public abstract TImage Transform(TImage originalImage);
 
         /// <summary>
-        /// The face insertion's points in pixels of an image of the given size. Written with the layers
-        /// job (a later issue of issue 8's list), which gives the face insertion its points.
+        /// The face insertion's points in pixels of an image of the given size: their places on the model face
+        /// stretched over the image, as the face is fitted into the region.
         /// </summary>
-        protected List<FacePointInfo> GetPointsToDraw(int width, int height) => throw new NotImplementedException();
+        protected List<FacePointInfo> GetPointsToDraw(int width, int height) => faceInsertion.PositionParams.Position
+            .Where(x => FacePointEnumerator.All.ContainsKey(x.facePoint))
+            .Select(x => FacePointEnumerator.All[x.facePoint])
+            .Select(x => new FacePointInfo(x.id, x.type, x.x * width, x.y * height))
+            .ToList();
 
         protected static System.Drawing.Point RoundPoint(FacePointInfo point) =>
             new((int)Math.Round(point.x), (int)Math.Round(point.y));

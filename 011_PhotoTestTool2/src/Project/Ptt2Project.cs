@@ -67,8 +67,8 @@ public class Ptt2Project : IDetectorVersionProvider
     [XmlArray("DETECTORS"), XmlArrayItem("DETECTOR")] public List<DetectorSettings> Detectors { get; set; } = [];
 
     /// <summary>
-    /// The layers' own settings as the DataSavers wrote them, one layer per Photoshop id: a reparse gives
-    /// them back to the layer with the same id.
+    /// The layers' own settings as the DataSavers wrote them, one layer per Photoshop id and orientation: a reparse
+    /// gives them back to the layer with the same id (<see cref="TemplateLayerInfoBase.TakeSettings"/>).
     /// </summary>
     [XmlArray("LAYERS"), XmlArrayItem("LAYER")] public List<TemplateLayerInfoBase> LayerSettings { get; set; } = [];
 
@@ -90,9 +90,13 @@ public class Ptt2Project : IDetectorVersionProvider
     /// <summary>Keeps <paramref name="layer"/> as the settings of its Photoshop id, in place of those kept before.</summary>
     public void SetLayerSettings(TemplateLayerInfoBase layer)
     {
-        LayerSettings.RemoveAll(x => x.LayerPersistentId == layer.LayerPersistentId);
+        LayerSettings.Remove(GetLayerSettings(layer));
         LayerSettings.Add(layer);
     }
+
+    /// <summary>The settings kept for the layer's Photoshop id in its orientation, if any.</summary>
+    public TemplateLayerInfoBase GetLayerSettings(TemplateLayerInfoBase layer) =>
+        LayerSettings.FirstOrDefault(x => x.LayerPersistentId == layer.LayerPersistentId && x.Orientation == layer.Orientation);
 
     public static Ptt2Project Load(string path)
     {

@@ -7,7 +7,7 @@ namespace PhotoTestTool2.TemplateExport;
 /// <summary>A user image with the detection settings of its dynamic mask types.</summary>
 public class DynamicMaskCreationInfo
 {
-    public TemplateUserImageInfo UserImage { get; private init; }
+    [System.Text.Json.Serialization.JsonInclude] public TemplateUserImageInfo UserImage { get; private init; }
 
     public IEnumerable<SQMethodMasksControl> EnumerateMaskControls() => throw new NotImplementedException();
 

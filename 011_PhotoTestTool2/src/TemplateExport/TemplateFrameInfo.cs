@@ -2,10 +2,16 @@ using System.Xml.Serialization;
 
 namespace PhotoTestTool2.TemplateExport;
 
-/// <summary>One animation frame of a template: a layer set for each of its orientations.</summary>
+/// <summary>
+/// One animation frame of a template: its delay and, for each of its orientations, the layers visible on it (a layer
+/// visible on several frames stands in each of them, with the same Photoshop id).
+/// </summary>
 public class TemplateFrameInfo
 {
     [XmlIgnore] public Dictionary<TemplateOrientation, TemplateOrientationInfo> orientations = [];
+
+    /// <summary>How long the frame is shown, in seconds.</summary>
+    [XmlAttribute("delay")] public double Delay { get; set; }
 
     [XmlElement("ORIENTATION")]
     public TemplateOrientationInfo[] OrientationsXml

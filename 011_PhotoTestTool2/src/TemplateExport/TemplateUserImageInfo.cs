@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Xml.Serialization;
 using PhotoTestTool2.Methods;
 
@@ -6,6 +7,9 @@ namespace PhotoTestTool2.TemplateExport;
 /// <summary>A layer the test photo ImageIndex is inserted into, with the filter methods applied to it.</summary>
 public class TemplateUserImageInfo : TemplateLayerInfoBase, IDynamicMaskTarget, IDynamicPositionTarget
 {
+    /// <summary>The settings as the XML gave them, until the layer takes them (<see cref="TakeSettings"/>).</summary>
+    private string methodsXml, dynamicMaskXml, dynamicPositionXml, detectionXml;
+
     public override TemplateLayerType LayerType => TemplateLayerType.UserImageLayer;
 
     [XmlAttribute("image_index")] public byte ImageIndex { get; set; }
@@ -13,15 +17,45 @@ public class TemplateUserImageInfo : TemplateLayerInfoBase, IDynamicMaskTarget, 
     [System.ComponentModel.Editor("PhotoTestTool2.Methods.MethodCollectionEditorV2, PhotoTestTool2", typeof(System.Drawing.Design.UITypeEditor))]
     [XmlIgnore] public List<SQMethodBase> MethodsList { get; set; } = [];
 
+    [XmlElement("METHODS"), Browsable(false)]
+    public string MethodsXml { get => methodsXml ?? (MethodsList.Count == 0 ? null : MethodsJson.Serialize(MethodsList)); set => methodsXml = value; }
+
     [XmlAttribute("type")] public UserImage.UserImageType UserImageType { get; set; }
 
+    /// <summary>The displacement map layer beside it, named after it (<see cref="TemplateDisplacementMapInfo.NameFor"/>).</summary>
     [XmlIgnore] public TemplateDisplacementMapInfo DisplacementMap { get; set; }
 
     [XmlAttribute("local_mask")] public string LocalMask { get; set; }
 
     [XmlIgnore] public DynamicMaskCreationInfo DetectionInfo { get; set; }
 
+    [XmlElement("DETECTION"), Browsable(false)]
+    public string DetectionXml { get => detectionXml ?? MethodsJson.SerializeValue(DetectionInfo); set => detectionXml = value; }
+
     [XmlIgnore] public DynamicMaskApplyInfo DynamicMask { get; set; }
 
+    [XmlElement("DYNAMIC_MASK"), Browsable(false)]
+    public string DynamicMaskXml { get => dynamicMaskXml ?? MethodsJson.SerializeValue(DynamicMask); set => dynamicMaskXml = value; }
+
     [XmlIgnore] public DynamicPositionMaskInfo DynamicPosition { get; set; }
+
+    [XmlElement("DYNAMIC_POSITION"), Browsable(false)]
+    public string DynamicPositionXml { get => dynamicPositionXml ?? MethodsJson.SerializeValue(DynamicPosition); set => dynamicPositionXml = value; }
+
+    /// <summary>The photo index, fixed ratio, local mask, methods, dynamic masks and position, detection; the kind stays the name's.</summary>
+    public override void TakeSettings(TemplateLayerInfoBase saved)
+    {
+        DisplacementMap = Parent?.Layers.OfType<TemplateDisplacementMapInfo>().FirstOrDefault(x => x.Name == TemplateDisplacementMapInfo.NameFor(Name));
+        if (saved is not TemplateUserImageInfo settings)
+            return;
+        var (methods, mask, position, detection) = (settings.MethodsXml, settings.DynamicMaskXml, settings.DynamicPositionXml, settings.DetectionXml);
+        methodsXml = dynamicMaskXml = dynamicPositionXml = detectionXml = null;
+        ImageIndex = settings.ImageIndex;
+        UserImageType = UserImageType & ~UserImage.UserImageType.FIXED_RATIO | settings.UserImageType & UserImage.UserImageType.FIXED_RATIO;
+        LocalMask = settings.LocalMask;
+        MethodsList = methods == null ? [] : [.. MethodsJson.Deserialize(methods, this)];
+        DynamicMask = MethodsJson.DeserializeValue<DynamicMaskApplyInfo>(mask, this);
+        DynamicPosition = MethodsJson.DeserializeValue<DynamicPositionMaskInfo>(position, this);
+        DetectionInfo = MethodsJson.DeserializeValue<DynamicMaskCreationInfo>(detection, this);
+    }
 }

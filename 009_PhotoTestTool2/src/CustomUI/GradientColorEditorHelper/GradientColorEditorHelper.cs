@@ -104,14 +104,14 @@ public class GradientColorEditorHelper(
         }
     }
 
-    /// <summary>Nothing selected applies nothing.</summary>
+    /// <summary>Puts the preset's colour stops on the slider; nothing selected, or a gradient the method can't reproduce, applies nothing.</summary>
     public bool ApplyPsdPreset(GradientMap? gradientMap)
     {
-        if (gradientMap == null)
+        if (gradientMap == null || gradientMap.IsFullSupportedGradient().Item1 == GradientSupport.Unsupported)
             return false;
 
-        // A preset's stops come with the document's gradient maps (the PSD parsing job, a later issue).
-        throw new NotImplementedException();
+        ui.UpdateSliderState(gradientMap.ColorStops.Select(x => new SQMethodGradientMap.ColorPoint(x.Color, (float)x.Location)));
+        return true;
     }
 
     public void ShowHelp()
