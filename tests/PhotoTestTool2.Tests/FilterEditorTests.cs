@@ -271,7 +271,7 @@ public class FilterEditorTests
         throw new MissingFieldException(form.GetType().Name, name);
     }
 
-    private static void Invoke(Form form, string method, params object[] args)
+    internal static void Invoke(Form form, string method, params object[] args)
     {
         for (var type = form.GetType(); type != null; type = type.BaseType)
         {
@@ -287,7 +287,7 @@ public class FilterEditorTests
     /// Mono's WinForms context posts through one control made on the first UI thread, and each test has a UI
     /// thread of its own: while <see cref="Run"/> runs, the editors' awaits come back on this thread.
     /// </summary>
-    private sealed class ThreadContext : SynchronizationContext
+    internal sealed class ThreadContext : SynchronizationContext
     {
         private readonly Control control = new();
 

@@ -316,7 +316,7 @@ public class ProjectTests
     }
 
     /// <summary>The main window as Program composes and shows it (without the greetings form).</summary>
-    private static frmMain MainWindow()
+    internal static frmMain MainWindow()
     {
         Settings.Default.DoNotShowGreetingsForm = true;
         var builder = new ContainerBuilder().UseCore().UseWindowsServices();
@@ -380,7 +380,7 @@ public class ProjectTests
         public int? AskUserForFrameIndexToKeep(int framesCount) => frame;
     }
 
-    private sealed class Ui(string? fileToWrite) : IUserInteractionProvider
+    internal sealed class Ui(string? fileToWrite) : IUserInteractionProvider
     {
         public List<string> Messages { get; } = [];
         public int FilesAsked { get; private set; }

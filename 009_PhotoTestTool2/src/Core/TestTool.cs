@@ -10,6 +10,8 @@ using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.TemplateExport.DataSavers;
 using PhotoTestTool2.Methods;
 using SixLabors.ImageSharp;
+using SixLabors.ImageSharp.PixelFormats;
+using SixLabors.ImageSharp.Processing;
 using SystemDialogs;
 
 namespace PhotoTestTool2.Core;
@@ -467,12 +469,37 @@ public class TestTool : INotifyPropertyChanged, IDisposable
                 parsed = Parse(parser, documents);
             result.Succeded = true;
         });
+        if (result.Succeded && !parseOnlyFramesDelays)
+            ShowPhotosInRegions((parsed ?? template).Frames.SelectMany(x => x.orientations.Values).SelectMany(x => x.UserImages));
         if (parsed != null)
         {
             Template = parsed;
             CopyDataFromTemplateToProject();
         }
         return result;
+    }
+
+    /// <summary>
+    /// Makes each region's PNG show the test photo of its photo index (the first photo when there is no such one)
+    /// filling its shape, as the region's thumbnail and preview show it.
+    /// </summary>
+    private void ShowPhotosInRegions(IEnumerable<TemplateUserImageInfo> regions)
+    {
+        if (TestImages.Count == 0)
+            return;
+        foreach (var region in regions.Where(x => File.Exists(x.LayerPngPath)).GroupBy(x => x.LayerPngPath).Select(x => x.First()))
+        {
+            using var shape = SixLabors.ImageSharp.Image.Load<Rgba32>(region.LayerPngPath);
+            using var photo = SixLabors.ImageSharp.Image.Load<Rgba32>(TestImages[region.ImageIndex < TestImages.Count ? region.ImageIndex : 0].Path);
+            photo.Mutate(x => x.Resize(new ResizeOptions { Size = new SixLabors.ImageSharp.Size(shape.Width, shape.Height), Mode = ResizeMode.Crop }));
+            photo.ProcessPixelRows(shape, (photoRows, shapeRows) =>
+            {
+                for (var y = 0; y < photoRows.Height; y++)
+                    for (var x = 0; x < photoRows.Width; x++)
+                        photoRows.GetRowSpan(y)[x].A = (byte)(photoRows.GetRowSpan(y)[x].A * shapeRows.GetRowSpan(y)[x].A / 255);
+            });
+            photo.SaveAsPng(region.LayerPngPath);
+        }
     }
 
     /// <summary>The project's documents open in Photoshop with their orientations; null (the user told) when there are none or a file is missing.</summary>
@@ -791,6 +818,8 @@ public class TestTool : INotifyPropertyChanged, IDisposable
             template.Frames.Insert(frameIndex + 1, parser.ParseFrame(documents, frameIndex + 1, true, x => SavedSettings(x, frameIndex)));
             duplicated = true;
         });
+        if (duplicated)
+            ShowPhotosInRegions(template.Frames[frameIndex + 1].orientations.Values.SelectMany(x => x.UserImages));
         return (duplicated, false);
     }
 
