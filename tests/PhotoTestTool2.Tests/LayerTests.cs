@@ -1,10 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.IO.Compression;
-using System.Reflection;
 using System.Windows.Forms;
-using Autofac;
-using PhotoshopInterop.Windows;
 using PhotoTestTool2;
 using PhotoTestTool2.Core;
 using PhotoTestTool2.CustomUI;
@@ -30,26 +27,18 @@ public class LayerTests
         PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
         RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
         Directory.CreateDirectory(folder);
-        new ContainerBuilder().UseWindowsPhotoshopInterop().Build();
-        typeof(PsAppStore).GetField("application", BindingFlags.Static | BindingFlags.NonPublic)!.SetValue(null, null);
-        Photoshop.Application? started = null;
-        PsAppStore.BorrowApplication(true, x => started = x);
-        photoshop = started!;
+        photoshop = ProjectTests.StartPhotoshop();
     }
 
     [Fact]
     public void Inserts_ThenReparse_InTheMainWindow_ListTheNamedLayersByKind_WithThumbnails()
     {
-        var path = SavedProject();
-        var (listed, thumbnails) = Ui.Run(() =>
+        var (listed, thumbnails) = InMainWindow(form =>
         {
-            using var form = ProjectTests.MainWindow();
-            form.Tool.OpenProject(path);
-            InsertLayers(form.Tool);
             Invoke(form, "btnReload_Click", form, EventArgs.Empty);
             var items = Field<ListView>(form, "lstLayers").Items.Cast<ListViewItem>();
             return (items.Select(x => (x.Text, x.Tag!.GetType().Name)).ToList(), Field<ImageList>(form, "imgListLayers").Images.Count);
-        }, dialog => dialog.Close());
+        });
 
         Assert.Equal([("SQ 1", "TemplateUserImageInfo"), ("Logo", "TemplateLayerInfo"), ("Sticker hat", "TemplateSpriteInfo")], listed);
         Assert.Equal(3, thumbnails);
@@ -79,12 +68,8 @@ public class LayerTests
     [Fact]
     public void APropertyGridChange_SurvivesAReparse_AndSaveAndReopening_WithItsMethods()
     {
-        var path = SavedProject();
-        var template = Ui.Run(() =>
+        var template = InMainWindow(form =>
         {
-            using var form = ProjectTests.MainWindow();
-            form.Tool.OpenProject(path);
-            InsertLayers(form.Tool);
             form.Tool.ParsePSD(true, true, false, null!, 0);
             var region = Layer<TemplateUserImageInfo>(form.Tool);
             region.MethodsList.Add(new SQMethodRasterization { UserImage = region, Sprite = Layer<TemplateSpriteInfo>(form.Tool) });
@@ -95,9 +80,9 @@ public class LayerTests
             form.Tool.ParsePSD(true, true, false, null!, 0);
             form.Tool.SaveProject(SaveMode.Save);
             return form.Tool.Template;
-        }, dialog => dialog.Close());
+        });
 
-        var reopened = Ptt2Project.Load(path).Template.GetLayers(0, TemplateOrientation.Vertical);
+        var reopened = Ptt2Project.Load(Path.Combine(folder, "p.pttp2")).Template.GetLayers(0, TemplateOrientation.Vertical);
         foreach (var layers in new[] { template!.GetLayers(0, TemplateOrientation.Vertical), reopened })
         {
             var region = layers.OfType<TemplateUserImageInfo>().Single();
@@ -170,12 +155,8 @@ public class LayerTests
     [Fact]
     public void DuplicateAndTween_InTheMainWindow_AddFrames_AndSwitchingFramesKeepsTheSelectedLayer()
     {
-        var path = SavedProject(animated: true);
-        var (afterDuplicate, kept, afterTween) = Ui.Run(() =>
+        var (afterDuplicate, kept, afterTween) = InMainWindow(form =>
         {
-            using var form = ProjectTests.MainWindow();
-            form.Tool.OpenProject(path);
-            InsertLayers(form.Tool);
             Invoke(form, "btnReload_Click", form, EventArgs.Empty);
             Invoke(form, "dupCurrentFrameToolStripMenuItem_Click", form, EventArgs.Empty);
             var count = form.Tool.Template!.FramesCount;
@@ -188,7 +169,7 @@ public class LayerTests
             Invoke(form, "tweenToolStripMenuItem_Click", form, EventArgs.Empty);
             Invoke(form, "btnReload_Click", form, EventArgs.Empty);
             return (count, sameInFrame2, form.Tool.Template!.FramesCount);
-        }, dialog => (dialog.AcceptButton as Button ?? Ui.All(dialog).OfType<Button>().First()).PerformClick());
+        }, animated: true);
 
         Assert.Equal((2, true, 7), (afterDuplicate, kept, afterTween));
     }
@@ -196,18 +177,14 @@ public class LayerTests
     [Fact]
     public void SelectingARegion_PreviewsItsImageWithItsOutlineAndFacePoints()
     {
-        var path = SavedProject();
-        var preview = Ui.Run(() =>
+        var preview = InMainWindow(form =>
         {
-            using var form = ProjectTests.MainWindow();
-            form.Tool.OpenProject(path);
-            InsertLayers(form.Tool);
             Invoke(form, "btnReload_Click", form, EventArgs.Empty);
             var region = Layer<TemplateUserImageInfo>(form.Tool);
             region.MethodsList.Add(new SQMethodFaceInsertion { UserImage = region, PositionParams = { Position = [new PositionPoint { facePoint = FacePoint.NoseTip, weight = 1 }] } });
             Field<ListView>(form, "lstLayers").Items.Cast<ListViewItem>().First(x => x.Tag == region).Selected = true;
             return new Bitmap((Image)Field<PictureResultPlot>(form, "pictureResult").Source!);
-        }, dialog => dialog.Close());
+        });
 
         // The region (240 x 320) with a dashed outline on its edges and the nose tip at its place on the model face.
         Assert.Equal((240, 320), (preview.Width, preview.Height));
@@ -285,6 +262,22 @@ public class LayerTests
         var path = Path.Combine(folder, "p.pttp2");
         project.Save(path);
         return path;
+    }
+
+    /// <summary>
+    /// Runs <paramref name="body"/> on the main window (on a UI thread of its own) with the saved project open and its
+    /// layers inserted; the messages and dialogs it opens are answered with their accept (or first) button.
+    /// </summary>
+    private T InMainWindow<T>(Func<frmMain, T> body, bool animated = false)
+    {
+        var path = SavedProject(animated);
+        return Ui.Run(() =>
+        {
+            using var form = ProjectTests.MainWindow();
+            form.Tool.OpenProject(path);
+            InsertLayers(form.Tool);
+            return body(form);
+        }, dialog => (dialog.AcceptButton as Button ?? Ui.All(dialog).OfType<Button>().First()).PerformClick());
     }
 
     /// <summary>The saved project open, a frame region, a graphic layer and a sticker inserted and the template parsed.</summary>

@@ -25,11 +25,17 @@ public class ProjectTests
         PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
         RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
         Directory.CreateDirectory(Path.Combine(folder, "moved"));
+        photoshop = StartPhotoshop();
+    }
+
+    /// <summary>A new Photoshop stand-in, the one the program borrows.</summary>
+    internal static Photoshop.Application StartPhotoshop()
+    {
         new ContainerBuilder().UseWindowsPhotoshopInterop().Build();
         typeof(PsAppStore).GetField("application", BindingFlags.Static | BindingFlags.NonPublic)!.SetValue(null, null);
         Photoshop.Application? started = null;
         PsAppStore.BorrowApplication(true, x => started = x);
-        photoshop = started!;
+        return started!;
     }
 
     [Theory]

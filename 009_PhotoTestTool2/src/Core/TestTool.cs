@@ -450,24 +450,17 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     {
         var result = new PSDParseResult();
         TemplateInfo parsed = null;
-        TryWithPhotoshop(application =>
+        result.Succeded = WithTemplateDocuments((parser, documents) =>
         {
-            var documents = TemplateDocuments(application);
-            if (documents == null)
-                return;
-            var parser = new TemplateParser(application, LayersFolder);
             if (parseOnlyFramesDelays)
                 ReadFrameDelays(parser, documents[0].Document);
             else if (layer != null)
-            {
-                if (!ReparseLayer(parser, documents, layer, parseAllFrames ? null : frameIndex, result))
-                    return;
-            }
+                return ReparseLayer(parser, documents, layer, parseAllFrames ? null : frameIndex, result);
             else if (!parseAllFrames && template != null && frameIndex < template.FramesCount)
                 template.Frames[frameIndex] = parser.ParseFrame(documents, frameIndex, project.IsAnimated, x => SavedSettings(x, frameIndex));
             else
                 parsed = Parse(parser, documents);
-            result.Succeded = true;
+            return true;
         });
         if (result.Succeded && !parseOnlyFramesDelays)
             ShowPhotosInRegions((parsed ?? template).Frames.SelectMany(x => x.orientations.Values).SelectMany(x => x.UserImages));
@@ -803,20 +796,11 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     {
         if (template == null)
             return (false, false);
-        var duplicated = false;
-        TryWithPhotoshop(application =>
+        var duplicated = WithTemplateDocuments((parser, documents) =>
         {
-            var documents = TemplateDocuments(application);
-            if (documents == null)
-                return;
-            var parser = new TemplateParser(application, LayersFolder);
-            foreach (var document in documents.Select(x => x.Document).Distinct())
-            {
-                parser.DuplicateFrame(document, frameIndex);
-                SaveDocument(document);
-            }
+            ChangeDocuments(documents, document => parser.DuplicateFrame(document, frameIndex));
             template.Frames.Insert(frameIndex + 1, parser.ParseFrame(documents, frameIndex + 1, true, x => SavedSettings(x, frameIndex)));
-            duplicated = true;
+            return true;
         });
         if (duplicated)
             ShowPhotosInRegions(template.Frames[frameIndex + 1].orientations.Values.SelectMany(x => x.UserImages));
@@ -829,21 +813,34 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     /// </summary>
     public bool TweenFrames(TweenForm form, int frameIndex)
     {
-        if (form.ShowDialog(form.Owner) != DialogResult.OK)
-            return false;
-        var added = false;
+        return form.ShowDialog(form.Owner) == DialogResult.OK && WithTemplateDocuments((parser, documents) =>
+        {
+            ChangeDocuments(documents, document =>
+                parser.TweenFrames(document, frameIndex, form.WithNextFrame, form.FramesToAdd, form.TweenPosition, form.TweenOpacity));
+            return true;
+        });
+    }
+
+    /// <summary>Makes <paramref name="change"/> in each document, then saves it.</summary>
+    private static void ChangeDocuments(IEnumerable<(TemplateOrientation Orientation, Photoshop.Document Document)> documents, Action<Photoshop.Document> change)
+    {
+        foreach (var document in documents.Select(x => x.Document).Distinct())
+        {
+            change(document);
+            SaveDocument(document);
+        }
+    }
+
+    /// <summary>Runs <paramref name="action"/> on the project's documents open in Photoshop; false when they can't be had (the user told) or it fails.</summary>
+    private bool WithTemplateDocuments(Func<TemplateParser, List<(TemplateOrientation Orientation, Photoshop.Document Document)>, bool> action)
+    {
+        var done = false;
         TryWithPhotoshop(application =>
         {
             var documents = TemplateDocuments(application);
-            var parser = new TemplateParser(application, LayersFolder);
-            foreach (var document in documents?.Select(x => x.Document).Distinct() ?? [])
-            {
-                parser.TweenFrames(document, frameIndex, form.WithNextFrame, form.FramesToAdd, form.TweenPosition, form.TweenOpacity);
-                SaveDocument(document);
-                added = true;
-            }
+            done = documents != null && action(new TemplateParser(application, LayersFolder), documents);
         });
-        return added;
+        return done;
     }
 
     /// <summary>Runs <paramref name="action"/> with Photoshop; tells the user and returns false when Photoshop or a document fails.</summary>
