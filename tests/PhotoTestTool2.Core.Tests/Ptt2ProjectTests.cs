@@ -19,6 +19,9 @@ public class Ptt2ProjectTests
                 new TemplateUserImageInfo { Name = "Лицо", LayerPngPath = "face.png", ImageIndex = 1 },
             ],
         };
+        var face = (TemplateUserImageInfo)orientation.Layers[1];
+        face.MethodsList.Add(new PhotoTestTool2.Methods.SQMethodGradientMap { UserImage = face, ColorPoints = [new(System.Drawing.Color.Red, 40)] });
+        ((TemplateLayerInfo)orientation.Layers[0]).DynamicMask = new DynamicMaskApplyInfo { IgnorePSDMask = true, Masks = [new DynamicMaskInfo(face) { InvertMask = true }] };
         var frame = new TemplateFrameInfo();
         frame.orientations[TemplateOrientation.Vertical] = orientation;
         var project = new Ptt2Project
@@ -53,6 +56,12 @@ public class Ptt2ProjectTests
             var userImage = Assert.IsType<TemplateUserImageInfo>(layers[1]);
             Assert.Equal(1, userImage.ImageIndex);
             Assert.Equal(TemplateOrientation.Vertical, userImage.Orientation);
+            // The settings' XML form: methods bound to their layer, a dynamic mask naming its source layer.
+            var method = Assert.IsType<PhotoTestTool2.Methods.SQMethodGradientMap>(Assert.Single(userImage.MethodsList));
+            Assert.Equal((userImage, 40f, System.Drawing.Color.Red.ToArgb()), (method.UserImage, method.ColorPoints[0].Location, method.ColorPoints[0].Color.ToArgb()));
+            var mask = ((TemplateLayerInfo)layers[0]).DynamicMask;
+            Assert.Equal((true, true), (mask.IgnorePSDMask, Assert.Single(mask.Masks).InvertMask));
+            Assert.Same(userImage, mask.Masks[0].UserImageInfo);
         }
         finally
         {

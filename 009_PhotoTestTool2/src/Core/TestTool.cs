@@ -504,6 +504,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
             var orientation = TemplateOrientationExtensions.FromProportion((float)(active.Width / active.Height));
             orientation = orientation == TemplateOrientation.Panorama ? TemplateOrientation.Universal : orientation;
             project.Documents = [new Document { Orientation = orientation, Path = active.FullName }];
+            OnPropertyChanged("Project.Documents");
             return [(orientation, active)];
         }
         var missing = project.Documents.FirstOrDefault(x => !File.Exists(x.Path));

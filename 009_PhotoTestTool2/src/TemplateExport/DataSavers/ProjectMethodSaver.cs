@@ -3,8 +3,8 @@ using PhotoTestTool2.Project;
 namespace PhotoTestTool2.TemplateExport.DataSavers;
 
 /// <summary>
-/// Writes a user image's filter methods into the project: the project keeps the layer with its methods under the
-/// layer's Photoshop id (the methods have no XML form yet, so they are kept while the program runs).
+/// Writes a user image's filter methods into the project: the project keeps the layer with its methods (in their
+/// XML form, <see cref="TemplateUserImageInfo.MethodsXml"/>) under the layer's Photoshop id.
 /// </summary>
 public static class ProjectMethodSaver
 {
