@@ -25,11 +25,17 @@ public class ProjectTests
         PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
         RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
         Directory.CreateDirectory(Path.Combine(folder, "moved"));
+        photoshop = StartPhotoshop();
+    }
+
+    /// <summary>A new Photoshop stand-in, the one the program borrows.</summary>
+    internal static Photoshop.Application StartPhotoshop()
+    {
         new ContainerBuilder().UseWindowsPhotoshopInterop().Build();
         typeof(PsAppStore).GetField("application", BindingFlags.Static | BindingFlags.NonPublic)!.SetValue(null, null);
         Photoshop.Application? started = null;
         PsAppStore.BorrowApplication(true, x => started = x);
-        photoshop = started!;
+        return started!;
     }
 
     [Theory]
@@ -320,7 +326,7 @@ public class ProjectTests
     }
 
     /// <summary>The main window as Program composes and shows it (without the greetings form).</summary>
-    private static frmMain MainWindow()
+    internal static frmMain MainWindow()
     {
         Settings.Default.DoNotShowGreetingsForm = true;
         var builder = new ContainerBuilder().UseCore().UseWindowsServices();
@@ -384,7 +390,7 @@ public class ProjectTests
         public int? AskUserForFrameIndexToKeep(int framesCount) => frame;
     }
 
-    private sealed class Ui(string? fileToWrite) : IUserInteractionProvider
+    internal sealed class Ui(string? fileToWrite) : IUserInteractionProvider
     {
         public List<string> Messages { get; } = [];
         public int FilesAsked { get; private set; }
