@@ -739,7 +739,7 @@ namespace PhotoTestTool2
             {
                 string msg = string.Format(StringResources.SuggestLayerReloadAfterDynamicMaskSettingsChangedFmt,
                                            StringResources.DynamicMaskEditorIgnorePsMask);
-                if (ShowConfirmMessageBox(msg) == DialogResult.OK)
+                if (ShowConfirmMessageBox(msg, showCancel: false) == DialogResult.OK)
                 {
                     // Only the selected layer in the current frame is reparsed, not the whole
                     // template.

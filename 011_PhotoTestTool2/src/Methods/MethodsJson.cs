@@ -14,9 +14,13 @@ public static class MethodsJson
 {
     private static readonly JsonSerializerOptions writeOptions = Options(null);
 
-    /// <summary>The method types that can be created: every concrete SQMethodBase with a parameterless constructor.</summary>
+    /// <summary>
+    /// The method types that can be created: every concrete SQMethodBase with a parameterless constructor, but the
+    /// detection settings (<see cref="SQMethodMasksControl"/>), which are no filters.
+    /// </summary>
     public static IEnumerable<Type> MethodTypes => typeof(SQMethodBase).Assembly.GetTypes()
-        .Where(t => t.IsSubclassOf(typeof(SQMethodBase)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
+        .Where(t => t.IsSubclassOf(typeof(SQMethodBase)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null
+            && !typeof(SQMethodMasksControl).IsAssignableFrom(t));
 
     /// <summary>The methods as a JSON list of their types and values.</summary>
     public static string Serialize(IEnumerable<SQMethodBase> methods) => JsonSerializer.Serialize(

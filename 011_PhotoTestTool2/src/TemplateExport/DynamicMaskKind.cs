@@ -21,7 +21,11 @@ public enum DynamicMaskKind
 
 public static class DynamicMaskKindEnumerator
 {
-    /// <summary>Kinds whose detector publishes a mask; the rest publish points or segments.</summary>
+    /// <summary>
+    /// The kinds a mask source can take in the mask editor: those whose detector publishes a mask (the other detectors
+    /// publish points or segments), then the program's own kinds.
+    /// </summary>
     public static IReadOnlyCollection<DynamicMaskKind> Masks { get; } =
-        [DynamicMaskKind.face, DynamicMaskKind.skin, DynamicMaskKind.hair, DynamicMaskKind.body, DynamicMaskKind.faceSegments];
+        [DynamicMaskKind.face, DynamicMaskKind.skin, DynamicMaskKind.hair, DynamicMaskKind.body, DynamicMaskKind.faceSegments,
+         DynamicMaskKind.DynamicPosition, DynamicMaskKind.Sticker, DynamicMaskKind.Local, DynamicMaskKind.Photo];
 }

@@ -10,12 +10,15 @@ public class TemplateLayerInfo : TemplateLayerInfoBase, IDynamicMaskTarget, IDyn
     /// <summary>The settings as the XML gave them, until the layer takes them (<see cref="TakeSettings"/>).</summary>
     private string dynamicMaskXml, dynamicPositionXml;
 
+    private DynamicMaskApplyInfo dynamicMask;
+
     public override TemplateLayerType LayerType => TemplateLayerType.GraphicLayer;
 
-    [System.Xml.Serialization.XmlIgnore] public DynamicMaskApplyInfo DynamicMask { get; set; }
+    /// <summary>Never null: a layer without one has an empty mask (none kept in the XML).</summary>
+    [System.Xml.Serialization.XmlIgnore] public DynamicMaskApplyInfo DynamicMask { get => dynamicMask ??= new(); set => dynamicMask = value; }
 
     [XmlElement("DYNAMIC_MASK"), Browsable(false)]
-    public string DynamicMaskXml { get => dynamicMaskXml ?? MethodsJson.SerializeValue(DynamicMask); set => dynamicMaskXml = value; }
+    public string DynamicMaskXml { get => dynamicMaskXml ?? MethodsJson.SerializeValue(dynamicMask); set => dynamicMaskXml = value; }
 
     [System.Xml.Serialization.XmlIgnore] public DynamicPositionMaskInfo DynamicPosition { get; set; }
 
