@@ -327,7 +327,7 @@ public class LayerTests
     }
 
     /// <summary>A property grid row, as the grid hands it to its PropertyValueChanged handler.</summary>
-    private sealed class Item(PropertyDescriptor descriptor) : GridItem
+    internal sealed class Item(PropertyDescriptor descriptor) : GridItem
     {
         public override GridItemCollection GridItems => throw new NotSupportedException();
         public override GridItemType GridItemType => GridItemType.Property;
