@@ -30,6 +30,8 @@ public sealed partial class DynamicMaskUIEditorForm : FormWithValue, IFormWithVa
     {
         this.InitializeComponent();
         this.LocalizeComponent();
+        // Mono raises RowStateChanged before the row is among SelectedRows; SelectionChanged follows it.
+        dataGridView1.SelectionChanged += (_, _) => UpdateToolbarState();
         var maskInfo = (DynamicMaskGeometry)value;
         helper = DynamicMaskEditor.DynamicMaskEditorHelper<Item>.Create(maskInfo, context, provider, this,
             new DynamicMaskEditor.ValidationActionsWinImpl(this));

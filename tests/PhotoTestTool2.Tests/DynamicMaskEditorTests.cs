@@ -56,11 +56,16 @@ public class DynamicMaskEditorTests
                 (rows[1].IsSelected, rows[1].FilterType) = (true, "hair");
                 Field<CheckBox>(editor, "chkIgnorePsMask").Checked = true;
             }
+            else
+            {
+                Field<DataGridView>(editor, "dataGridView1").Rows[1].Selected = true;
+                shown.Add($"up {Field<ToolStripItem>(editor, "btnUp").Enabled}, down {Field<ToolStripItem>(editor, "btnDown").Enabled}");
+            }
             Click(editor, shown.Count == 1 ? "btnOk" : "btnCancel");
             return true;
         });
 
-        Assert.Equal(["SQ 1 False face, SQ 2 False face", "SQ 2 True hair, SQ 1 False face"], shown);
+        Assert.Equal(["SQ 1 False face, SQ 2 False face", "SQ 2 True hair, SQ 1 False face", "up True, down False"], shown);
         Assert.Equal(1, confirms);
         Assert.Equal("True: SQ 2 hair", stored);
         Assert.Equal(stored, Describe(Saved<TemplateLayerInfo>().DynamicMask));

@@ -25,9 +25,16 @@ namespace PhotoTestTool2.Methods
 
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
+			var editorService = (IWindowsFormsEditorService)provider?.GetService(typeof(IWindowsFormsEditorService));
+			// Mono's property grid gives its editors the services of the selected object's site only, where .NET's
+			// also gives those of the grid's own site (the main window's layer grid keeps its services there).
+			var grid = editorService as Control;
+			while (grid != null && grid is not PropertyGrid)
+				grid = grid.Parent;
+			if (grid?.Site != null)
+				provider = new CustomUI.ServiceProvider(grid.Site).AddService(typeof(IWindowsFormsEditorService), editorService);
 			using (var form = create(value, context, provider))
 			{
-				var editorService = (IWindowsFormsEditorService)provider?.GetService(typeof(IWindowsFormsEditorService));
 				var result = editorService != null ? editorService.ShowDialog(form) : form.ShowDialog();
 				return result == DialogResult.OK ? form.Value : value;
 			}
