@@ -7,13 +7,16 @@ namespace PhotoTestTool2.Core;
 /// <summary>A test photo: its file, size and orientation, thumbnail, and the results processing made from it.</summary>
 public class TestImageInfo : ImageWithThumbnail
 {
-    /// <summary>How the photo shows in the list; Default, VALID and RELOAD_REQUIRED have a mark, Test is being processed.</summary>
+    /// <summary>
+    /// How the photo shows in the list, each with its mark: VALID waits for a render (new or reset: Default) or has
+    /// one, RELOAD_REQUIRED's last render failed, Test is being rendered. A run sends VALID and RELOAD_REQUIRED photos.
+    /// </summary>
     public enum State
     {
-        Default,
         VALID,
         RELOAD_REQUIRED,
         Test,
+        Default = VALID,
     }
 
     public const int ThumbnailSize = 128;

@@ -7,6 +7,14 @@ public sealed class Settings : ApplicationSettingsBase
 {
     public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
+    /// <summary>Mono's settings file keeps a setting that is not changed as empty: each is marked changed before saving.</summary>
+    public override void Save()
+    {
+        foreach (SettingsPropertyValue value in PropertyValues)
+            value.PropertyValue = value.PropertyValue;
+        base.Save();
+    }
+
     /// <summary>The renderer program, relative to the program's folder.</summary>
     [UserScopedSetting, DefaultSettingValue("Worker.exe")]
     public string WorkerPath
