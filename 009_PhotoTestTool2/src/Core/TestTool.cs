@@ -9,6 +9,8 @@ using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.TemplateExport.DataSavers;
 using PhotoTestTool2.Methods;
+using PhotoTestTool2.Processing;
+using PhotoTestTool2.Processing.Xml;
 using SixLabors.ImageSharp;
 using SixLabors.ImageSharp.PixelFormats;
 using SixLabors.ImageSharp.Processing;
@@ -404,6 +406,8 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     public void Dispose()
     {
         Settings.Default.PropertyChanged -= Settings_PropertyChanged;
+        localProcessing.Dispose();
+        remoteProcessing.Dispose();
         foreach (var image in TestImages)
             image.Dispose();
     }
@@ -861,10 +865,168 @@ public class TestTool : INotifyPropertyChanged, IDisposable
 
     private void ShowError(string message) => userInteraction.Show(message, StringResources.MBTitleError, UserResponseOption.OK, MessageType.Error);
 
-    // The members below belong to later jobs (processing, export, orientations) and are not written yet.
-    public ValidationResult ValidateTemplateBeforeProcessing(Func<string, string, bool> showValidationError, bool allFrames, int frameIndex) => throw new NotImplementedException();
-    public bool ProcessTestImages(IEnumerable<TestImageInfo> images) => throw new NotImplementedException();
-    public bool CancelProcessing() => throw new NotImplementedException();
+    /// <summary>
+    /// Checks the template's frames (all, or frame <paramref name="frameIndex"/>): each problem found goes to
+    /// <paramref name="showValidationError"/> (the problem, the heading), whose false fails the check. No template fails.
+    /// </summary>
+    public ValidationResult ValidateTemplateBeforeProcessing(Func<string, string, bool> showValidationError, bool allFrames, int frameIndex)
+    {
+        if (template == null)
+            return ValidationResult.Failed;
+        var result = ValidationResult.OK;
+        foreach (var (frame, number) in template.Frames.Select((x, i) => (x, i + 1)).Where(x => allFrames || x.Item2 == frameIndex + 1))
+            foreach (var orientation in frame.orientations.Values)
+            {
+                var problems = orientation.UserImages.Where(x => !new MethodDescriptorWin(x).Validate(x.MethodsList))
+                    .Select(x => string.Format(StringResources.ValidationInvalidRasterizationFmt, x.Name, number))
+                    .Prepend(orientation.UserImages.Any() ? null : string.Format(StringResources.ValidationNoPhotoRegionFmt, number, orientation.Orientation));
+                foreach (var problem in problems.Where(x => x != null))
+                {
+                    if (!showValidationError(problem, StringResources.ValidationHeading))
+                        return ValidationResult.Failed;
+                    result = ValidationResult.ContinueWithErrors;
+                }
+            }
+        return result;
+    }
+
+    private readonly LocalProcessing localProcessing = new();
+    private readonly RemoteProcessing remoteProcessing = new();
+    /// <summary>The processing the template was last prepared in, and the lock of its preparation.</summary>
+    private ProcessingBase preparedProcessing;
+    private readonly object preparing = new();
+    private CancellationTokenSource processingCancellation;
+
+    /// <summary>Where a failed render is told: the main window's errors window.</summary>
+    private IErrorCollector ErrorCollector => userInteraction as IErrorCollector;
+
+    /// <summary>
+    /// Renders the template on each photo in the background, as many at once as the parallelism settings allow: each
+    /// photo's result becomes its current one (the one it had its previous), <see cref="TPLDisplayElement"/> tells
+    /// each (on the caller's thread), a failure goes to the errors window, and <see cref="ProcessingFinished"/> ends
+    /// the run. False (nothing done) with no template or photo, or while a run is on.
+    /// </summary>
+    public bool ProcessTestImages(IEnumerable<TestImageInfo> images)
+    {
+        var list = images.ToList();
+        if (IsProcessingInProgress || template == null || list.Count == 0)
+            return false;
+        IsProcessingInProgress = true;
+        processingCancellation = new CancellationTokenSource();
+        ErrorCollector?.Reset();
+        foreach (var image in list)
+        {
+            image.ResetProcessedResults();
+            image.ViewState = TestImageInfo.State.Test;
+        }
+        var context = SynchronizationContext.Current ?? new SynchronizationContext();
+        var token = processingCancellation.Token;
+        Task.Run(() => ProcessTestImagesAsync(list, context, token));
+        return true;
+    }
+
+    private async Task ProcessTestImagesAsync(List<TestImageInfo> images, SynchronizationContext context, CancellationToken token)
+    {
+        AggregateException failure = null;
+        using var provider = new PhotoTestTool2.Parallelism.ProcessingMaxDegreeOfParallelismProvider { UseLocalProcessing = Processing.UseLocalProcessing };
+        using var throttler = new SemaphoreSlim(provider.GetMaxDegreeOfParallelism());
+        try
+        {
+            await Task.WhenAll(images.Select(async image =>
+            {
+                await throttler.WaitAsync(token);
+                try
+                {
+                    var result = await RenderAsync([image.Path], token);
+                    var info = new TPLProcessingInfo<TestImageInfo> { procInfo = new() { testImages = [image] }, state = TPLProcessingState.Processed };
+                    if (result.Success)
+                        (image.ProcessedImagePath, image.ViewState) = (result.ResultPath, TestImageInfo.State.VALID);
+                    else
+                    {
+                        (info.state, image.ViewState) = (TPLProcessingState.Failed, TestImageInfo.State.RELOAD_REQUIRED);
+                        ErrorCollector?.ReportError(Path.GetFileName(image.Path) + ": " + result.ErrorMessage);
+                    }
+                    context.Post(_ => TPLDisplayElement?.Invoke(info, token), null);
+                }
+                finally
+                {
+                    throttler.Release();
+                }
+            }));
+        }
+        catch (OperationCanceledException)
+        {
+        }
+        catch (Exception e)
+        {
+            failure = new AggregateException(e);
+        }
+        foreach (var image in images.Where(x => x.ViewState == TestImageInfo.State.Test))
+            image.ViewState = TestImageInfo.State.Default;
+        remoteProcessing.AfterProcessing();
+        IsProcessingInProgress = false;
+        context.Post(_ => ProcessingFinished?.Invoke(failure), null);
+    }
+
+    /// <summary>
+    /// Renders the template on <paramref name="photos"/> (the photo of each photo index, in order) as one, locally or on
+    /// the processing server as <see cref="Processing"/> says; the template's resources are written and prepared there
+    /// first when it asks for that. The result is a temporary file of the caller's.
+    /// </summary>
+    public async Task<ProcessingResult> RenderAsync(IList<string> photos, CancellationToken token)
+    {
+        var (preparation, processing) = await Task.Run(() => PrepareTemplate(token), token);
+        if (!preparation.Success)
+            return new ProcessingResult { ErrorMessage = preparation.ErrorMessage };
+        var request = processing.PrepareTestImages(new CollageMethod { TemplateName = processing.TemplateName, Animation = project.IsAnimated }, photos);
+        if (!request.Success)
+            return new ProcessingResult { ErrorMessage = string.Concat(request.ErrorMessages) };
+        var result = await processing.ProcessTemplateAsync(request.ipc, token);
+        token.ThrowIfCancellationRequested();
+        if (result.Success)
+        {
+            var kept = IOLib.FilePathUtils.GetTempFilePath(Path.GetExtension(result.ResultPath));
+            File.Move(result.ResultPath, kept);
+            result.ResultPath = kept;
+        }
+        return result;
+    }
+
+    /// <summary>The processing chosen, with the template's resources prepared there (again when the template or the choice changed).</summary>
+    private (PreparationResult, ProcessingBase) PrepareTemplate(CancellationToken token)
+    {
+        lock (preparing)
+        {
+            var processing = Processing.UseLocalProcessing ? (ProcessingBase)localProcessing : remoteProcessing;
+            if (!Processing.ShouldUploadTemplateAgain && preparedProcessing == processing)
+                return (new PreparationResult { Success = true }, processing);
+            preparedProcessing?.Dispose();
+            preparedProcessing = null;
+            var folder = IOLib.FilePathUtils.GetTempFilePath();
+            try
+            {
+                var result = processing.PrepareTemplate(TemplateResourcesWriter.Write(template, project, folder), folder, token);
+                if (result.Success)
+                    (preparedProcessing, Processing.ShouldUploadTemplateAgain) = (processing, false);
+                return (result, processing);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+
+    /// <summary>Stops the run; false when none is on.</summary>
+    public bool CancelProcessing()
+    {
+        if (!IsProcessingInProgress)
+            return false;
+        processingCancellation.Cancel();
+        return true;
+    }
+
+    // The members below belong to later jobs (export, orientations) and are not written yet.
     public SplitJoinResult CopyTemplateOrientation(ICopyOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
     public SplitJoinResult JoinTemplateOrientations(IJoinOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
     public SplitJoinResult SplitTemplateDocuments(ISplitOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
