@@ -9,8 +9,7 @@ using PhotoTestTool2.TemplateExport;
 using SystemDialogs.Tests;
 
 // The filter editors as the main window opens them: PropertyEditorRunner on a layer (or a method) of a
-// template built here, the windows answered from a timer. The previews are not looked at: CustomTemplateCreator
-// builds no preview template yet.
+// template built here, the windows answered from a timer.
 public class FilterEditorTests
 {
     private readonly TemplateUserImageInfo layer = new() { Name = "photo" };
@@ -80,6 +79,22 @@ public class FilterEditorTests
         Assert.Equal((false, 1), edited);
         Assert.True(luminosity.Enabled);
         Assert.Equal(new[] { luminosity, gradient }, layer.MethodsList);
+    }
+
+    [Fact]
+    public void ThePreview_ShowsTheTestPhotoRendered_ThroughTheWorker()
+    {
+        Size? shown = null;
+
+        Ui.Run(() => ThreadContext.Run(() => new PropertyEditorRunner(layer, nameof(layer.MethodsList), services).Run()), dialog =>
+        {
+            shown = Ui.All(dialog).OfType<PreviewControl>().Single().GetImageView().ImageBox.Image?.Size;
+            if (shown != null)
+                Click(dialog, "cancelButton");
+        });
+
+        using var photo = Image.FromFile(new Photos().GetImages().Single().Path);
+        Assert.Equal(photo.Size, shown);
     }
 
     [Fact]

@@ -90,7 +90,7 @@ public sealed class TemplateDebuggerViewModelTests : IDisposable
     {
         WriteTemplate();
         Load();
-        var server = local ? null : StartBrokerServer();
+        var server = local ? null : BrokerServerStandIn.Start();
         vm.UseLocalProcessing = local;
         try
         {
@@ -131,24 +131,6 @@ public sealed class TemplateDebuggerViewModelTests : IDisposable
         Assert.Equal((width, height), (result.Width, result.Height));
         AssertColor(r1, g1, b1, result[30, 30]);
         AssertColor(r2, g2, b2, result[60, 70]);
-    }
-
-    /// <summary>
-    /// Remote processing goes through ptBroker to the processing-server stand-in, which hands the
-    /// rendering to the worker; the test host setting points at it.
-    /// </summary>
-    private static System.Diagnostics.Process StartBrokerServer()
-    {
-        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        var server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono",
-            $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrokerServer.exe")}\" {port}")
-        { UseShellExecute = false, RedirectStandardOutput = true })!;
-        server.StandardOutput.ReadLine(); // "listening on ..."
-        PhotoTestTool2.Properties.Settings.Default.TestProcessingHost = $"http://127.0.0.1:{port}";
-        return server;
     }
 
     private static void AssertColor(int r, int g, int b, Rgba32 actual) =>
