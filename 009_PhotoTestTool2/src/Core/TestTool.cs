@@ -902,7 +902,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
 
     /// <summary>
     /// Renders the template on each photo in the background, as many at once as the parallelism settings allow: each
-    /// photo's result becomes its current one (the one it had its previous), <see cref="TPLDisplayElement"/> tells
+    /// photo rendered gets the new result as its current one (the one it had becomes its previous), <see cref="TPLDisplayElement"/> tells
     /// each (on the caller's thread), a failure goes to the errors window, and <see cref="ProcessingFinished"/> ends
     /// the run. False (nothing done) with no template or photo, or while a run is on.
     /// </summary>
@@ -915,10 +915,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
         processingCancellation = new CancellationTokenSource();
         ErrorCollector?.Reset();
         foreach (var image in list)
-        {
-            image.ResetProcessedResults();
             image.ViewState = TestImageInfo.State.Test;
-        }
         var context = SynchronizationContext.Current ?? new SynchronizationContext();
         var token = processingCancellation.Token;
         Task.Run(() => ProcessTestImagesAsync(list, context, token));
@@ -939,6 +936,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
                 {
                     var result = await RenderAsync([image.Path], token);
                     var info = new TPLProcessingInfo<TestImageInfo> { procInfo = new() { testImages = [image] }, state = TPLProcessingState.Processed };
+                    image.ResetProcessedResults();
                     if (result.Success)
                         (image.ProcessedImagePath, image.ViewState) = (result.ResultPath, TestImageInfo.State.VALID);
                     else
