@@ -14,7 +14,7 @@ public class SQMethodGradientMap : SQMethodBase
     public List<ColorPoint> ColorPoints { get; set; } = [];
 
     protected override IEnumerable<(string, object)> GetParams() =>
-        [("colors", string.Join(",", ColorPoints.Select(p => $"(#{p.Color.R:X2}{p.Color.G:X2}{p.Color.B:X2},{p.Location.ToString(CultureInfo.InvariantCulture)})")))];
+        [("colors", string.Join(",", ColorPoints.Select(p => $"({FormatColor(p.Color)},{p.Location.ToString(CultureInfo.InvariantCulture)})")))];
 
     public record ColorPoint(Color Color, float Location);
 }
