@@ -18,7 +18,7 @@ public abstract class MethodDescriptorBase(TemplateUserImageInfo userImage) : II
 
     public string GetItemSourceName() => userImage.Name;
 
-    /// <summary>The method types that can be created: every concrete SQMethodBase with a parameterless constructor.</summary>
+    /// <summary>The method types that can be created: the filters (<see cref="MethodsJson.MethodTypes"/>), not the detection settings.</summary>
     public IEnumerable<Type> CreateNewItemTypes() => MethodsJson.MethodTypes;
 
     public abstract SQMethodBase Create();
