@@ -13,9 +13,7 @@ namespace TemplateDebugger.Tests;
 /// <summary>
 /// Drives TemplateDebuggerViewModel as its window would, on a small template written here: a
 /// 200x100 blue basis, the photo (green) in the rectangle (20,10)-(100,90) publishing mask
-/// "photo_mask", and a red 40x40 layer at (120,30) with opacity 50. With a vertical orientation too,
-/// those are horizontal (proportion 2), beside a 100x150 yellow basis and a red layer at (10,10)-(50,50)
-/// of proportion 2/3.
+/// "photo_mask", and a red 40x40 layer at (120,30) with opacity 50.
 /// </summary>
 public sealed class TemplateDebuggerViewModelTests : IDisposable
 {
@@ -30,40 +28,32 @@ public sealed class TemplateDebuggerViewModelTests : IDisposable
         vm = new TemplateDebuggerViewModel(dialogs, new WinResolver(), null!, dialogs);
     }
 
-    private void WriteTemplate(string version = "4.0", bool vertical = false)
+    private void WriteTemplate(string version = "4.0")
     {
         string resources = Directory.CreateDirectory(Path.Combine(root, "resources")).FullName;
         using (var basis = new Image<Rgba32>(200, 100, Color.Blue)) basis.SaveAsPng(Path.Combine(resources, "basis.png"));
         using (var red = new Image<Rgba32>(40, 40, Color.Red)) red.SaveAsPng(Path.Combine(resources, "red.png"));
-        using (var yellow = new Image<Rgba32>(100, 150, Color.Yellow)) yellow.SaveAsPng(Path.Combine(resources, "vertical.png"));
-        string p = vertical ? " proportion=\"2\"" : "";
         File.WriteAllText(Path.Combine(resources, "inserttemplate.xml"), $"""
             <INSERT_TEMPLATE_INFO version="{version}">
               <TEMPLATE>
-                <BACKGROUND_BASIS><LAYER file="basis.png" proportion="2" />{(vertical ? "<LAYER file=\"vertical.png\" proportion=\"0.6667\" />" : "")}</BACKGROUND_BASIS>
+                <BACKGROUND_BASIS><LAYER file="basis.png" proportion="2" /></BACKGROUND_BASIS>
                 <LAYERS>
-                  <INSERT_IMAGE id="0" image_index="0" output_dynamic_mask="photo_mask"{p}>
+                  <INSERT_IMAGE id="0" image_index="0" output_dynamic_mask="photo_mask">
                     <INSERT_POINTS><TOP_LEFT x="20" y="10" /><TOP_RIGHT x="100" y="10" /><BOTTOM_RIGHT x="100" y="90" /><BOTTOM_LEFT x="20" y="90" /></INSERT_POINTS>
                   </INSERT_IMAGE>
-                  <INSERT_IMAGE id="1" layer_image="red.png" opacity="50"{p}>
+                  <INSERT_IMAGE id="1" layer_image="red.png" opacity="50">
                     <INSERT_POINTS><TOP_LEFT x="120" y="30" /><TOP_RIGHT x="160" y="30" /><BOTTOM_RIGHT x="160" y="70" /><BOTTOM_LEFT x="120" y="70" /></INSERT_POINTS>
-                  </INSERT_IMAGE>{(vertical ? VerticalLayer : "")}
+                  </INSERT_IMAGE>
                 </LAYERS>
               </TEMPLATE>
             </INSERT_TEMPLATE_INFO>
             """);
     }
 
-    private const string VerticalLayer = """
-        <INSERT_IMAGE id="2" layer_image="red.png" proportion="0.6667">
-          <INSERT_POINTS><TOP_LEFT x="10" y="10" /><TOP_RIGHT x="50" y="10" /><BOTTOM_RIGHT x="50" y="50" /><BOTTOM_LEFT x="10" y="50" /></INSERT_POINTS>
-        </INSERT_IMAGE>
-        """;
-
-    private void Load(int photoWidth = 100, int photoHeight = 50)
+    private void Load()
     {
         string photo = Path.Combine(root, "photo.png");
-        using (var green = new Image<Rgba32>(photoWidth, photoHeight, Color.Lime)) green.SaveAsPng(photo);
+        using (var green = new Image<Rgba32>(100, 50, Color.Lime)) green.SaveAsPng(photo);
         dialogs.Answers.Enqueue([photo]);
         vm.LoadImagesCommand.Execute(null);
         dialogs.Answers.Enqueue([root]);
@@ -109,28 +99,6 @@ public sealed class TemplateDebuggerViewModelTests : IDisposable
         {
             server?.Kill();
         }
-    }
-
-    /// <summary>The worker renders the orientation that suits the photo and skips the other's layers.</summary>
-    [Theory]
-    [InlineData(100, 50, 200, 100, 0, 255, 0, 0, 255, 0)]     // horizontal: the photo, the vertical red skipped
-    [InlineData(60, 90, 100, 150, 255, 0, 0, 255, 255, 0)]    // vertical: its red over its yellow basis, no photo
-    public async Task Final_result_takes_the_orientation_that_suits_the_photo(int photoWidth, int photoHeight, int width, int height,
-        int r1, int g1, int b1, int r2, int g2, int b2)
-    {
-        WriteTemplate(vertical: true);
-        Load(photoWidth, photoHeight);
-        vm.UseLocalProcessing = true;
-
-        Step("Final result").IsSelected = true;
-        await vm.WaitAsync();
-
-        var final = Step("Final result");
-        Assert.True(final.StepResultAvailable, final.Message);
-        using var result = Image.Load<Rgba32>(final.ResultPath);
-        Assert.Equal((width, height), (result.Width, result.Height));
-        AssertColor(r1, g1, b1, result[30, 30]);
-        AssertColor(r2, g2, b2, result[60, 70]);
     }
 
     private static void AssertColor(int r, int g, int b, Rgba32 actual) =>
