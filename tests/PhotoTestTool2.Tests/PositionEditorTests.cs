@@ -17,8 +17,7 @@ using static PhotoTestTool2.Methods.SQMethodRasterization;
 
 // The position editors as the main window opens them (the Layer menu's handlers: PropertyEditorRunner with
 // RasterizationService, the sprite's EditorRunnerField, a method's position row), on a template built here with a
-// photo layer and a sticker whose PNG is generated; the windows answered from a timer. The previews are not looked
-// at: CustomTemplateCreator builds no preview template yet.
+// photo layer and a sticker whose PNG is generated; the windows answered from a timer.
 public sealed class PositionEditorTests : IDisposable
 {
     private readonly TemplateUserImageInfo layer = new() { Name = "photo" };
