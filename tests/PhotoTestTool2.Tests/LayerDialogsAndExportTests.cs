@@ -2,7 +2,6 @@ using System.Drawing;
 using PhotoTestTool2;
 using PhotoTestTool2.Core;
 using PhotoTestTool2.Project;
-using SystemDialogs;
 using SystemDialogs.Tests;
 
 // The Insert menu's name dialog, the tween form, and Export results, as frmMain calls them.
@@ -72,12 +71,12 @@ public sealed class LayerDialogsAndExportTests : IDisposable
     {
         string target = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
         var photos = new[] { Photo("face1.jpg", "r1.gif"), Photo("b.png", "r2.png"), Photo("c.png", null) };
-        var ui = new FolderAnswer(target);
+        var ui = new Answers(folder: target);
         var exporter = new ResultExporter(ui, new Ptt2Project { ResultsPath = dir });
 
         Assert.True(exporter.Export(photos));
 
-        Assert.Equal(dir, ui.AskedAt);
+        Assert.Equal(dir, ui.FolderAskedAt);
         Assert.Equal(["b.png", "face1.gif"], Directory.GetFiles(target).Select(Path.GetFileName).OrderBy(x => x));
         Assert.Equal("r1.gif", File.ReadAllText(Path.Combine(target, "face1.gif")));
         Assert.Equal(target, exporter.ExportPath);
@@ -88,7 +87,7 @@ public sealed class LayerDialogsAndExportTests : IDisposable
     [InlineData(false)]   // no photo has a result
     public void Export_AnswersFalse_OnCancelOrWithNoResult(bool withResult)
     {
-        var ui = new FolderAnswer(withResult ? null : Directory.CreateDirectory(Path.Combine(dir, "out")).FullName);
+        var ui = new Answers(folder: withResult ? null : Directory.CreateDirectory(Path.Combine(dir, "out")).FullName);
         var exporter = new ResultExporter(ui, new Ptt2Project { ResultsPath = dir });
 
         Assert.False(exporter.Export([Photo("a.png", withResult ? "r.png" : null)]));
@@ -111,21 +110,4 @@ public sealed class LayerDialogsAndExportTests : IDisposable
     }
 
     public void Dispose() => Directory.Delete(dir, true);
-
-    private sealed class FolderAnswer(string? folder) : IUserInteractionProvider
-    {
-        public string? AskedAt { get; private set; }
-
-        public string[]? SelectFolder(SelectFolderOptions? options = null)
-        {
-            AskedAt = options?.InitialDir;
-            return folder == null ? null : [folder];
-        }
-
-        public UserResponse Show(string text, string? caption = null, UserResponseOption buttons = UserResponseOption.OK,
-            MessageType icon = MessageType.None, MessageDefaultButton defaultButton = MessageDefaultButton.Button1, string? helpFilePath = null) => UserResponse.OK;
-        public string[]? SelectFileToRead(SelectFileToReadOptions? options = null) => null;
-        public string? SelectFileToWrite(SelectFileToWriteOptions? options = null) => null;
-        public void ShowInExplorer(string path, bool openTarget) { }
-    }
 }

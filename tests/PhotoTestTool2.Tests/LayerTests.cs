@@ -20,7 +20,7 @@ public class LayerTests
 {
     private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
     private readonly Photoshop.Application photoshop;
-    private readonly ProjectTests.Ui ui = new(null);
+    private readonly Answers ui = new();
 
     public LayerTests()
     {

@@ -79,13 +79,13 @@ public sealed class OrientationDialogTests : IDisposable
         var template = Template(TemplateOrientation.Vertical, TemplateOrientation.Horizontal);
         if (joined)
             template.Documents[TemplateOrientation.Horizontal] = template.Documents[TemplateOrientation.Vertical];
-        Assert.Equal((expectChecked, expectEnabled), new TemplateOrientationFormHelper(template, "p", new Messages()).GetNewDocumentUiState());
+        Assert.Equal((expectChecked, expectEnabled), new TemplateOrientationFormHelper(template, "p", new Answers()).GetNewDocumentUiState());
     }
 
     [Fact]
     public void CopyHelper_KeepsATypedName_AndRefusesAnExistingFile()
     {
-        var messages = new Messages();
+        var messages = new Answers();
         var helper = new TemplateOrientationFormHelper(Template(TemplateOrientation.Vertical), "p", messages);
         var square = new TemplateOrientationFormHelper.ComboItem(TemplateOrientation.Square);
         Assert.Equal("p_square.psd", helper.GetDefaultNewDocFilename("p_horizontal.psd", null, square));
@@ -95,20 +95,8 @@ public sealed class OrientationDialogTests : IDisposable
         Assert.True(helper.ValidateResult(settings));
         File.WriteAllText(settings.NewDocumentPath, "");
         Assert.False(helper.ValidateResult(settings));
-        Assert.Contains(settings.NewDocumentPath, Assert.Single(messages.Texts));
+        Assert.Contains(settings.NewDocumentPath, Assert.Single(messages.Messages));
     }
 
     public void Dispose() => Directory.Delete(dir, true);
-
-    private sealed class Messages : IMessageBoxProvider
-    {
-        public List<string> Texts { get; } = [];
-
-        public UserResponse Show(string text, string? caption = null, UserResponseOption buttons = UserResponseOption.OK,
-            MessageType icon = MessageType.None, MessageDefaultButton defaultButton = MessageDefaultButton.Button1, string? helpFilePath = null)
-        {
-            Texts.Add(text);
-            return UserResponse.OK;
-        }
-    }
 }

@@ -101,7 +101,7 @@ public class ProcessingTests : IDisposable
     [InlineData("clean", null, ValidationResult.OK, 0)]
     public void Validation_AsksTheCallbackAboutEachProblem_WhoseAnswerDecides(string template, bool? answer, ValidationResult expected, int asked)
     {
-        using var tool = new TestTool(new ProjectTests.Ui(null), null!);
+        using var tool = new TestTool(new Answers(), null!);
         var region = new TemplateUserImageInfo { Name = "SQ" };
         if (template == "rasterization")
             region.MethodsList.Add(new SQMethodRasterization { UserImage = region });

@@ -44,7 +44,7 @@ public class ProjectTests
     [InlineData(TemplateOrientation.Vertical | TemplateOrientation.Horizontal, false, new[] { "p.psd" }, 1200, 1600)]
     public void Create_WithNewDocuments_WritesProjectAndDocuments_AndMakesItCurrent(TemplateOrientation orientations, bool separate, string[] documents, int width, int height)
     {
-        var ui = new Ui(Path.Combine(folder, "p.pttp2"));
+        var ui = new Answers(Path.Combine(folder, "p.pttp2"));
         using var tool = new TestTool(ui, null!);
         var ok = new NewProjectDlgHelper(tool, ui).OkButtonAction(new() { UseNewPSD = true, Documents = [], Subsizes = new HashSet<int>() });
         var options = new ProjectCreationOptions { Path = ok.Path, Type = ProjectType.Face, Orientations = orientations, MultipleNewDocuments = separate };
@@ -70,7 +70,7 @@ public class ProjectTests
         var psd = Path.Combine(folder, "open.psd");
         photoshop.Documents.Add(900, 1600).SaveAs(psd);
         photoshop.Documents.Add(800, 800); // not saved: not offered
-        var ui = new Ui(Path.Combine(folder, "p.pttp2"));
+        var ui = new Answers(Path.Combine(folder, "p.pttp2"));
         using var tool = new TestTool(ui, null!);
         var helper = new NewProjectDlgHelper(tool, ui);
         var rows = new BindingList<DisplayedDocInfo>(helper.GetDocumentsList());
@@ -142,7 +142,7 @@ public class ProjectTests
             x.GlobalPaletteFrameIndex = 2;
             x.Detectors.Add(new DetectorSettings(DynamicMaskKind.hair, "2.1"));
         });
-        var ui = new Ui(null);
+        var ui = new Answers();
         using var tool = new TestTool(ui, null!);
         Assert.True(tool.OpenProject(path), string.Join("|", ui.Messages));
 
@@ -172,7 +172,7 @@ public class ProjectTests
     {
         var path = SavedProject();
         var newPath = Path.Combine(folder, "moved", "q.pttp2");
-        var ui = new Ui(newPath);
+        var ui = new Answers(newPath);
         using var tool = new TestTool(ui, null!);
         tool.OpenProject(path);
 
@@ -194,7 +194,7 @@ public class ProjectTests
         var path = SavedProject();
         var moved = Path.Combine(folder, "moved", "v.psd");
         File.Move(Path.Combine(folder, "v.psd"), moved);
-        using var tool = new TestTool(new Ui(null), new RestoreDocumentsWin(new NoWindow()));
+        using var tool = new TestTool(new Answers(), new RestoreDocumentsWin(new NoWindow()));
         AnswerWhenShown(() =>
         {
             var form = Application.OpenForms.OfType<RestoreDocumentsForm>().Single();
@@ -215,7 +215,7 @@ public class ProjectTests
     public void LayerSettings_WrittenByTheDataSavers_AreKeptOnePerLayerId_AndReadBack()
     {
         var path = SavedProject();
-        using var tool = new TestTool(new Ui(null), null!);
+        using var tool = new TestTool(new Answers(), null!);
         tool.OpenProject(path);
         var face = (TemplateUserImageInfo)tool.Template!.GetLayers(0, TemplateOrientation.Vertical)[1];
 
@@ -239,7 +239,7 @@ public class ProjectTests
     [InlineData(new[] { TemplateOrientation.Vertical, TemplateOrientation.NONE, TemplateOrientation.Square }, null)]
     public void NewProjectOk_RefusesWrongOrientations_ElseAsksThePath(TemplateOrientation[] orientations, string? refusal)
     {
-        var ui = new Ui(Path.Combine(folder, "p.pttp2"));
+        var ui = new Answers(Path.Combine(folder, "p.pttp2"));
         using var tool = new TestTool(ui, null!);
         var rows = new BindingList<DisplayedDocInfo>(orientations.Select((x, i) => new DisplayedDocInfo { Path = i + ".psd", Orientation = x }).ToList());
 
@@ -281,7 +281,7 @@ public class ProjectTests
         var project = new Ptt2Project { IsAnimated = true };
         var frames = Enumerable.Range(0, 3).Select(_ => new TemplateFrameInfo()).ToList();
         var template = new TemplateInfo { Frames = [.. frames] };
-        using var tool = new TestTool(new Ui(null), null!);
+        using var tool = new TestTool(new Answers(), null!);
         var helper = new EditProjectDlgHelper(tool, project, template, new AnimationAnswers(disable, frame));
         bool update = false, invalid = false;
 
@@ -388,29 +388,5 @@ public class ProjectTests
         public bool TemplateIsInvalid => false;
         public bool AskToDisableAnimation() => disable;
         public int? AskUserForFrameIndexToKeep(int framesCount) => frame;
-    }
-
-    internal sealed class Ui(string? fileToWrite) : IUserInteractionProvider
-    {
-        public List<string> Messages { get; } = [];
-        public int FilesAsked { get; private set; }
-
-        public UserResponse Show(string text, string? caption = null, UserResponseOption buttons = UserResponseOption.OK,
-            MessageType icon = MessageType.None, MessageDefaultButton defaultButton = MessageDefaultButton.Button1, string? helpFilePath = null)
-        {
-            Messages.Add(text);
-            return UserResponse.OK;
-        }
-
-        public string[]? SelectFileToRead(SelectFileToReadOptions? options = null) => null;
-
-        public string? SelectFileToWrite(SelectFileToWriteOptions? options = null)
-        {
-            FilesAsked++;
-            return fileToWrite;
-        }
-
-        public string[]? SelectFolder(SelectFolderOptions? options = null) => null;
-        public void ShowInExplorer(string path, bool openTarget) { }
     }
 }

@@ -44,13 +44,13 @@ public class StartTests
         builder.RegisterInstance<IPhotoshopFactory>(new NoPhotoshop());
         using var container = builder.Build();
         typeof(PsAppStore).GetField("application", BindingFlags.Static | BindingFlags.NonPublic)!.SetValue(null, null);
-        var ui = new Answers(UserResponse.OK);
+        var ui = new Answers();
         using var tool = new TestTool(ui, null!);
         var splashActivated = false;
 
         Assert.False(tool.CheckPhotoshop(() => splashActivated = true));
         Assert.True(splashActivated);
-        Assert.Single(ui.Questions);
+        Assert.Single(ui.Messages);
     }
 
     [Theory]
@@ -60,14 +60,14 @@ public class StartTests
     {
         var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pttp2");
         new PhotoTestTool2.Project.Ptt2Project().Save(path);
-        var ui = new Answers(answer);
+        var ui = new Answers(answer: answer);
         using var tool = new TestTool(ui, null!);
         Assert.True(tool.OpenProject(path));
 
         Assert.Equal(UserResponse.None, tool.ProposeProjectSaveIfNotSaved());
         tool.Project.Documents.Add(new PhotoTestTool2.Project.Xml.Document { Path = "a.psd" });
         Assert.Equal(expected, tool.ProposeProjectSaveIfNotSaved());
-        Assert.Single(ui.Questions);
+        Assert.Single(ui.Messages);
     }
 
     [Fact]
@@ -75,34 +75,17 @@ public class StartTests
     {
         var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pttp2");
         File.WriteAllText(path, "not a project");
-        var ui = new Answers(UserResponse.OK);
+        var ui = new Answers();
         using var tool = new TestTool(ui, null!);
 
         Assert.False(tool.OpenProject(path));
         Assert.True(tool.Project.IsTemporary);
-        Assert.Single(ui.Questions);
+        Assert.Single(ui.Messages);
     }
 
     private sealed class NoPhotoshop : IPhotoshopFactory
     {
         public bool AllInstancesCanBeCreated() => false;
         public Photoshop.Application? CreateApplication() => null;
-    }
-
-    private sealed class Answers(UserResponse answer) : IUserInteractionProvider
-    {
-        public List<string> Questions { get; } = [];
-
-        public UserResponse Show(string text, string? caption = null, UserResponseOption buttons = UserResponseOption.OK,
-            MessageType icon = MessageType.None, MessageDefaultButton defaultButton = MessageDefaultButton.Button1, string? helpFilePath = null)
-        {
-            Questions.Add(text);
-            return answer;
-        }
-
-        public string[]? SelectFileToRead(SelectFileToReadOptions? options = null) => null;
-        public string? SelectFileToWrite(SelectFileToWriteOptions? options = null) => null;
-        public string[]? SelectFolder(SelectFolderOptions? options = null) => null;
-        public void ShowInExplorer(string path, bool openTarget) { }
     }
 }
