@@ -12,6 +12,7 @@ using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.TemplateExport.DataSavers;
 using SystemDialogs;
+using SystemDialogs.Tests;
 
 // The project jobs as frmMain joins them: TestTool, its dialogs and helpers, with the Photoshop stand-in.
 [Collection("Photoshop")]
@@ -93,7 +94,7 @@ public class ProjectTests
     {
         var path = SavedProject();
 
-        var template = OnUiThread(() =>
+        var template = Ui.Run(() =>
         {
             using var form = MainWindow();
             Assert.True(form.Tool.OpenProject(path));
@@ -101,7 +102,7 @@ public class ProjectTests
             var opened = form.Tool.Template;
             form.Close();
             return opened;
-        });
+        }, _ => { });
 
         Assert.Equal(["v.psd", "h.psd"], template!.Documents.Values.Select(Path.GetFileName));
         Assert.Equal(Path.Combine(folder, "h.psd"), photoshop.ActiveDocument.FullName);
@@ -114,7 +115,7 @@ public class ProjectTests
         var path = SavedProject();
         var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
 
-        var opened = OnUiThread(() =>
+        var opened = Ui.Run(() =>
         {
             using var form = MainWindow();
             typeof(frmMain).GetMethod("frmMain_DragEnter", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(form, [form, drop]);
@@ -122,7 +123,7 @@ public class ProjectTests
             var opened = form.Tool.Project.FilePath;
             form.Close();
             return opened;
-        });
+        }, _ => { });
 
         Assert.Equal(DragDropEffects.Copy, drop.Effect);
         Assert.Equal(path, opened);
@@ -146,17 +147,15 @@ public class ProjectTests
         using var tool = new TestTool(ui, null!);
         Assert.True(tool.OpenProject(path), string.Join("|", ui.Messages));
 
-        AnswerWhenShown(() =>
-        {
-            var dialog = Application.OpenForms.OfType<EditProjectDlg>().Single();
-            if (changeTransparency)
-                ((CheckBox)dialog.Controls.Find("chkTransparency", true)[0]).Checked = false;
-            ((Button)dialog.Controls.Find("buttonOk", true)[0]).PerformClick();
-        });
-        var result = OnUiThread(() =>
+        var result = Ui.Run(() =>
         {
             using var dialog = new EditProjectDlg(tool, tool.Project, tool.Template);
             return tool.EditProject(dialog);
+        }, dialog =>
+        {
+            if (changeTransparency)
+                ((CheckBox)dialog.Controls.Find("chkTransparency", true)[0]).Checked = false;
+            ((Button)dialog.Controls.Find("buttonOk", true)[0]).PerformClick();
         });
         Assert.True(tool.SaveProject(SaveMode.Save));
 
@@ -195,14 +194,12 @@ public class ProjectTests
         var moved = Path.Combine(folder, "moved", "v.psd");
         File.Move(Path.Combine(folder, "v.psd"), moved);
         using var tool = new TestTool(new Answers(), new RestoreDocumentsWin(new NoWindow()));
-        AnswerWhenShown(() =>
-        {
-            var form = Application.OpenForms.OfType<RestoreDocumentsForm>().Single();
-            form.TrySetNewPath(moved, Document.TYPE.VERTICAL);
-            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
-        });
 
-        Assert.Equal(opened, OnUiThread(() => tool.OpenProject(path)));
+        Assert.Equal(opened, Ui.Run(() => tool.OpenProject(path), dialog =>
+        {
+            ((RestoreDocumentsForm)dialog).TrySetNewPath(moved, Document.TYPE.VERTICAL);
+            ((Button)dialog.Controls.Find(button, true)[0]).PerformClick();
+        }));
 
         Assert.Equal(opened, !tool.Project.IsTemporary);
         Assert.Equal(opened, tool.Template != null);
@@ -336,45 +333,6 @@ public class ProjectTests
         Application.DoEvents();
         return form;
     }
-
-    /// <summary>Runs <paramref name="body"/> on a UI thread of its own, as SystemDialogs.Tests' Ui does; the dialog it opens is answered there.</summary>
-    private T OnUiThread<T>(Func<T> body)
-    {
-        T result = default!;
-        Exception? error = null;
-        var thread = new Thread(() =>
-        {
-            answer?.Invoke();
-            try { result = body(); }
-            catch (Exception e) { error = e; }
-        });
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the dialog was not closed");
-        if (error != null)
-            throw new Exception("UI thread failed", error);
-        return result;
-    }
-
-    private Action? answer;
-
-    /// <summary>Answers the next modal dialog of <see cref="OnUiThread"/> from a timer once it has stood for a tick, as the user would.</summary>
-    private void AnswerWhenShown(Action act) => answer = () =>
-    {
-        var timer = new System.Windows.Forms.Timer { Interval = 300 };
-        Form? seen = null;
-        timer.Tick += (_, _) =>
-        {
-            var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
-            if (dialog != null && dialog == seen)
-            {
-                timer.Dispose();
-                act();
-            }
-            seen = dialog;
-        };
-        timer.Start();
-    };
 
     private sealed class NoWindow : IParentWindowProviderWinForms
     {
