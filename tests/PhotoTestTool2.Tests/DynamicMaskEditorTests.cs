@@ -22,13 +22,7 @@ public class DynamicMaskEditorTests
     private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
     private readonly Photoshop.Application photoshop;
 
-    public DynamicMaskEditorTests()
-    {
-        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
-        RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
-        Directory.CreateDirectory(folder);
-        photoshop = ProjectTests.StartPhotoshop();
-    }
+    public DynamicMaskEditorTests() => photoshop = ProjectTests.StartPhotoshop(folder);
 
     [Fact]
     public void MaskApply_OnTheGraphicLayer_OffersARowPerUserImage_KeepsTheTickedOne_AndOffersAReparse()

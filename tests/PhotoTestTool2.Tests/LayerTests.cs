@@ -22,13 +22,7 @@ public class LayerTests
     private readonly Photoshop.Application photoshop;
     private readonly Answers ui = new();
 
-    public LayerTests()
-    {
-        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
-        RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
-        Directory.CreateDirectory(folder);
-        photoshop = ProjectTests.StartPhotoshop();
-    }
+    public LayerTests() => photoshop = ProjectTests.StartPhotoshop(folder);
 
     [Fact]
     public void Inserts_ThenReparse_InTheMainWindow_ListTheNamedLayersByKind_WithThumbnails()

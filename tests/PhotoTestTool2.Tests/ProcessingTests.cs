@@ -20,13 +20,7 @@ public class ProcessingTests : IDisposable
     private static readonly Rgba32 Frame = new(0, 0, 255), Lime = new(0, 255, 0), Red = new(255, 0, 0);
     private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 
-    public ProcessingTests()
-    {
-        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
-        RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
-        Directory.CreateDirectory(folder);
-        ProjectTests.StartPhotoshop();
-    }
+    public ProcessingTests() => ProjectTests.StartPhotoshop(folder);
 
     public void Dispose() => Directory.Delete(folder, true);
 

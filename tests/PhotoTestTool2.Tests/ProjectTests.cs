@@ -23,15 +23,19 @@ public class ProjectTests
 
     public ProjectTests()
     {
-        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
-        RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
+        photoshop = StartPhotoshop(folder);
         Directory.CreateDirectory(Path.Combine(folder, "moved"));
-        photoshop = StartPhotoshop();
     }
 
-    /// <summary>A new Photoshop stand-in, the one the program borrows.</summary>
-    internal static Photoshop.Application StartPhotoshop()
+    /// <summary>
+    /// GA's screen provider set as Program sets it, the recent files kept in the new test <paramref name="folder"/>, and a new
+    /// Photoshop stand-in, the one the program borrows.
+    /// </summary>
+    internal static Photoshop.Application StartPhotoshop(string folder)
     {
+        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
+        RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
+        Directory.CreateDirectory(folder);
         new ContainerBuilder().UseWindowsPhotoshopInterop().Build();
         typeof(PsAppStore).GetField("application", BindingFlags.Static | BindingFlags.NonPublic)!.SetValue(null, null);
         Photoshop.Application? started = null;
