@@ -270,7 +270,9 @@ public class LayerTests
             using var form = ProjectTests.MainWindow();
             form.Tool.OpenProject(path);
             InsertLayers(form.Tool);
-            return body(form);
+            var result = body(form);
+            form.Close();
+            return result;
         }, dialog => (dialog.AcceptButton as Button ?? Ui.All(dialog).OfType<Button>().First()).PerformClick());
     }
 
