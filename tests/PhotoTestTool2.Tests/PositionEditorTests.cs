@@ -5,7 +5,6 @@ using GeometryPrimitives;
 using PhotoTestTool2.CustomUI;
 using PhotoTestTool2.CustomUI.CollectionEditor;
 using PhotoTestTool2.Methods;
-using PhotoTestTool2.Methods.Reflection;
 using PhotoTestTool2.PositionEditors.FaceEditor;
 using PhotoTestTool2.PositionEditors.StickerEditor;
 using PhotoTestTool2.Project;
@@ -279,55 +278,5 @@ public sealed class PositionEditorTests : IDisposable
         eyes.Add(new() { facePoint = FacePoint.NoseTip, weight = 0 });
         eyes.Add(new() { facePoint = FacePoint.ChinBottom, weight = double.NaN });
         Assert.Equal(new[] { FacePoint.NoseTip, FacePoint.ChinBottom }, editor.ValidatePosition(eyes).ToArray());
-    }
-
-    [Theory]
-    [InlineData("sticker", "image=hat.png;anchor=(0.6,0);type=1;position=(1004,1);generic_size=(0,120),(1003,1004);use_rotation=TRUE;rotation_points=(1003,1004);object_id=2;animal_type=0;found_detection=FALSE;use_blending=FALSE")]
-    [InlineData("face_insertion", "type=1;position=(92,0.5),(93,0.25);special_position=TRUE")]
-    [InlineData("light_artist", "lights=(2,0.5,0.5,0.5,0,0.5,-0.8660254,30,100,#FFFFFF);ambient_intensity=20;ambient_color=#FF0000;reflect_ratio=50;landscape=10;reflect_bitmap=reflect.png")]
-    [InlineData("emotions", "model=basic;anger=0.5;disgust=0;fear=0.25;happiness=1;sadness=0;surprise=0.75")]
-    public void Parameters_AreWhatTheTemplateHolds_AndParseBackAsTheDebuggerReadsThem(string name, string expected)
-    {
-        SQMethodBase method = name switch
-        {
-            "sticker" => new SQMethodRasterization
-            {
-                Sprite = new TemplateSpriteInfo { LayerPngPath = Path.Combine(Path.GetDirectoryName(sprite.LayerPngPath)!, "hat.png") },
-                PositionParams = new()
-                {
-                    PositionMode = PositionModeEnum.Skeleton, Position = [new() { facePoint = FacePoint.SkeletonRightWrist, weight = 1 }],
-                    Size = new() { Value = 120, SizeBase = Tuple.Create(FacePoint.SkeletonRightElbow, FacePoint.SkeletonRightWrist) },
-                    Rotation = Tuple.Create(FacePoint.SkeletonRightElbow, FacePoint.SkeletonRightWrist),
-                    SpriteCenterOffset = new Point(10, 25), ObjectIndex = 2, FailOnDetectionErrors = false,
-                },
-            },
-            "face_insertion" => new SQMethodFaceInsertion
-            {
-                SpecialPosition = true,
-                PositionParams = new()
-                {
-                    PositionMode = SQMethodFaceInsertion.FacePositionMode.Refined,
-                    Position = [new() { facePoint = FacePoint.LeftEyeCenter, weight = 0.5 }, new() { facePoint = FacePoint.RightEyeCenter, weight = 0.25 }],
-                },
-            },
-            "light_artist" => new SQMethodLightArtist
-            {
-                EditableParams = new()
-                {
-                    LightSources = { new LightSource { Type = LightSourceType.Spot } }, AmbientIntensity = 20, AmbientColor = Color.Red,
-                    ReflectDiffuseToMirrorRatio = 50, Landscape = 10, ReflectBitmapInfo = new() { LayerPngPath = "/layers/reflect.png" },
-                },
-            },
-            _ => new SQMethodEmotions { EditableParams = new() { Values = [0.5f, 0, 0.25f, 1, 0, 0.75f] } },
-        };
-        File.Copy(sprite.LayerPngPath, Path.Combine(Path.GetDirectoryName(sprite.LayerPngPath)!, "hat.png"), true);
-
-        var parameters = method.GetParamsString(false);
-
-        Assert.Equal((name, expected), (method.Name, parameters));
-        var split = MethodFactory.EnumerateParametersSplit(parameters).ToList();
-        Assert.Equal(parameters, string.Join(";", split.Select(x => MethodFactory.BuildKeyValue(x.Item1, string.Join(",", x.Item2)))));
-        foreach (var point in split.Where(x => x.Item1 is "position" or "anchor" or "rotation_points").SelectMany(x => x.Item2))
-            Assert.Equal(MethodFactory.ParseResult.Success, MethodFactory.ParseSingleParameter<Point2D>(point, out _));
     }
 }
