@@ -8,12 +8,13 @@ namespace PhotoTestTool2.Core;
 public class TestImageInfo : ImageWithThumbnail
 {
     /// <summary>
-    /// How the photo shows in the list, each with its mark: VALID waits for a render (new or reset: Default) or has
-    /// one, RELOAD_REQUIRED's last render failed, Test is being rendered. A run sends VALID and RELOAD_REQUIRED photos.
+    /// How the photo shows in the list, each with its mark (the list's snapshot of the state's number): VALID waits for a
+    /// render (new or reset: Default) or has one, RELOAD_REQUIRED's last render failed, Test is being rendered. A run sends
+    /// VALID and RELOAD_REQUIRED photos.
     /// </summary>
     public enum State
     {
-        VALID,
+        VALID = 1,
         RELOAD_REQUIRED,
         Test,
         Default = VALID,
@@ -52,7 +53,7 @@ public class TestImageInfo : ImageWithThumbnail
         }
     }
 
-    public State ViewState { get; set; }
+    public State ViewState { get; set; } = State.Default;
 
     /// <summary>Whether the next processing may send this photo.</summary>
     public bool PushAllowed { get; set; } = true;
