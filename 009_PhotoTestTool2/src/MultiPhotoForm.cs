@@ -75,9 +75,6 @@ public class MultiPhotoForm : GATrackedForm
         menu.SubsizesComboBox.SelectedIndexChanged += (_, _) => FillSlots();
     }
 
-    /// <summary>The photo chosen in each slot, once processed, is shown here.</summary>
-    public Image Result => result.Image;
-
     protected override void OnLoad(EventArgs e)
     {
         base.OnLoad(e);

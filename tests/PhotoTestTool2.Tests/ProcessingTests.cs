@@ -128,12 +128,13 @@ public class ProcessingTests : IDisposable
         {
             if (dialog is not MultiPhotoForm multi)
                 return;
-            if (multi.Result == null)
+            var shown = Field<PictureBox>(multi, "result").Image;
+            if (shown == null)
                 Click(multi, "process");
             else
             {
                 multiPhotoResult = Path.Combine(folder, "multi.png");
-                multi.Result.Save(multiPhotoResult, System.Drawing.Imaging.ImageFormat.Png);
+                shown.Save(multiPhotoResult, System.Drawing.Imaging.ImageFormat.Png);
                 multi.Close();
             }
         });
