@@ -20,15 +20,9 @@ public class LayerTests
 {
     private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
     private readonly Photoshop.Application photoshop;
-    private readonly ProjectTests.Ui ui = new(null);
+    private readonly Answers ui = new();
 
-    public LayerTests()
-    {
-        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
-        RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
-        Directory.CreateDirectory(folder);
-        photoshop = ProjectTests.StartPhotoshop();
-    }
+    public LayerTests() => photoshop = ProjectTests.StartPhotoshop(folder);
 
     [Fact]
     public void Inserts_ThenReparse_InTheMainWindow_ListTheNamedLayersByKind_WithThumbnails()
@@ -276,7 +270,9 @@ public class LayerTests
             using var form = ProjectTests.MainWindow();
             form.Tool.OpenProject(path);
             InsertLayers(form.Tool);
-            return body(form);
+            var result = body(form);
+            form.Close();
+            return result;
         }, dialog => (dialog.AcceptButton as Button ?? Ui.All(dialog).OfType<Button>().First()).PerformClick());
     }
 

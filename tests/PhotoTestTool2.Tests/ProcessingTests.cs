@@ -20,13 +20,7 @@ public class ProcessingTests : IDisposable
     private static readonly Rgba32 Frame = new(0, 0, 255), Lime = new(0, 255, 0), Red = new(255, 0, 0);
     private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 
-    public ProcessingTests()
-    {
-        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
-        RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
-        Directory.CreateDirectory(folder);
-        ProjectTests.StartPhotoshop();
-    }
+    public ProcessingTests() => ProjectTests.StartPhotoshop(folder);
 
     public void Dispose() => Directory.Delete(folder, true);
 
@@ -101,7 +95,7 @@ public class ProcessingTests : IDisposable
     [InlineData("clean", null, ValidationResult.OK, 0)]
     public void Validation_AsksTheCallbackAboutEachProblem_WhoseAnswerDecides(string template, bool? answer, ValidationResult expected, int asked)
     {
-        using var tool = new TestTool(new ProjectTests.Ui(null), null!);
+        using var tool = new TestTool(new Answers(), null!);
         var region = new TemplateUserImageInfo { Name = "SQ" };
         if (template == "rasterization")
             region.MethodsList.Add(new SQMethodRasterization { UserImage = region });
@@ -134,12 +128,13 @@ public class ProcessingTests : IDisposable
         {
             if (dialog is not MultiPhotoForm multi)
                 return;
-            if (multi.Result == null)
+            var shown = Field<PictureBox>(multi, "result").Image;
+            if (shown == null)
                 Click(multi, "process");
             else
             {
                 multiPhotoResult = Path.Combine(folder, "multi.png");
-                multi.Result.Save(multiPhotoResult, System.Drawing.Imaging.ImageFormat.Png);
+                shown.Save(multiPhotoResult, System.Drawing.Imaging.ImageFormat.Png);
                 multi.Close();
             }
         });

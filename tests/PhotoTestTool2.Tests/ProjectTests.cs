@@ -12,6 +12,7 @@ using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.TemplateExport.DataSavers;
 using SystemDialogs;
+using SystemDialogs.Tests;
 
 // The project jobs as frmMain joins them: TestTool, its dialogs and helpers, with the Photoshop stand-in.
 [Collection("Photoshop")]
@@ -22,15 +23,19 @@ public class ProjectTests
 
     public ProjectTests()
     {
-        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
-        RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
+        photoshop = StartPhotoshop(folder);
         Directory.CreateDirectory(Path.Combine(folder, "moved"));
-        photoshop = StartPhotoshop();
     }
 
-    /// <summary>A new Photoshop stand-in, the one the program borrows.</summary>
-    internal static Photoshop.Application StartPhotoshop()
+    /// <summary>
+    /// GA's screen provider set as Program sets it, the recent files kept in the new test <paramref name="folder"/>, and a new
+    /// Photoshop stand-in, the one the program borrows.
+    /// </summary>
+    internal static Photoshop.Application StartPhotoshop(string folder)
     {
+        PhotoTestTool2.GoogleAnalytics.PlatformInfoProvider.CustomScreenInfoProvider = new CoreUI.GoogleAnalytics.WinFormsScreenInfoProvider();
+        RecentFiles.StorePath = Path.Combine(folder, "recent.txt");
+        Directory.CreateDirectory(folder);
         new ContainerBuilder().UseWindowsPhotoshopInterop().Build();
         typeof(PsAppStore).GetField("application", BindingFlags.Static | BindingFlags.NonPublic)!.SetValue(null, null);
         Photoshop.Application? started = null;
@@ -44,7 +49,7 @@ public class ProjectTests
     [InlineData(TemplateOrientation.Vertical | TemplateOrientation.Horizontal, false, new[] { "p.psd" }, 1200, 1600)]
     public void Create_WithNewDocuments_WritesProjectAndDocuments_AndMakesItCurrent(TemplateOrientation orientations, bool separate, string[] documents, int width, int height)
     {
-        var ui = new Ui(Path.Combine(folder, "p.pttp2"));
+        var ui = new Answers(Path.Combine(folder, "p.pttp2"));
         using var tool = new TestTool(ui, null!);
         var ok = new NewProjectDlgHelper(tool, ui).OkButtonAction(new() { UseNewPSD = true, Documents = [], Subsizes = new HashSet<int>() });
         var options = new ProjectCreationOptions { Path = ok.Path, Type = ProjectType.Face, Orientations = orientations, MultipleNewDocuments = separate };
@@ -70,7 +75,7 @@ public class ProjectTests
         var psd = Path.Combine(folder, "open.psd");
         photoshop.Documents.Add(900, 1600).SaveAs(psd);
         photoshop.Documents.Add(800, 800); // not saved: not offered
-        var ui = new Ui(Path.Combine(folder, "p.pttp2"));
+        var ui = new Answers(Path.Combine(folder, "p.pttp2"));
         using var tool = new TestTool(ui, null!);
         var helper = new NewProjectDlgHelper(tool, ui);
         var rows = new BindingList<DisplayedDocInfo>(helper.GetDocumentsList());
@@ -93,7 +98,7 @@ public class ProjectTests
     {
         var path = SavedProject();
 
-        var template = OnUiThread(() =>
+        var template = Ui.Run(() =>
         {
             using var form = MainWindow();
             Assert.True(form.Tool.OpenProject(path));
@@ -101,7 +106,7 @@ public class ProjectTests
             var opened = form.Tool.Template;
             form.Close();
             return opened;
-        });
+        }, _ => { });
 
         Assert.Equal(["v.psd", "h.psd"], template!.Documents.Values.Select(Path.GetFileName));
         Assert.Equal(Path.Combine(folder, "h.psd"), photoshop.ActiveDocument.FullName);
@@ -114,7 +119,7 @@ public class ProjectTests
         var path = SavedProject();
         var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
 
-        var opened = OnUiThread(() =>
+        var opened = Ui.Run(() =>
         {
             using var form = MainWindow();
             typeof(frmMain).GetMethod("frmMain_DragEnter", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(form, [form, drop]);
@@ -122,7 +127,7 @@ public class ProjectTests
             var opened = form.Tool.Project.FilePath;
             form.Close();
             return opened;
-        });
+        }, _ => { });
 
         Assert.Equal(DragDropEffects.Copy, drop.Effect);
         Assert.Equal(path, opened);
@@ -142,21 +147,19 @@ public class ProjectTests
             x.GlobalPaletteFrameIndex = 2;
             x.Detectors.Add(new DetectorSettings(DynamicMaskKind.hair, "2.1"));
         });
-        var ui = new Ui(null);
+        var ui = new Answers();
         using var tool = new TestTool(ui, null!);
         Assert.True(tool.OpenProject(path), string.Join("|", ui.Messages));
 
-        AnswerWhenShown(() =>
-        {
-            var dialog = Application.OpenForms.OfType<EditProjectDlg>().Single();
-            if (changeTransparency)
-                ((CheckBox)dialog.Controls.Find("chkTransparency", true)[0]).Checked = false;
-            ((Button)dialog.Controls.Find("buttonOk", true)[0]).PerformClick();
-        });
-        var result = OnUiThread(() =>
+        var result = Ui.Run(() =>
         {
             using var dialog = new EditProjectDlg(tool, tool.Project, tool.Template);
             return tool.EditProject(dialog);
+        }, dialog =>
+        {
+            if (changeTransparency)
+                ((CheckBox)dialog.Controls.Find("chkTransparency", true)[0]).Checked = false;
+            ((Button)dialog.Controls.Find("buttonOk", true)[0]).PerformClick();
         });
         Assert.True(tool.SaveProject(SaveMode.Save));
 
@@ -172,7 +175,7 @@ public class ProjectTests
     {
         var path = SavedProject();
         var newPath = Path.Combine(folder, "moved", "q.pttp2");
-        var ui = new Ui(newPath);
+        var ui = new Answers(newPath);
         using var tool = new TestTool(ui, null!);
         tool.OpenProject(path);
 
@@ -194,15 +197,13 @@ public class ProjectTests
         var path = SavedProject();
         var moved = Path.Combine(folder, "moved", "v.psd");
         File.Move(Path.Combine(folder, "v.psd"), moved);
-        using var tool = new TestTool(new Ui(null), new RestoreDocumentsWin(new NoWindow()));
-        AnswerWhenShown(() =>
-        {
-            var form = Application.OpenForms.OfType<RestoreDocumentsForm>().Single();
-            form.TrySetNewPath(moved, Document.TYPE.VERTICAL);
-            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
-        });
+        using var tool = new TestTool(new Answers(), new RestoreDocumentsWin(new NoWindow()));
 
-        Assert.Equal(opened, OnUiThread(() => tool.OpenProject(path)));
+        Assert.Equal(opened, Ui.Run(() => tool.OpenProject(path), dialog =>
+        {
+            ((RestoreDocumentsForm)dialog).TrySetNewPath(moved, Document.TYPE.VERTICAL);
+            ((Button)dialog.Controls.Find(button, true)[0]).PerformClick();
+        }));
 
         Assert.Equal(opened, !tool.Project.IsTemporary);
         Assert.Equal(opened, tool.Template != null);
@@ -215,7 +216,7 @@ public class ProjectTests
     public void LayerSettings_WrittenByTheDataSavers_AreKeptOnePerLayerId_AndReadBack()
     {
         var path = SavedProject();
-        using var tool = new TestTool(new Ui(null), null!);
+        using var tool = new TestTool(new Answers(), null!);
         tool.OpenProject(path);
         var face = (TemplateUserImageInfo)tool.Template!.GetLayers(0, TemplateOrientation.Vertical)[1];
 
@@ -239,7 +240,7 @@ public class ProjectTests
     [InlineData(new[] { TemplateOrientation.Vertical, TemplateOrientation.NONE, TemplateOrientation.Square }, null)]
     public void NewProjectOk_RefusesWrongOrientations_ElseAsksThePath(TemplateOrientation[] orientations, string? refusal)
     {
-        var ui = new Ui(Path.Combine(folder, "p.pttp2"));
+        var ui = new Answers(Path.Combine(folder, "p.pttp2"));
         using var tool = new TestTool(ui, null!);
         var rows = new BindingList<DisplayedDocInfo>(orientations.Select((x, i) => new DisplayedDocInfo { Path = i + ".psd", Orientation = x }).ToList());
 
@@ -281,7 +282,7 @@ public class ProjectTests
         var project = new Ptt2Project { IsAnimated = true };
         var frames = Enumerable.Range(0, 3).Select(_ => new TemplateFrameInfo()).ToList();
         var template = new TemplateInfo { Frames = [.. frames] };
-        using var tool = new TestTool(new Ui(null), null!);
+        using var tool = new TestTool(new Answers(), null!);
         var helper = new EditProjectDlgHelper(tool, project, template, new AnimationAnswers(disable, frame));
         bool update = false, invalid = false;
 
@@ -337,45 +338,6 @@ public class ProjectTests
         return form;
     }
 
-    /// <summary>Runs <paramref name="body"/> on a UI thread of its own, as SystemDialogs.Tests' Ui does; the dialog it opens is answered there.</summary>
-    private T OnUiThread<T>(Func<T> body)
-    {
-        T result = default!;
-        Exception? error = null;
-        var thread = new Thread(() =>
-        {
-            answer?.Invoke();
-            try { result = body(); }
-            catch (Exception e) { error = e; }
-        });
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the dialog was not closed");
-        if (error != null)
-            throw new Exception("UI thread failed", error);
-        return result;
-    }
-
-    private Action? answer;
-
-    /// <summary>Answers the next modal dialog of <see cref="OnUiThread"/> from a timer once it has stood for a tick, as the user would.</summary>
-    private void AnswerWhenShown(Action act) => answer = () =>
-    {
-        var timer = new System.Windows.Forms.Timer { Interval = 300 };
-        Form? seen = null;
-        timer.Tick += (_, _) =>
-        {
-            var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
-            if (dialog != null && dialog == seen)
-            {
-                timer.Dispose();
-                act();
-            }
-            seen = dialog;
-        };
-        timer.Start();
-    };
-
     private sealed class NoWindow : IParentWindowProviderWinForms
     {
         public IWin32Window? CurrentWindow => null;
@@ -388,29 +350,5 @@ public class ProjectTests
         public bool TemplateIsInvalid => false;
         public bool AskToDisableAnimation() => disable;
         public int? AskUserForFrameIndexToKeep(int framesCount) => frame;
-    }
-
-    internal sealed class Ui(string? fileToWrite) : IUserInteractionProvider
-    {
-        public List<string> Messages { get; } = [];
-        public int FilesAsked { get; private set; }
-
-        public UserResponse Show(string text, string? caption = null, UserResponseOption buttons = UserResponseOption.OK,
-            MessageType icon = MessageType.None, MessageDefaultButton defaultButton = MessageDefaultButton.Button1, string? helpFilePath = null)
-        {
-            Messages.Add(text);
-            return UserResponse.OK;
-        }
-
-        public string[]? SelectFileToRead(SelectFileToReadOptions? options = null) => null;
-
-        public string? SelectFileToWrite(SelectFileToWriteOptions? options = null)
-        {
-            FilesAsked++;
-            return fileToWrite;
-        }
-
-        public string[]? SelectFolder(SelectFolderOptions? options = null) => null;
-        public void ShowInExplorer(string path, bool openTarget) { }
     }
 }
