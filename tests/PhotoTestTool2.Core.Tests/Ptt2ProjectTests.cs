@@ -86,6 +86,21 @@ public class Ptt2ProjectTests
         File.Delete(path);
     }
 
+    [Fact]
+    public void AProjectWhoseTemplateNamesNoDocument_OpensBack()
+    {
+        string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Ptt2Project.FileExtension);
+        new Ptt2Project { Template = new TemplateInfo() }.Save(path);
+        try
+        {
+            Assert.Empty(Ptt2Project.Load(path).Template.Documents);
+        }
+        finally
+        {
+            File.Delete(path);
+        }
+    }
+
     [Theory]
     [InlineData("v.psd", "h.psd", true, false)]
     [InlineData("both.psd", "both.psd", false, true)]

@@ -15,7 +15,7 @@ public class TemplateInfo
     public TemplateDocument[] DocumentsXml
     {
         get => Documents.Select(x => new TemplateDocument { Orientation = x.Key, Path = x.Value }).ToArray();
-        set => Documents = value.ToDictionary(x => x.Orientation, x => x.Path);
+        set => Documents = (value ?? []).ToDictionary(x => x.Orientation, x => x.Path);
     }
 
     [XmlElement("FRAME")] public List<TemplateFrameInfo> Frames { get; set; } = [];
