@@ -39,6 +39,41 @@ public abstract class Layer
     }
 
     public void Delete() => this.Document.Remove(this.Node);
+
+    // A copy of the layer (a layer set with its layers), with ids of its new document, visible in that document's
+    // animation frames where it is visible: placed in a document or a layer set (at its beginning, or inside it, or at
+    // its end), or before (above) or after (below) a layer; with no RelativeObject, above the layer itself.
+    private protected Layer DuplicateNode(object? RelativeObject, PsElementPlacement InsertionLocation)
+    {
+        var (document, container, index) = RelativeObject switch
+        {
+            Document d => (d, d.Nodes, InsertionLocation == PsElementPlacement.psPlaceAtEnd ? d.Nodes.Count : 0),
+            LayerSet s when InsertionLocation is PsElementPlacement.psPlaceInside or PsElementPlacement.psPlaceAtBeginning or PsElementPlacement.psPlaceAtEnd =>
+                (s.Document, s.Node.Layers, InsertionLocation == PsElementPlacement.psPlaceAtEnd ? s.Node.Layers.Count : 0),
+            Layer l => (l.Document, l.Document.ContainerOf(l.Node),
+                l.Document.ContainerOf(l.Node).IndexOf(l.Node) + (InsertionLocation == PsElementPlacement.psPlaceAfter ? 1 : 0)),
+            _ => (this.Document, this.Document.ContainerOf(this.Node), this.Document.ContainerOf(this.Node).IndexOf(this.Node)),
+        };
+        var copy = Copy(this.Node, document);
+        container.Insert(index, copy);
+        return document.Wrap(copy);
+    }
+
+    private static LayerNode Copy(LayerNode node, Document document)
+    {
+        var copy = new LayerNode
+        {
+            Id = ++document.LastLayerId, Name = node.Name, Kind = node.Kind, Bounds = node.Bounds, Opacity = node.Opacity,
+            Visible = node.Visible, Image = node.Image?.Clone(), Gradient = node.Gradient,
+        };
+        copy.Layers.AddRange(node.Layers.Select(x => Copy(x, document)));
+        if (copy.Visible)
+        {
+            document.Frames.ForEach(x => x.VisibleLayerIds.Add(copy.Id));
+        }
+
+        return copy;
+    }
 }
 
 public class ArtLayer : Layer
@@ -51,6 +86,9 @@ public class ArtLayer : Layer
     public PsLayerKind Kind => this.Node.Gradient != null ? PsLayerKind.psGradientMapLayer : PsLayerKind.psNormalLayer;
 
     public bool IsBackgroundLayer => this.Node.Kind == LayerNode.BackgroundKind;
+
+    public ArtLayer Duplicate(object? RelativeObject = null, PsElementPlacement InsertionLocation = PsElementPlacement.psPlaceBefore) =>
+        (ArtLayer)this.DuplicateNode(RelativeObject, InsertionLocation);
 }
 
 public class LayerSet : Layer
@@ -65,6 +103,9 @@ public class LayerSet : Layer
     public ArtLayers ArtLayers => new(this.Document, this.Node.Layers);
 
     public LayerSets LayerSets => new(this.Document, this.Node.Layers);
+
+    public LayerSet Duplicate(object? RelativeObject = null, PsElementPlacement InsertionLocation = PsElementPlacement.psPlaceBefore) =>
+        (LayerSet)this.DuplicateNode(RelativeObject, InsertionLocation);
 }
 
 // The art layers and layer sets of a container, top first.
@@ -158,6 +199,15 @@ public enum PsLayerKind
 {
     psNormalLayer = 1,
     psGradientMapLayer = 13,
+}
+
+public enum PsElementPlacement
+{
+    psPlaceInside = 0,
+    psPlaceAtBeginning = 1,
+    psPlaceAtEnd = 2,
+    psPlaceBefore = 3,
+    psPlaceAfter = 4,
 }
 
 public enum PsSelectionType
