@@ -1,3 +1,5 @@
+using PhotoTestTool2.Entities;
+using PhotoTestTool2.Methods;
 using PhotoTestTool2.Project;
 using PhotoTestTool2.TemplateExport.Xml;
 
@@ -8,7 +10,8 @@ namespace PhotoTestTool2.TemplateExport;
 /// resources folder): inserttemplate.xml (version 4.0) and every file it names, under the layers' own PNG names.
 /// Each orientation gives its basis (BACKGROUND_BASIS) and its photo regions and graphic layers (LAYERS), bottom
 /// first over all frames, a layer once (by its Photoshop id) with the frames it is on when the template is animated;
-/// a region's enabled methods go as their Name and parameters, its displacement map as a file. The PNGs of the
+/// a region's enabled methods go as their Name and parameters, its displacement map as a file; the layers' dynamic masks
+/// and positions go as mask expressions, with the detections they need. The PNGs of the
 /// other layers (stickers, images, ...) go too where a method names them. The project, where there is one, gives
 /// the transparency, the auto-resize and the preprocessing rules.
 /// </summary>
@@ -33,7 +36,8 @@ public static class TemplateResourcesWriter
         var named = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         foreach (var basis in layers.Select(x => x.Layer).OfType<TemplateBasisLayerInfo>().GroupBy(x => x.Orientation).Select(x => x.First()))
             info.Template.BackgroundBasisLayers.Add(new BasisLayer { Filename = Named(named, basis), Proportion = Proportion(basis.Parent) });
-        info.Template.Layers = layers.Where(x => x.Layer is TemplateUserImageInfo or TemplateLayerInfo).Select((x, i) =>
+        var written = layers.Where(x => x.Layer is TemplateUserImageInfo or TemplateLayerInfo).ToList();
+        info.Template.Layers = written.Select((x, i) =>
         {
             var image = new InsertImage
             {
@@ -54,6 +58,7 @@ public static class TemplateResourcesWriter
                 image.LayerImage = Named(named, x.Layer);
             return image;
         }).ToArray();
+        WriteDynamicMasks(info, written, project);
 
         Directory.CreateDirectory(folder);
         using (var stream = File.Create(Path.Combine(folder, TemplateFileName)))
@@ -97,6 +102,67 @@ public static class TemplateResourcesWriter
             }
         return merged;
     }
+
+    /// <summary>
+    /// Each layer's dynamic mask (input_dynamic_mask) and dynamic position (INSERT_POINTS' dynamic_rect) as a mask expression
+    /// of its sources in order: a source's mask ("!" before it when inverted) joined to those before it by its blend mode
+    /// ('*' multiply, '+' add, '-' subtract). A detector's mask is its detection's (TEMPLATE/DETECTIONS, one per mask name:
+    /// kind, parts and photo index); the program's own kinds (position, sticker, local, photo) take the mask the source's
+    /// layer publishes (output_dynamic_mask, one per layer).
+    /// </summary>
+    private static void WriteDynamicMasks(InsertTemplateInfo info, List<(TemplateLayerInfoBase Layer, List<int> Frames)> written, Ptt2Project project)
+    {
+        string MaskName(DynamicMaskInfo mask)
+        {
+            var (source, kind) = (mask.UserImageInfo, mask.FilterType.MaskKind);
+            if (kind >= DynamicMaskKind.DynamicPosition)
+            {
+                var at = written.FindIndex(x => x.Layer == source || x.Layer.LayerPersistentId == source.LayerPersistentId && x.Layer.Orientation == source.Orientation);
+                var image = info.Template.Layers[at];
+                return image.OutputDynamicMaskName ??= MaskDetection.GetOutputMaskName(written[at].Frames[0], image.Id, mask.FilterType, source.Orientation);
+            }
+            var name = MaskDetection.GetDetectionMaskName(source.ImageIndex, mask.FilterType);
+            if (!info.Template.Detections.TryGetValue(kind, out var detections))
+                info.Template.Detections[kind] = detections = [];
+            if (detections.All(x => x.MaskName != name))
+            {
+                var control = source.DetectionInfo.EnumerateMaskControls().FirstOrDefault(x => x.MaskType == kind);
+                Detection detection = kind switch
+                {
+                    DynamicMaskKind.face => new FaceDetection { UploadMask = control is SQMethodFaceMaskControl { UploadMask: true } },
+                    DynamicMaskKind.skin => new SkinDetection
+                    {
+                        FillHoles = control is SQMethodSkinMaskControl { FillHoles: true }, UploadMask = control is SQMethodSkinMaskControl { UploadMask: true },
+                    },
+                    DynamicMaskKind.faceSegments => new FaceSegDetection { MaskParts = mask.FilterType.MaskParts },
+                    _ => new Detection(),
+                };
+                (detection.ImageIndex, detection.MaskName, detection.Version) = (source.ImageIndex, name, project?.GetDetectorSettings(kind).Version);
+                (detection.IgnoreDetectionErrors, detection.NoMeta) = (mask.IgnoreDetectionErrors, source.NoMeta.Contains(kind));
+                detections.Add(detection);
+            }
+            return name;
+        }
+
+        string Expression(DynamicMaskGeometry geometry) => geometry?.Masks.Count > 0
+            ? string.Concat(geometry.Masks.Select((x, i) => (i == 0 ? "" : BlendOperators[x.MaksBlendMode]) + (x.InvertMask ? "!" : "") + MaskName(x)))
+            : null;
+
+        for (var i = 0; i < written.Count; i++)
+        {
+            if (written[i].Layer is IDynamicMaskTarget masked)
+                info.Template.Layers[i].InputDynamicMask = Expression(masked.DynamicMask);
+            if (written[i].Layer is IDynamicPositionTarget placed && Expression(placed.DynamicPosition) is { } rect)
+                (info.Template.Layers[i].InsertPoints ??= new()).DynamicRect = rect;
+        }
+    }
+
+    private static readonly Dictionary<DynamicMaskInfo.MaskBlendModeEnum, string> BlendOperators = new()
+    {
+        [DynamicMaskInfo.MaskBlendModeEnum.Multiply] = "*",
+        [DynamicMaskInfo.MaskBlendModeEnum.Add] = "+",
+        [DynamicMaskInfo.MaskBlendModeEnum.Subtract] = "-",
+    };
 
     /// <summary>The file name of the layer's PNG, as the template names it.</summary>
     private static string Named(HashSet<string> named, TemplateLayerInfoBase layer)
