@@ -1024,9 +1024,217 @@ public class TestTool : INotifyPropertyChanged, IDisposable
         return true;
     }
 
-    // The members below belong to later jobs (export, orientations) and are not written yet.
-    public SplitJoinResult CopyTemplateOrientation(ICopyOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
-    public SplitJoinResult JoinTemplateOrientations(IJoinOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
-    public SplitJoinResult SplitTemplateDocuments(ISplitOrientationSettingsProvider settingsProvider) => throw new NotImplementedException();
-    public void ExportTemplateToZip(ZipExporter.PreviewGeneration previewGeneration) => throw new NotImplementedException();
+    /// <summary>
+    /// Copies an orientation of the template as one it lacks, as the user answers: its visible layers (hidden ones are not
+    /// copied) into a new document sized for the new orientation (over that document's own background), or, in a document
+    /// holding several orientations, its layer set as the new orientation's. The project and the template then name the
+    /// new orientation's document, to be read again. A non-OK answer changes nothing.
+    /// </summary>
+    public SplitJoinResult CopyTemplateOrientation(ICopyOrientationSettingsProvider settingsProvider)
+    {
+        if (!HasTemplate())
+            return new(false, false);
+        var answer = settingsProvider.GetSettings(template, project.IsTemporary ? null : project.FilePath);
+        if (answer.Response != UserResponse.OK)
+            return new(false, false);
+        var settings = answer.Settings;
+        var path = settings.NewDocumentPath ?? DocumentPath(settings.Source);
+        if (!TryWithPhotoshop(application =>
+            {
+                if (!settings.NewDocument)
+                {
+                    var joined = application.Open(path);
+                    var set = OrientationSet(joined, settings.Source);
+                    var copy = set.Duplicate(set, Photoshop.PsElementPlacement.psPlaceBefore);
+                    copy.Name = settings.Target.ToString();
+                    DeleteHidden(copy);
+                    joined.Save();
+                    return;
+                }
+                var layers = OrientationLayers(application, settings.Source).Cast<Photoshop.Layer>().Where(x => x.Visible).ToList();
+                var (width, height) = newDocumentSizes[settings.Target];
+                var document = application.Documents.Add(width, height, 72, Path.GetFileNameWithoutExtension(path));
+                var background = (Photoshop.Layer)document.ActiveLayer;
+                foreach (var layer in layers.Where(x => x is not Photoshop.ArtLayer { IsBackgroundLayer: true }))
+                    DeleteHidden(Duplicate(layer, background, Photoshop.PsElementPlacement.psPlaceBefore));
+                document.SaveAs(path);
+                path = document.FullName;
+            }))
+            return new(false, false);
+        project.Documents.Add(new Document { Orientation = settings.Target, Path = path });
+        template.Documents[settings.Target] = path;
+        OnPropertyChanged("Project.Documents");
+        return new(true, true);
+    }
+
+    /// <summary>
+    /// Joins the project's documents into one, as the user answers: a document of the canvas size chosen holding a layer
+    /// set per orientation (named as it) with the orientation's layers, saved at the path chosen. A non-OK answer changes nothing.
+    /// </summary>
+    public SplitJoinResult JoinTemplateOrientations(IJoinOrientationSettingsProvider settingsProvider)
+    {
+        if (!HasTemplate())
+            return new(false, false);
+        var settings = settingsProvider.GetSettings(project, template);
+        if (settings.Response != UserResponse.OK)
+            return new(false, false);
+        return ReplaceDocuments(settings.SourceFilesAction, (application, renamed) =>
+        {
+            var joined = application.Documents.Add(settings.CanvasSize.Width, settings.CanvasSize.Height, 72, Path.GetFileNameWithoutExtension(settings.TargetPath));
+            var canvas = (Photoshop.Layer)joined.ActiveLayer;
+            foreach (var orientation in project.Documents.Select(x => x.Orientation))
+            {
+                var set = joined.LayerSets.Add();
+                set.Name = orientation.ToString();
+                CopyOrientation(application, orientation, set, renamed);
+            }
+            canvas.Delete();
+            joined.SaveAs(settings.TargetPath);
+            return project.Documents.ToDictionary(x => x.Orientation, _ => joined.FullName);
+        });
+    }
+
+    /// <summary>
+    /// Splits the template's documents as the user answers: each orientation's layers into a document of its own, of the
+    /// orientation's size, saved at the path chosen for it. A non-OK answer changes nothing.
+    /// </summary>
+    public SplitJoinResult SplitTemplateDocuments(ISplitOrientationSettingsProvider settingsProvider)
+    {
+        if (!HasTemplate())
+            return new(false, false);
+        var settings = settingsProvider.GetSettings(template);
+        if (settings.Response != UserResponse.OK)
+            return new(false, false);
+        return ReplaceDocuments(settings.SourceFilesAction, (application, renamed) =>
+        {
+            var made = new Dictionary<TemplateOrientation, string>();
+            foreach (var (orientation, path) in settings.Paths)
+            {
+                var info = template.Frames.Select(x => x.GetOrientationInfo(orientation)).FirstOrDefault(x => x?.Width > 0);
+                var (width, height) = info != null ? (info.Width, info.Height) : newDocumentSizes[orientation];
+                var document = application.Documents.Add(width, height, 72, Path.GetFileNameWithoutExtension(path));
+                var canvas = (Photoshop.Layer)document.ActiveLayer;
+                CopyOrientation(application, orientation, document, renamed);
+                canvas.Delete();
+                document.SaveAs(path);
+                made[orientation] = document.FullName;
+            }
+            return made;
+        });
+    }
+
+    private bool HasTemplate()
+    {
+        if (template == null)
+            ShowError(StringResources.MainFormMBReloadPSDFirst);
+        return template != null;
+    }
+
+    /// <summary>
+    /// Makes the new documents in Photoshop (<paramref name="make"/> gives each orientation's path), then closes the old
+    /// ones and keeps, renames (to .bak) or removes their files as <paramref name="action"/> says; the project and the
+    /// template then name the new documents (to be read again), and the project's layer settings the copies' ids (the
+    /// settings of layers not copied are dropped). Errors are told and give (false, false).
+    /// </summary>
+    private SplitJoinResult ReplaceDocuments(SourceFilesActions action,
+        Func<Photoshop.Application, List<(TemplateLayerInfoBase Kept, ulong Id)>, Dictionary<TemplateOrientation, string>> make)
+    {
+        var renamed = new List<(TemplateLayerInfoBase Kept, ulong Id)>();
+        Dictionary<TemplateOrientation, string> made = null;
+        if (!TryWithPhotoshop(application =>
+            {
+                made = make(application, renamed);
+                var sources = project.Documents.Select(x => x.Path).Except(made.Values, StringComparer.OrdinalIgnoreCase).ToList();
+                foreach (var open in application.Documents.Cast<Photoshop.Document>().Where(x => sources.Contains(x.FullName, StringComparer.OrdinalIgnoreCase)).ToList())
+                    open.Close();
+                foreach (var source in sources.Where(_ => action != SourceFilesActions.Copy))
+                {
+                    File.Delete(source + ".bak");
+                    if (action == SourceFilesActions.Move)
+                        File.Move(source, source + ".bak");
+                    else
+                        File.Delete(source);
+                }
+            }))
+            return new(false, false);
+        foreach (var document in project.Documents)
+            document.Path = made[document.Orientation];
+        foreach (var orientation in template.Documents.Keys.Where(made.ContainsKey).ToList())
+            template.Documents[orientation] = made[orientation];
+        project.LayerSettings.RemoveAll(x => made.ContainsKey(x.Orientation) && renamed.All(r => r.Kept != x));
+        foreach (var (kept, id) in renamed)
+            kept.LayerPersistentId = id;
+        OnPropertyChanged("Project.Documents");
+        return new(true, true);
+    }
+
+    /// <summary>
+    /// Copies the layers of <paramref name="orientation"/>, in order, to the end of <paramref name="into"/> (a document or
+    /// a layer set); the project's settings of each layer copied are to follow its copy's id.
+    /// </summary>
+    private void CopyOrientation(Photoshop.Application application, TemplateOrientation orientation, object into, List<(TemplateLayerInfoBase Kept, ulong Id)> renamed)
+    {
+        foreach (var layer in OrientationLayers(application, orientation).Cast<Photoshop.Layer>().ToList())
+        {
+            var copy = Duplicate(layer, into, Photoshop.PsElementPlacement.psPlaceAtEnd);
+            foreach (var (old, made) in TemplateParser.All(new[] { layer }).Zip(TemplateParser.All(new[] { copy }), (x, y) => (x, y)))
+                renamed.AddRange(project.LayerSettings.Where(x => x.LayerPersistentId == (ulong)old.id && x.Orientation == orientation).Select(x => (x, (ulong)made.id)));
+        }
+    }
+
+    private static Photoshop.Layer Duplicate(Photoshop.Layer layer, object into, Photoshop.PsElementPlacement placement) =>
+        layer is Photoshop.LayerSet set ? set.Duplicate(into, placement) : ((Photoshop.ArtLayer)layer).Duplicate(into, placement);
+
+    private static void DeleteHidden(Photoshop.Layer copy)
+    {
+        foreach (var hidden in TemplateParser.All(new[] { copy }).Where(x => !x.Visible).ToList())
+            hidden.Delete();
+    }
+
+    /// <summary>The layers of <paramref name="orientation"/>: its layer set's in a document holding several orientations, else its document's.</summary>
+    private Photoshop.Layers OrientationLayers(Photoshop.Application application, TemplateOrientation orientation)
+    {
+        var path = DocumentPath(orientation);
+        var document = application.Open(path);
+        return project.Documents.Count(x => string.Equals(x.Path, path, StringComparison.OrdinalIgnoreCase)) > 1
+            ? OrientationSet(document, orientation).Layers
+            : document.Layers;
+    }
+
+    /// <summary>The top-level layer set of a joined document named as <paramref name="orientation"/>.</summary>
+    private static Photoshop.LayerSet OrientationSet(Photoshop.Document document, TemplateOrientation orientation) =>
+        document.LayerSets.Cast<Photoshop.LayerSet>().FirstOrDefault(x => string.Equals(x.Name, orientation.ToString(), StringComparison.OrdinalIgnoreCase))
+        ?? throw new InvalidOperationException(string.Format(StringResources.MainFormMBLayerNotInDocumentFmt, orientation));
+
+    /// <summary>
+    /// Exports the template as a ZIP (<see cref="ZipExporter"/>) at the path the user gives, with no preview, the image the
+    /// user picks, or the stub preview (Data/previewsStubs/preview.jpg). No template asks for a reparse first; a question
+    /// cancelled writes nothing.
+    /// </summary>
+    public void ExportTemplateToZip(ZipExporter.PreviewGeneration previewGeneration)
+    {
+        if (!HasTemplate())
+            return;
+        var preview = previewGeneration switch
+        {
+            ZipExporter.PreviewGeneration.UseFile => userInteraction.SelectFileToRead(new SelectFileToReadOptions(
+                fileFilter: "Images|" + string.Join(";", TestPhotosSupportedExtensions.Select(x => "*" + x))))?.FirstOrDefault(),
+            ZipExporter.PreviewGeneration.UsePlaceholder => FileResourcesPathResolver.Resolve("Data", "previewsStubs", ZipExporter.PreviewFileName),
+            _ => null,
+        };
+        if (previewGeneration == ZipExporter.PreviewGeneration.UseFile && preview == null)
+            return;
+        var path = userInteraction.SelectFileToWrite(new SelectFileToWriteOptions(
+            fileName: Path.ChangeExtension(project.FilePath ?? "template", ".zip"), fileFilter: "ZIP|*.zip", defaultExtension: ".zip"));
+        if (path == null)
+            return;
+        try
+        {
+            ZipExporter.Export(template, project, preview, path);
+        }
+        catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is UnknownImageFormatException)
+        {
+            ShowError(e.Message);
+        }
+    }
 }

@@ -11,7 +11,7 @@ namespace PhotoTestTool2.TemplateExport;
 /// </summary>
 public class JoinDocumentsForm : GATrackedForm
 {
-    /// <summary>The canvas offered at first: a square holding a vertical and a horizontal document of this side.</summary>
+    /// <summary>The canvas offered when the template knows no document size.</summary>
     private const int DefaultCanvasSide = 2048;
 
     private readonly NumericUpDown widthBox = new() { Location = new(80, 24), Width = 90, Minimum = 1, Maximum = 30000, Value = DefaultCanvasSide };
@@ -28,7 +28,11 @@ public class JoinDocumentsForm : GATrackedForm
         string first = template.Documents.OrderBy(x => x.Key).Select(x => x.Value).FirstOrDefault(x => !string.IsNullOrEmpty(x)) ?? string.Empty;
         string name = project.IsTemporary ? Path.GetFileNameWithoutExtension(first) + "_joined" : Path.GetFileNameWithoutExtension(project.FilePath);
         TargetPath = Path.Combine(first.Length > 0 ? Path.GetDirectoryName(first) : string.Empty, name + ".psd");
-        CanvasSize = new System.Drawing.Size(DefaultCanvasSide, DefaultCanvasSide);
+        // The canvas holds each orientation's document: the widest width and the highest height of them.
+        var sizes = template.Frames.SelectMany(x => x.orientations.Values).Where(x => x.Width > 0).ToList();
+        CanvasSize = sizes.Count == 0 ? new System.Drawing.Size(DefaultCanvasSide, DefaultCanvasSide)
+            : new System.Drawing.Size(sizes.Max(x => x.Width), sizes.Max(x => x.Height));
+        (widthBox.Value, heightBox.Value) = (CanvasSize.Value.Width, CanvasSize.Value.Height);
         SourceFilesAction = SourceFilesActions.Move;
 
         Text = StringResources.MainFormMenuItemJoin;

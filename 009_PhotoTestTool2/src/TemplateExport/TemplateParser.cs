@@ -172,7 +172,8 @@ public class TemplateParser(Photoshop.Application application, string layersFold
     /// <summary>The layer of the document (in any layer set) with the Photoshop id, if any.</summary>
     public static Photoshop.Layer FindLayer(Document document, ulong? id) => All(document.Layers).FirstOrDefault(x => (ulong)x.id == id);
 
-    private static IEnumerable<Photoshop.Layer> All(Photoshop.Layers layers) =>
+    /// <summary>The layers and, after each layer set, the layers it holds, top first.</summary>
+    internal static IEnumerable<Photoshop.Layer> All(System.Collections.IEnumerable layers) =>
         layers.Cast<Photoshop.Layer>().SelectMany(x => new[] { x }.Concat(x is LayerSet set ? All(set.Layers) : []));
 
     /// <summary>The layer sets holding <paramref name="layer"/>, outermost first; null when it is not in <paramref name="layers"/>.</summary>
