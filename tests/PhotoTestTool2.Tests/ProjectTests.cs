@@ -402,7 +402,10 @@ public class ProjectTests
             return UserResponse.OK;
         }
 
-        public string[]? SelectFileToRead(SelectFileToReadOptions? options = null) => null;
+        /// <summary>The answers to the next questions for a file to read, in order; none is a cancel.</summary>
+        public Queue<string> FilesToRead { get; } = new();
+
+        public string[]? SelectFileToRead(SelectFileToReadOptions? options = null) => FilesToRead.Count > 0 ? [FilesToRead.Dequeue()] : null;
 
         public string? SelectFileToWrite(SelectFileToWriteOptions? options = null)
         {
