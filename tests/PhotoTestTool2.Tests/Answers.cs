@@ -2,7 +2,7 @@ using SystemDialogs;
 
 /// <summary>
 /// The user as the tests answer: each message kept and answered with <paramref name="answer"/>, the file to write and the
-/// folder given (null: the user cancels), no file to read.
+/// folder given (null: the user cancels), the files to read queued in <see cref="FilesToRead"/>.
 /// </summary>
 internal sealed class Answers(string? fileToWrite = null, UserResponse answer = UserResponse.OK, string? folder = null) : IUserInteractionProvider
 {
@@ -17,7 +17,10 @@ internal sealed class Answers(string? fileToWrite = null, UserResponse answer = 
         return answer;
     }
 
-    public string[]? SelectFileToRead(SelectFileToReadOptions? options = null) => null;
+    /// <summary>The answers to the next questions for a file to read, in order; none is a cancel.</summary>
+    public Queue<string> FilesToRead { get; } = new();
+
+    public string[]? SelectFileToRead(SelectFileToReadOptions? options = null) => FilesToRead.Count > 0 ? [FilesToRead.Dequeue()] : null;
 
     public string? SelectFileToWrite(SelectFileToWriteOptions? options = null)
     {
