@@ -18,7 +18,7 @@ public class TemplateLayerInfo : TemplateLayerInfoBase, IDynamicMaskTarget, IDyn
     [System.Xml.Serialization.XmlIgnore] public DynamicMaskApplyInfo DynamicMask { get => dynamicMask ??= new(); set => dynamicMask = value; }
 
     [XmlElement("DYNAMIC_MASK"), Browsable(false)]
-    public string DynamicMaskXml { get => dynamicMaskXml ?? MethodsJson.SerializeValue(dynamicMask); set => dynamicMaskXml = value; }
+    public string DynamicMaskXml { get => dynamicMaskXml ?? MethodsJson.SerializeValue(dynamicMask is { Masks.Count: 0, IgnorePSDMask: false } ? null : dynamicMask); set => dynamicMaskXml = value; }
 
     [System.Xml.Serialization.XmlIgnore] public DynamicPositionMaskInfo DynamicPosition { get; set; }
 

@@ -40,7 +40,7 @@ public class TemplateUserImageInfo : TemplateLayerInfoBase, IDynamicMaskTarget, 
     }
 
     [XmlElement("DETECTION"), Browsable(false)]
-    public string DetectionXml { get => detectionXml ?? MethodsJson.SerializeValue(detectionInfo); set => detectionXml = value; }
+    public string DetectionXml { get => detectionXml ?? MethodsJson.SerializeValue(detectionInfo is { Settings.Length: 0 } ? null : detectionInfo); set => detectionXml = value; }
 
     /// <summary>The detectors that run without the photo's meta data.</summary>
     [XmlElement("NO_META"), LocalizedDisplayName(nameof(Properties.StringResources.TemplateLayerUserImageNoMeta))]
@@ -51,7 +51,7 @@ public class TemplateUserImageInfo : TemplateLayerInfoBase, IDynamicMaskTarget, 
     [XmlIgnore] public DynamicMaskApplyInfo DynamicMask { get => dynamicMask ??= new(); set => dynamicMask = value; }
 
     [XmlElement("DYNAMIC_MASK"), Browsable(false)]
-    public string DynamicMaskXml { get => dynamicMaskXml ?? MethodsJson.SerializeValue(dynamicMask); set => dynamicMaskXml = value; }
+    public string DynamicMaskXml { get => dynamicMaskXml ?? MethodsJson.SerializeValue(dynamicMask is { Masks.Count: 0, IgnorePSDMask: false } ? null : dynamicMask); set => dynamicMaskXml = value; }
 
     [XmlIgnore] public DynamicPositionMaskInfo DynamicPosition { get; set; }
 
