@@ -149,7 +149,7 @@ public class TemplateParser(Photoshop.Application application, string layersFold
         var all = All(document.Layers).ToList();
         var path2 = Ancestors(document.Layers, layer) ?? [];
         var saved = all.Select(x => (x.Visible, x.Opacity)).ToList();
-        var temporary = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+        var temporary = IOLib.FilePathUtils.GetTempFilePath(".png");
         try
         {
             all.ForEach(x => x.Visible = path2.Contains(x) || x == layer);
