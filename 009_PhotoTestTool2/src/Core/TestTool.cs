@@ -223,21 +223,11 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     }
 
     /// <summary>Opens the project's documents in Photoshop; tells the user when it cannot.</summary>
-    private void OpenDocuments(Ptt2Project opened)
+    private void OpenDocuments(Ptt2Project opened) => TryWithPhotoshop(application =>
     {
-        try
-        {
-            ExecuteWithPsApplication(application =>
-            {
-                foreach (var documentPath in opened.Documents.Select(x => x.Path).Distinct(StringComparer.OrdinalIgnoreCase))
-                    application.Open(documentPath);
-            });
-        }
-        catch (Exception e) when (e is COMException || e is InvalidOperationException)
-        {
-            userInteraction.Show(e.Message, StringResources.MBTitleError, UserResponseOption.OK, MessageType.Error);
-        }
-    }
+        foreach (var documentPath in opened.Documents.Select(x => x.Path).Distinct(StringComparer.OrdinalIgnoreCase))
+            application.Open(documentPath);
+    });
 
     /// <summary>Points the project's documents, and the template's, from their old paths to the new ones.</summary>
     private void MoveDocuments(Dictionary<string, string> newPaths, TemplateInfo? movedTemplate)
@@ -275,7 +265,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
         }
         catch (Exception e) when (e is COMException || e is IOException || e is UnauthorizedAccessException)
         {
-            userInteraction.Show(e.Message, StringResources.MBTitleError, UserResponseOption.OK, MessageType.Error);
+            ShowError(e.Message);
             return false;
         }
 
@@ -340,7 +330,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
                 return false;
         }
 
-        project.Template = template;
+        CopyDataFromTemplateToProject();
         if (mode == SaveMode.SaveAs && !SaveDocumentsBeside(path))
             return false;
         project.Save(path);
@@ -356,22 +346,15 @@ public class TestTool : INotifyPropertyChanged, IDisposable
     {
         var folder = Path.GetDirectoryName(Path.GetFullPath(projectPath));
         var newPaths = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        try
-        {
-            ExecuteWithPsApplication(application =>
+        if (!TryWithPhotoshop(application =>
             {
                 foreach (var documentPath in project.Documents.Select(x => x.Path).Distinct(StringComparer.OrdinalIgnoreCase))
                 {
                     newPaths[documentPath] = Path.Combine(folder, Path.GetFileName(documentPath));
                     application.Open(documentPath).SaveAs(newPaths[documentPath]);
                 }
-            });
-        }
-        catch (Exception e) when (e is COMException || e is InvalidOperationException)
-        {
-            userInteraction.Show(e.Message, StringResources.MBTitleError, UserResponseOption.OK, MessageType.Error);
+            }))
             return false;
-        }
         MoveDocuments(newPaths, template);
         return true;
     }
