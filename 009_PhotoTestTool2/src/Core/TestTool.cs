@@ -1186,7 +1186,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
 
     /// <summary>The top-level layer set of a joined document named as <paramref name="orientation"/>.</summary>
     private static Photoshop.LayerSet OrientationSet(Photoshop.Document document, TemplateOrientation orientation) =>
-        document.LayerSets.Cast<Photoshop.LayerSet>().FirstOrDefault(x => string.Equals(x.Name, orientation.ToString(), StringComparison.OrdinalIgnoreCase))
+        TemplateParser.OrientationSet(document, orientation)
         ?? throw new InvalidOperationException(string.Format(StringResources.MainFormMBLayerNotInDocumentFmt, orientation));
 
     /// <summary>

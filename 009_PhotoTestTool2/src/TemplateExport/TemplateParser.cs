@@ -60,7 +60,7 @@ public class TemplateParser(Photoshop.Application application, string layersFold
         Func<TemplateLayerInfoBase, TemplateLayerInfoBase> savedSettings)
     {
         var info = new TemplateOrientationInfo { Orientation = orientation, Width = (int)document.Width, Height = (int)document.Height };
-        var root = joined ? document.LayerSets.Cast<LayerSet>().FirstOrDefault(x => string.Equals(x.Name, orientation.ToString(), StringComparison.OrdinalIgnoreCase)) : null;
+        var root = joined ? OrientationSet(document, orientation) : null;
         if (root != null)
             (info.Width, info.Height) = (BoundsOf(root).Width, BoundsOf(root).Height);
         if (joined && root == null)
@@ -168,6 +168,10 @@ public class TemplateParser(Photoshop.Application application, string layersFold
             File.Delete(temporary);
         }
     }
+
+    /// <summary>The top-level layer set of a document holding several orientations named as <paramref name="orientation"/>, if any.</summary>
+    public static LayerSet OrientationSet(Document document, TemplateOrientation orientation) =>
+        document.LayerSets.Cast<LayerSet>().FirstOrDefault(x => string.Equals(x.Name, orientation.ToString(), StringComparison.OrdinalIgnoreCase));
 
     /// <summary>The layer of the document (in any layer set) with the Photoshop id, if any.</summary>
     public static Photoshop.Layer FindLayer(Document document, ulong? id) => All(document.Layers).FirstOrDefault(x => (ulong)x.id == id);
