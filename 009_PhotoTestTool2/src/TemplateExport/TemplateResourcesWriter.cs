@@ -92,8 +92,7 @@ public static class TemplateResourcesWriter
                 var below = -1;
                 foreach (var layer in orientation.Layers)
                 {
-                    var at = merged.FindIndex(x => x.Layer == layer
-                        || x.Layer.LayerPersistentId != null && x.Layer.LayerPersistentId == layer.LayerPersistentId && x.Layer.Orientation == layer.Orientation);
+                    var at = merged.FindIndex(x => Same(x.Layer, layer));
                     if (at < 0)
                         merged.Insert(at = below + 1, (layer, []));
                     merged[at].Frames.Add(frame);
@@ -102,6 +101,10 @@ public static class TemplateResourcesWriter
             }
         return merged;
     }
+
+    /// <summary>The same layer, or one of the same Photoshop id in the same orientation (another frame's).</summary>
+    private static bool Same(TemplateLayerInfoBase a, TemplateLayerInfoBase b) =>
+        a == b || a.LayerPersistentId != null && a.LayerPersistentId == b.LayerPersistentId && a.Orientation == b.Orientation;
 
     /// <summary>
     /// Each layer's dynamic mask (input_dynamic_mask) and dynamic position (INSERT_POINTS' dynamic_rect) as a mask expression
@@ -117,7 +120,7 @@ public static class TemplateResourcesWriter
             var (source, kind) = (mask.UserImageInfo, mask.FilterType.MaskKind);
             if (kind >= DynamicMaskKind.DynamicPosition)
             {
-                var at = written.FindIndex(x => x.Layer == source || x.Layer.LayerPersistentId == source.LayerPersistentId && x.Layer.Orientation == source.Orientation);
+                var at = written.FindIndex(x => Same(x.Layer, source));
                 var image = info.Template.Layers[at];
                 return image.OutputDynamicMaskName ??= MaskDetection.GetOutputMaskName(written[at].Frames[0], image.Id, mask.FilterType, source.Orientation);
             }
