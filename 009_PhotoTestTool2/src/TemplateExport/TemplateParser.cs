@@ -60,7 +60,7 @@ public class TemplateParser(Photoshop.Application application, string layersFold
         Func<TemplateLayerInfoBase, TemplateLayerInfoBase> savedSettings)
     {
         var info = new TemplateOrientationInfo { Orientation = orientation, Width = (int)document.Width, Height = (int)document.Height };
-        var root = joined ? document.LayerSets.Cast<LayerSet>().FirstOrDefault(x => string.Equals(x.Name, orientation.ToString(), StringComparison.OrdinalIgnoreCase)) : null;
+        var root = joined ? OrientationSet(document, orientation) : null;
         if (root != null)
             (info.Width, info.Height) = (BoundsOf(root).Width, BoundsOf(root).Height);
         if (joined && root == null)
@@ -149,7 +149,7 @@ public class TemplateParser(Photoshop.Application application, string layersFold
         var all = All(document.Layers).ToList();
         var path2 = Ancestors(document.Layers, layer) ?? [];
         var saved = all.Select(x => (x.Visible, x.Opacity)).ToList();
-        var temporary = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+        var temporary = IOLib.FilePathUtils.GetTempFilePath(".png");
         try
         {
             all.ForEach(x => x.Visible = path2.Contains(x) || x == layer);
@@ -168,6 +168,10 @@ public class TemplateParser(Photoshop.Application application, string layersFold
             File.Delete(temporary);
         }
     }
+
+    /// <summary>The top-level layer set of a document holding several orientations named as <paramref name="orientation"/>, if any.</summary>
+    public static LayerSet OrientationSet(Document document, TemplateOrientation orientation) =>
+        document.LayerSets.Cast<LayerSet>().FirstOrDefault(x => string.Equals(x.Name, orientation.ToString(), StringComparison.OrdinalIgnoreCase));
 
     /// <summary>The layer of the document (in any layer set) with the Photoshop id, if any.</summary>
     public static Photoshop.Layer FindLayer(Document document, ulong? id) => All(document.Layers).FirstOrDefault(x => (ulong)x.id == id);
