@@ -49,7 +49,7 @@ namespace PhotoTestTool2.PositionEditors
             Method = ui?.ContextInstance as SQMethodBase;
         }
 
-        public TParams EditableParamsCopy { get; protected set; }
+        public TParams EditableParamsCopy { get; private set; }
 
         public object Value => saved ? EditableParamsCopy : original;
 
