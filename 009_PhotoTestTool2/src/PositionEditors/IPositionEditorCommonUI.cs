@@ -15,12 +15,12 @@ namespace PhotoTestTool2.PositionEditors
         object ContextInstance { get; }
         bool AutoPreviewAllowed { get; set; }
         event EventHandler AutoPreviewAllowedChanged;
-        bool PreviewButtonVisible { get; set; }
+        bool PreviewButtonVisible { set; }
         bool IsPreviewVisible(int index);
         void SetPreview(int index, string imagePath, string imageText = null);
         void FitPreview(int index);
         void ProgressStep();
-        int ProcessingProgressBarValue { get; set; }
+        int ProcessingProgressBarValue { set; }
         bool ProcessingProgressBarVisible { set; }
         bool CancelProgressButtonVisible { set; }
         event EventHandler<PositionChangedEventArgs> PositionChanged;

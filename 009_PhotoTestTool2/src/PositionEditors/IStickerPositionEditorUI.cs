@@ -10,8 +10,8 @@ namespace PhotoTestTool2.PositionEditors
         SpriteSize GetSize();
         void UpdateSettingsFromEditableParams(EditableParams editableParams);
         event EventHandler SizeValueChanged;
-        decimal SizeValue { get; set; }
+        decimal SizeValue { get; }
         event EventHandler CenterOffsetValueChanged;
-        (decimal X, decimal Y) CenterOffset { get; set; }
+        (decimal X, decimal Y) CenterOffset { get; }
     }
 }
