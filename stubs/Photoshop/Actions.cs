@@ -3,8 +3,8 @@
 // document:
 //   get  property frameCount of animationClass                  -> frameCount (1 for a document without frames)
 //   get  property animationFrameDelay of the target animationFrameClass -> animationFrameDelay (seconds)
-//   get  layer by identifier                                      -> layerID, name, and for a gradient map
-//        adjustment: [gradientMapClass { gradient { gradientForm (customStops / colorNoise), colors [{ color
+//   get  layer by identifier                                      -> for a gradient map adjustment layer:
+//        adjustment [gradientMapClass { gradient { gradientForm (customStops / colorNoise), colors [{ color
 //        { red, grain, blue }, location 0..4096, midpoint 0..100 }], transparency [{ opacity %, location, midpoint }] } }]
 //   select       null: animationFrameClass by index (1-based)     -> shows that frame's layers
 //   duplicate    null: the target animationFrameClass             -> a copy after it, which becomes the target
@@ -21,8 +21,6 @@ public class ActionDescriptor
 {
     private readonly Dictionary<int, object> values = [];
 
-    public int Count => this.values.Count;
-
     public bool HasKey(int Key) => this.values.ContainsKey(Key);
 
     public void PutReference(int Key, ActionReference Value) => this.values[Key] = Value;
@@ -34,8 +32,6 @@ public class ActionDescriptor
     public void PutUnitDouble(int Key, int UnitID, double Value) => this.values[Key] = Value;
 
     public void PutBoolean(int Key, bool Value) => this.values[Key] = Value;
-
-    public void PutString(int Key, string Value) => this.values[Key] = Value;
 
     public void PutEnumerated(int Key, int EnumType, int Value) => this.values[Key] = Value;
 
@@ -50,10 +46,6 @@ public class ActionDescriptor
     public double GetDouble(int Key) => Convert.ToDouble(this.Get(Key));
 
     public double GetUnitDoubleValue(int Key) => Convert.ToDouble(this.Get(Key));
-
-    public bool GetBoolean(int Key) => (bool)this.Get(Key);
-
-    public string GetString(int Key) => (string)this.Get(Key);
 
     public int GetEnumerationValue(int Key) => (int)this.Get(Key);
 
@@ -110,8 +102,6 @@ internal static class ActionManager
         else if (reference.Entries.FirstOrDefault(x => x.DesiredClass == s("layer") && x.Form == "identifier") is { Form: not null } layerEntry)
         {
             var node = document.AllNodes().FirstOrDefault(x => x.Id == layerEntry.Value) ?? throw new COMException("No such layer.");
-            result.PutInteger(s("layerID"), node.Id);
-            result.PutString(s("name"), node.Name);
             if (node.Gradient != null)
             {
                 var adjustment = new ActionList();
