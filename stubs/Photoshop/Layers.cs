@@ -41,18 +41,15 @@ public abstract class Layer
     public void Delete() => this.Document.Remove(this.Node);
 
     // A copy of the layer (a layer set with its layers), with ids of its new document, visible in that document's
-    // animation frames where it is visible: placed in a document or a layer set (at its beginning, or inside it, or at
-    // its end), or before (above) or after (below) a layer; with no RelativeObject, above the layer itself.
-    private protected Layer DuplicateNode(object? RelativeObject, PsElementPlacement InsertionLocation)
+    // animation frames where it is visible: placed at the end of a document or a layer set, or before (above) a layer.
+    private protected Layer DuplicateNode(object RelativeObject, PsElementPlacement InsertionLocation)
     {
-        var (document, container, index) = RelativeObject switch
+        var (document, container, index) = (RelativeObject, InsertionLocation) switch
         {
-            Document d => (d, d.Nodes, InsertionLocation == PsElementPlacement.psPlaceAtEnd ? d.Nodes.Count : 0),
-            LayerSet s when InsertionLocation is PsElementPlacement.psPlaceInside or PsElementPlacement.psPlaceAtBeginning or PsElementPlacement.psPlaceAtEnd =>
-                (s.Document, s.Node.Layers, InsertionLocation == PsElementPlacement.psPlaceAtEnd ? s.Node.Layers.Count : 0),
-            Layer l => (l.Document, l.Document.ContainerOf(l.Node),
-                l.Document.ContainerOf(l.Node).IndexOf(l.Node) + (InsertionLocation == PsElementPlacement.psPlaceAfter ? 1 : 0)),
-            _ => (this.Document, this.Document.ContainerOf(this.Node), this.Document.ContainerOf(this.Node).IndexOf(this.Node)),
+            (Document d, PsElementPlacement.psPlaceAtEnd) => (d, d.Nodes, d.Nodes.Count),
+            (LayerSet s, PsElementPlacement.psPlaceAtEnd) => (s.Document, s.Node.Layers, s.Node.Layers.Count),
+            (Layer l, PsElementPlacement.psPlaceBefore) => (l.Document, l.Document.ContainerOf(l.Node), l.Document.ContainerOf(l.Node).IndexOf(l.Node)),
+            _ => throw new System.Runtime.InteropServices.COMException("The placement is not available."),
         };
         var copy = Copy(this.Node, document);
         container.Insert(index, copy);
@@ -87,7 +84,7 @@ public class ArtLayer : Layer
 
     public bool IsBackgroundLayer => this.Node.Kind == LayerNode.BackgroundKind;
 
-    public ArtLayer Duplicate(object? RelativeObject = null, PsElementPlacement InsertionLocation = PsElementPlacement.psPlaceBefore) =>
+    public ArtLayer Duplicate(object RelativeObject, PsElementPlacement InsertionLocation) =>
         (ArtLayer)this.DuplicateNode(RelativeObject, InsertionLocation);
 }
 
@@ -104,7 +101,7 @@ public class LayerSet : Layer
 
     public LayerSets LayerSets => new(this.Document, this.Node.Layers);
 
-    public LayerSet Duplicate(object? RelativeObject = null, PsElementPlacement InsertionLocation = PsElementPlacement.psPlaceBefore) =>
+    public LayerSet Duplicate(object RelativeObject, PsElementPlacement InsertionLocation) =>
         (LayerSet)this.DuplicateNode(RelativeObject, InsertionLocation);
 }
 
@@ -203,11 +200,8 @@ public enum PsLayerKind
 
 public enum PsElementPlacement
 {
-    psPlaceInside = 0,
-    psPlaceAtBeginning = 1,
     psPlaceAtEnd = 2,
     psPlaceBefore = 3,
-    psPlaceAfter = 4,
 }
 
 public enum PsSelectionType
