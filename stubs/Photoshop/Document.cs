@@ -11,12 +11,11 @@ public class Document
     private readonly Documents owner;
     private readonly Dictionary<LayerNode, Layer> wrappers = [];
 
-    internal Document(Documents owner, int width, int height, double resolution, string name)
+    internal Document(Documents owner, int width, int height, string name)
     {
         this.owner = owner;
         this.PixelWidth = width;
         this.PixelHeight = height;
-        this.Resolution = resolution;
         this.Name = name;
     }
 
@@ -48,8 +47,6 @@ public class Document
     internal int PixelWidth { get; }
 
     internal int PixelHeight { get; }
-
-    internal double Resolution { get; }
 
     // The layer tree, top layer first, as Photoshop lists layers.
     internal List<LayerNode> Nodes { get; } = [];

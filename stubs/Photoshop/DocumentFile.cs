@@ -1,6 +1,6 @@
 // Stand-in for Photoshop's document file (*.psd): the stand-in's own format under the .psd name, the one all of
 // the program's jobs use. A ZIP holding manifest.xml and one PNG per pixel layer:
-//   <document width="1200" height="1600" resolution="72">
+//   <document width="1200" height="1600">
 //     <layer id="1" name="Background" kind="background" left="0" top="0" right="1200" bottom="1600" opacity="100"
 //            visible="true" png="layers/1.png" />          (layers top first; kind "normal" for a pixel layer,
 //     <layer id="2" name="Vertical" kind="set" ...>...</layer>   "set" for a layer set, which holds its layers as
@@ -88,7 +88,6 @@ internal static class DocumentFile
         var root = new XElement("document",
             new XAttribute("width", document.PixelWidth),
             new XAttribute("height", document.PixelHeight),
-            new XAttribute("resolution", document.Resolution),
             document.Nodes.Select(x => WriteLayer(x, zip)),
             document.Frames.Select(x => new XElement("frame",
                 new XAttribute("delay", x.Delay),
@@ -104,7 +103,7 @@ internal static class DocumentFile
         XElement root;
         using (var manifest = manifestEntry.Open())
             root = XDocument.Load(manifest).Root!;
-        var document = new Document(owner, Int(root, "width"), Int(root, "height"), Number(root, "resolution"), System.IO.Path.GetFileName(path));
+        var document = new Document(owner, Int(root, "width"), Int(root, "height"), System.IO.Path.GetFileName(path));
         document.Nodes.AddRange(root.Elements("layer").Select(x => ReadLayer(x, zip)));
         document.LastLayerId = document.AllNodes().Select(x => x.Id).DefaultIfEmpty(0).Max();
         document.ActiveNode = document.Nodes.FirstOrDefault();

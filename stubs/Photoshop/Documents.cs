@@ -11,10 +11,11 @@ public class Documents : IEnumerable
 
     public int Count => this.Items.Count;
 
-    // A new document of Width x Height pixels holding one white background layer, as Photoshop makes it.
+    // A new document of Width x Height pixels holding one white background layer, as Photoshop makes it (the stand-in
+    // keeps no resolution).
     public Document Add(double Width, double Height, double Resolution = 72, string? Name = null)
     {
-        var document = new Document(this, (int)Width, (int)Height, Resolution, Name ?? "Untitled-" + (this.Items.Count + 1));
+        var document = new Document(this, (int)Width, (int)Height, Name ?? "Untitled-" + (this.Items.Count + 1));
         document.AddBackground();
         this.Items.Add(document);
         this.Active = document;
