@@ -6,12 +6,11 @@ using PhotoTestTool2.Methods;
 namespace PhotoTestTool2.TemplateExport;
 
 /// <summary>A layer the test photo ImageIndex is inserted into, with the filter methods applied to it.</summary>
-public class TemplateUserImageInfo : TemplateLayerInfoBase, IDynamicMaskTarget, IDynamicPositionTarget
+public class TemplateUserImageInfo : TemplateMaskTargetInfoBase
 {
     /// <summary>The settings as the XML gave them, until the layer takes them (<see cref="TakeSettings"/>).</summary>
-    private string methodsXml, dynamicMaskXml, dynamicPositionXml, detectionXml;
+    private string methodsXml, detectionXml;
 
-    private DynamicMaskApplyInfo dynamicMask;
     private DynamicMaskCreationInfo detectionInfo;
 
     public override TemplateLayerType LayerType => TemplateLayerType.UserImageLayer;
@@ -47,32 +46,20 @@ public class TemplateUserImageInfo : TemplateLayerInfoBase, IDynamicMaskTarget, 
     [Editor("PhotoTestTool2.Methods.FormWithValueUIEditor`1[[PhotoTestTool2.NoMetaSettingsEditorForm, PhotoTestTool2]], PhotoTestTool2", typeof(System.Drawing.Design.UITypeEditor))]
     public List<DynamicMaskKind> NoMeta { get; set; } = [];
 
-    /// <summary>Never null: a layer without one has an empty mask (none kept in the XML).</summary>
-    [XmlIgnore] public DynamicMaskApplyInfo DynamicMask { get => dynamicMask ??= new(); set => dynamicMask = value; }
-
-    [XmlElement("DYNAMIC_MASK"), Browsable(false)]
-    public string DynamicMaskXml { get => dynamicMaskXml ?? MethodsJson.SerializeValue(dynamicMask is { Masks.Count: 0, IgnorePSDMask: false } ? null : dynamicMask); set => dynamicMaskXml = value; }
-
-    [XmlIgnore] public DynamicPositionMaskInfo DynamicPosition { get; set; }
-
-    [XmlElement("DYNAMIC_POSITION"), Browsable(false)]
-    public string DynamicPositionXml { get => dynamicPositionXml ?? MethodsJson.SerializeValue(DynamicPosition); set => dynamicPositionXml = value; }
-
     /// <summary>The photo index, fixed ratio, local mask, no-meta detectors, methods, dynamic masks and position, detection; the kind stays the name's.</summary>
     public override void TakeSettings(TemplateLayerInfoBase saved)
     {
         DisplacementMap = Parent?.Layers.OfType<TemplateDisplacementMapInfo>().FirstOrDefault(x => x.Name == TemplateDisplacementMapInfo.NameFor(Name));
         if (saved is not TemplateUserImageInfo settings)
             return;
-        var (methods, mask, position, detection) = (settings.MethodsXml, settings.DynamicMaskXml, settings.DynamicPositionXml, settings.DetectionXml);
-        methodsXml = dynamicMaskXml = dynamicPositionXml = detectionXml = null;
+        base.TakeSettings(saved);
+        var (methods, detection) = (settings.MethodsXml, settings.DetectionXml);
+        methodsXml = detectionXml = null;
         ImageIndex = settings.ImageIndex;
         UserImageType = UserImageType & ~UserImage.UserImageType.FIXED_RATIO | settings.UserImageType & UserImage.UserImageType.FIXED_RATIO;
         LocalMask = settings.LocalMask;
         NoMeta = [.. settings.NoMeta];
         MethodsList = methods == null ? [] : [.. MethodsJson.Deserialize(methods, this)];
-        DynamicMask = MethodsJson.DeserializeValue<DynamicMaskApplyInfo>(mask, this);
-        DynamicPosition = MethodsJson.DeserializeValue<DynamicPositionMaskInfo>(position, this);
         DetectionInfo = MethodsJson.DeserializeValue<DynamicMaskCreationInfo>(detection, this);
     }
 }
