@@ -1,6 +1,7 @@
 // Stand-in for Photoshop's layer objects: Layer (what ArtLayer and LayerSet share), ArtLayer (a pixel layer, or an
-// adjustment layer such as a gradient map), LayerSet (a group), and the Layers / ArtLayers / LayerSets collections of
-// a document or a layer set, top layer first, as Photoshop lists them. Each wraps one node of the document's tree.
+// adjustment layer such as a gradient map), LayerSet (a group), the Layers collection of a document or a layer set and
+// the ArtLayers / LayerSets collections of a document, top layer first, as Photoshop lists them. Each wraps one node of
+// the document's tree.
 using System.Collections;
 using SixLabors.ImageSharp;
 
@@ -97,10 +98,6 @@ public class LayerSet : Layer
 
     public Layers Layers => new(this.Document, this.Node.Layers);
 
-    public ArtLayers ArtLayers => new(this.Document, this.Node.Layers);
-
-    public LayerSets LayerSets => new(this.Document, this.Node.Layers);
-
     public LayerSet Duplicate(object RelativeObject, PsElementPlacement InsertionLocation) =>
         (LayerSet)this.DuplicateNode(RelativeObject, InsertionLocation);
 }
@@ -129,16 +126,14 @@ public class Layers : IEnumerable
 
     private IEnumerable<LayerNode> Items => this.Nodes.Where(x => this.Kind == null || (x.Kind == LayerNode.SetKind) == (this.Kind == LayerNode.SetKind));
 
-    public int Count => this.Items.Count();
-
     public IEnumerator GetEnumerator() => this.Items.Select(this.Document.Wrap).ToList().GetEnumerator();
 
-    // A new layer above the active layer (in its layer set, for the document's collections), else at the top of this
-    // set; it becomes the active layer, visible in every animation frame.
+    // A new layer above the active layer, in its layer set (at the document's top when it has none); it becomes the
+    // active layer, visible in every animation frame.
     private protected LayerNode AddNode(string kind)
     {
         var node = new LayerNode { Id = ++this.Document.LastLayerId, Name = "Layer " + this.Document.LastLayerId, Kind = kind };
-        var container = this.Nodes == this.Document.Nodes ? this.Document.ContainerOf(this.Document.ActiveNode) : this.Nodes;
+        var container = this.Document.ContainerOf(this.Document.ActiveNode);
         container.Insert(Math.Max(0, container.IndexOf(this.Document.ActiveNode!)), node);
         this.Document.Frames.ForEach(x => x.VisibleLayerIds.Add(node.Id));
         this.Document.ActiveNode = node;
