@@ -24,13 +24,13 @@ public static class UserImage
 
     public static bool IsFixedRatioType(UserImageType type) => type.HasFlag(UserImageType.FIXED_RATIO);
 
-    public static string FaceDefaultName => LocalizationUtils.IsEnglishUICulture() ? FaceNames[0] : FaceNames[1];
+    public static string FaceDefaultName => LocalizationUtils.IsEnglishUICulture() ? faceNames[0] : faceNames[1];
     public static string FrameDefaultName => "SQ";
     public static string FigureDefaultName => "FSQ";
     public static string FigureCroppedDefaultName => "FSQR";
 
     /// <summary>The face region's name in English and Russian.</summary>
-    public static readonly string[] FaceNames = ["Face Region", "Область Вписывания Лица"];
+    private static readonly string[] faceNames = ["Face Region", "Область Вписывания Лица"];
 
     /// <summary>What a region's layer name starts with, by kind, in the order they are tried (FSQR before FSQ before SQ); case is ignored.</summary>
     private static readonly (UserImageType Type, string[] Prefixes)[] namePrefixes =
@@ -38,7 +38,7 @@ public static class UserImage
         (UserImageType.FigureCropped, [FigureCroppedDefaultName]),
         (UserImageType.FigureUncropped, [FigureDefaultName]),
         (UserImageType.Frame, [FrameDefaultName]),
-        (UserImageType.Face, FaceNames),
+        (UserImageType.Face, faceNames),
     ];
 
     /// <summary>The kind of region a layer name gives; NONE when it names no region.</summary>
