@@ -65,7 +65,7 @@ public class Document
 
     // Writes the document to SaveIn, which becomes its file; with PNGSaveOptions, writes the visible layers as one
     // PNG image and keeps the document's own file.
-    public void SaveAs(string SaveIn, object? Options = null, bool AsCopy = false, object? ExtensionType = null)
+    public void SaveAs(string SaveIn, object? Options = null, bool AsCopy = false)
     {
         var path = System.IO.Path.GetFullPath(SaveIn);
         if (Options is PNGSaveOptions)

@@ -169,18 +169,18 @@ public class Selection
     internal Selection(Document document) => this.document = document;
 
     // Region: the corner points ([x, y] pairs) of the area; the stand-in selects their bounding rectangle.
-    public void Select(object Region, PsSelectionType Type = PsSelectionType.psReplaceSelection, double Feather = 0, bool AntiAlias = true)
+    public void Select(object Region)
     {
         var points = ((IEnumerable)Region).Cast<IEnumerable>().Select(x => x.Cast<object>().Select(Convert.ToDouble).ToArray()).ToList();
         var (left, top) = ((int)points.Min(x => x[0]), (int)points.Min(x => x[1]));
         this.document.SelectionBounds = Rectangle.FromLTRB(left, top, (int)points.Max(x => x[0]), (int)points.Max(x => x[1]));
     }
 
-    // Fills the selection of the active art layer with FillType (a SolidColor) at Opacity percent.
-    public void Fill(object FillType, PsColorBlendMode Mode = PsColorBlendMode.psNormalBlendColor, int Opacity = 100, bool PreserveTransparency = false)
+    // Fills the selection of the active art layer with FillType (a SolidColor).
+    public void Fill(object FillType)
     {
         var rgb = ((SolidColor)FillType).RGB;
-        var color = Color.FromRgba((byte)rgb.Red, (byte)rgb.Green, (byte)rgb.Blue, (byte)(255 * Opacity / 100));
+        var color = Color.FromRgb((byte)rgb.Red, (byte)rgb.Green, (byte)rgb.Blue);
         this.document.ActiveNode!.Fill(this.document.SelectionBounds ?? throw new System.Runtime.InteropServices.COMException("Nothing is selected."), color);
     }
 
@@ -197,16 +197,6 @@ public enum PsElementPlacement
 {
     psPlaceAtEnd = 2,
     psPlaceBefore = 3,
-}
-
-public enum PsSelectionType
-{
-    psReplaceSelection = 1,
-}
-
-public enum PsColorBlendMode
-{
-    psNormalBlendColor = 2,
 }
 
 public enum PsDialogModes
