@@ -11,12 +11,11 @@ public class Document
     private readonly Documents owner;
     private readonly Dictionary<LayerNode, Layer> wrappers = [];
 
-    internal Document(Documents owner, int width, int height, double resolution, string name)
+    internal Document(Documents owner, int width, int height, string name)
     {
         this.owner = owner;
         this.PixelWidth = width;
         this.PixelHeight = height;
-        this.Resolution = resolution;
         this.Name = name;
     }
 
@@ -49,8 +48,6 @@ public class Document
 
     internal int PixelHeight { get; }
 
-    internal double Resolution { get; }
-
     // The layer tree, top layer first, as Photoshop lists layers.
     internal List<LayerNode> Nodes { get; } = [];
 
@@ -68,7 +65,7 @@ public class Document
 
     // Writes the document to SaveIn, which becomes its file; with PNGSaveOptions, writes the visible layers as one
     // PNG image and keeps the document's own file.
-    public void SaveAs(string SaveIn, object? Options = null, bool AsCopy = false, object? ExtensionType = null)
+    public void SaveAs(string SaveIn, object? Options = null, bool AsCopy = false)
     {
         var path = System.IO.Path.GetFullPath(SaveIn);
         if (Options is PNGSaveOptions)

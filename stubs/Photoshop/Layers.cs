@@ -1,6 +1,7 @@
 // Stand-in for Photoshop's layer objects: Layer (what ArtLayer and LayerSet share), ArtLayer (a pixel layer, or an
-// adjustment layer such as a gradient map), LayerSet (a group), and the Layers / ArtLayers / LayerSets collections of
-// a document or a layer set, top layer first, as Photoshop lists them. Each wraps one node of the document's tree.
+// adjustment layer such as a gradient map), LayerSet (a group), the Layers collection of a document or a layer set and
+// the ArtLayers / LayerSets collections of a document, top layer first, as Photoshop lists them. Each wraps one node of
+// the document's tree.
 using System.Collections;
 using SixLabors.ImageSharp;
 
@@ -41,18 +42,15 @@ public abstract class Layer
     public void Delete() => this.Document.Remove(this.Node);
 
     // A copy of the layer (a layer set with its layers), with ids of its new document, visible in that document's
-    // animation frames where it is visible: placed in a document or a layer set (at its beginning, or inside it, or at
-    // its end), or before (above) or after (below) a layer; with no RelativeObject, above the layer itself.
-    private protected Layer DuplicateNode(object? RelativeObject, PsElementPlacement InsertionLocation)
+    // animation frames where it is visible: placed at the end of a document or a layer set, or before (above) a layer.
+    private protected Layer DuplicateNode(object RelativeObject, PsElementPlacement InsertionLocation)
     {
-        var (document, container, index) = RelativeObject switch
+        var (document, container, index) = (RelativeObject, InsertionLocation) switch
         {
-            Document d => (d, d.Nodes, InsertionLocation == PsElementPlacement.psPlaceAtEnd ? d.Nodes.Count : 0),
-            LayerSet s when InsertionLocation is PsElementPlacement.psPlaceInside or PsElementPlacement.psPlaceAtBeginning or PsElementPlacement.psPlaceAtEnd =>
-                (s.Document, s.Node.Layers, InsertionLocation == PsElementPlacement.psPlaceAtEnd ? s.Node.Layers.Count : 0),
-            Layer l => (l.Document, l.Document.ContainerOf(l.Node),
-                l.Document.ContainerOf(l.Node).IndexOf(l.Node) + (InsertionLocation == PsElementPlacement.psPlaceAfter ? 1 : 0)),
-            _ => (this.Document, this.Document.ContainerOf(this.Node), this.Document.ContainerOf(this.Node).IndexOf(this.Node)),
+            (Document d, PsElementPlacement.psPlaceAtEnd) => (d, d.Nodes, d.Nodes.Count),
+            (LayerSet s, PsElementPlacement.psPlaceAtEnd) => (s.Document, s.Node.Layers, s.Node.Layers.Count),
+            (Layer l, PsElementPlacement.psPlaceBefore) => (l.Document, l.Document.ContainerOf(l.Node), l.Document.ContainerOf(l.Node).IndexOf(l.Node)),
+            _ => throw new System.Runtime.InteropServices.COMException("The placement is not available."),
         };
         var copy = Copy(this.Node, document);
         container.Insert(index, copy);
@@ -87,7 +85,7 @@ public class ArtLayer : Layer
 
     public bool IsBackgroundLayer => this.Node.Kind == LayerNode.BackgroundKind;
 
-    public ArtLayer Duplicate(object? RelativeObject = null, PsElementPlacement InsertionLocation = PsElementPlacement.psPlaceBefore) =>
+    public ArtLayer Duplicate(object RelativeObject, PsElementPlacement InsertionLocation) =>
         (ArtLayer)this.DuplicateNode(RelativeObject, InsertionLocation);
 }
 
@@ -100,11 +98,7 @@ public class LayerSet : Layer
 
     public Layers Layers => new(this.Document, this.Node.Layers);
 
-    public ArtLayers ArtLayers => new(this.Document, this.Node.Layers);
-
-    public LayerSets LayerSets => new(this.Document, this.Node.Layers);
-
-    public LayerSet Duplicate(object? RelativeObject = null, PsElementPlacement InsertionLocation = PsElementPlacement.psPlaceBefore) =>
+    public LayerSet Duplicate(object RelativeObject, PsElementPlacement InsertionLocation) =>
         (LayerSet)this.DuplicateNode(RelativeObject, InsertionLocation);
 }
 
@@ -132,16 +126,14 @@ public class Layers : IEnumerable
 
     private IEnumerable<LayerNode> Items => this.Nodes.Where(x => this.Kind == null || (x.Kind == LayerNode.SetKind) == (this.Kind == LayerNode.SetKind));
 
-    public int Count => this.Items.Count();
-
     public IEnumerator GetEnumerator() => this.Items.Select(this.Document.Wrap).ToList().GetEnumerator();
 
-    // A new layer above the active layer (in its layer set, for the document's collections), else at the top of this
-    // set; it becomes the active layer, visible in every animation frame.
+    // A new layer above the active layer, in its layer set (at the document's top when it has none); it becomes the
+    // active layer, visible in every animation frame.
     private protected LayerNode AddNode(string kind)
     {
         var node = new LayerNode { Id = ++this.Document.LastLayerId, Name = "Layer " + this.Document.LastLayerId, Kind = kind };
-        var container = this.Nodes == this.Document.Nodes ? this.Document.ContainerOf(this.Document.ActiveNode) : this.Nodes;
+        var container = this.Document.ContainerOf(this.Document.ActiveNode);
         container.Insert(Math.Max(0, container.IndexOf(this.Document.ActiveNode!)), node);
         this.Document.Frames.ForEach(x => x.VisibleLayerIds.Add(node.Id));
         this.Document.ActiveNode = node;
@@ -177,18 +169,18 @@ public class Selection
     internal Selection(Document document) => this.document = document;
 
     // Region: the corner points ([x, y] pairs) of the area; the stand-in selects their bounding rectangle.
-    public void Select(object Region, PsSelectionType Type = PsSelectionType.psReplaceSelection, double Feather = 0, bool AntiAlias = true)
+    public void Select(object Region)
     {
         var points = ((IEnumerable)Region).Cast<IEnumerable>().Select(x => x.Cast<object>().Select(Convert.ToDouble).ToArray()).ToList();
         var (left, top) = ((int)points.Min(x => x[0]), (int)points.Min(x => x[1]));
         this.document.SelectionBounds = Rectangle.FromLTRB(left, top, (int)points.Max(x => x[0]), (int)points.Max(x => x[1]));
     }
 
-    // Fills the selection of the active art layer with FillType (a SolidColor) at Opacity percent.
-    public void Fill(object FillType, PsColorBlendMode Mode = PsColorBlendMode.psNormalBlendColor, int Opacity = 100, bool PreserveTransparency = false)
+    // Fills the selection of the active art layer with FillType (a SolidColor).
+    public void Fill(object FillType)
     {
         var rgb = ((SolidColor)FillType).RGB;
-        var color = Color.FromRgba((byte)rgb.Red, (byte)rgb.Green, (byte)rgb.Blue, (byte)(255 * Opacity / 100));
+        var color = Color.FromRgb((byte)rgb.Red, (byte)rgb.Green, (byte)rgb.Blue);
         this.document.ActiveNode!.Fill(this.document.SelectionBounds ?? throw new System.Runtime.InteropServices.COMException("Nothing is selected."), color);
     }
 
@@ -203,21 +195,8 @@ public enum PsLayerKind
 
 public enum PsElementPlacement
 {
-    psPlaceInside = 0,
-    psPlaceAtBeginning = 1,
     psPlaceAtEnd = 2,
     psPlaceBefore = 3,
-    psPlaceAfter = 4,
-}
-
-public enum PsSelectionType
-{
-    psReplaceSelection = 1,
-}
-
-public enum PsColorBlendMode
-{
-    psNormalBlendColor = 2,
 }
 
 public enum PsDialogModes
