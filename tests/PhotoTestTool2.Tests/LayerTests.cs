@@ -193,20 +193,31 @@ public class LayerTests
     [InlineData(true, 100, 50, GradientSupport.Unsupported)]
     public void AGradientMapOfTheActiveDocument_IsAPresetAsFarAsTheMethodReproducesIt(bool noise, double opacity, double midpoint, GradientSupport support)
     {
-        using var tool = new TestTool(ui, null!);
-        photoshop.Open(GradientDocument(noise, opacity, midpoint));
-        Assert.True(tool.ParsePSD(true, true, false, null!, 0).Succeded);
-        var map = Assert.Single(tool.GetGradientMapItems(TemplateOrientation.Vertical, 0));
         var gradient = new SQMethodGradientMap { ColorPoints = [new(Color.White, 0)] };
-        var services = new PhotoTestTool2.CustomUI.ServiceProvider().AddService(typeof(IItemsProviderEx<GradientMap>), new Presets(tool));
+        GradientMap? map = null;
 
-        var result = Ui.Run(() => ThreadContext.Run(() => new PropertyEditorRunner(gradient, nameof(gradient.ColorPoints), services).Run()), dialog =>
+        var result = Ui.Run(() => ThreadContext.Run(() =>
         {
+            using var form = ProjectTests.MainWindow();
+            photoshop.Open(GradientDocument(noise, opacity, midpoint));
+            Invoke(form, "btnReload_Click", form, EventArgs.Empty);
+            map = Assert.Single(form.Tool.GetGradientMapItems(TemplateOrientation.Vertical, 0));
+            var edited = new PropertyEditorRunner(gradient, nameof(gradient.ColorPoints), Field<PropertyGrid>(form, "gridLayerProps").Site, form).Run();
+            form.Close();
+            return edited;
+        }), dialog =>
+        {
+            if (dialog is not GradientColorEditorForm)
+            {
+                // "PSD reread", then on closing "Save the changes?" of the temporary project: OK, and No.
+                (Ui.All(dialog).OfType<Button>().FirstOrDefault(x => x.DialogResult == DialogResult.No) ?? (Button)dialog.AcceptButton).PerformClick();
+                return;
+            }
             dialog.BeginInvoke(() => Field<ComboBox>(dialog, "psdGradientMaps").SelectedIndex = 0);
             Click(dialog, "okButton");
         });
 
-        Assert.Equal(support, map.IsFullSupportedGradient().Item1);
+        Assert.Equal(support, map!.IsFullSupportedGradient().Item1);
         Assert.Equal(support == GradientSupport.Unsupported ? [Color.White.ToArgb()] : [Color.Red.ToArgb(), Color.Blue.ToArgb()],
             ((List<SQMethodGradientMap.ColorPoint>)result!).Select(x => x.Color.ToArgb()));
     }
@@ -314,12 +325,6 @@ public class LayerTests
             </document>
             """);
         return psd;
-    }
-
-    private sealed class Presets(TestTool tool) : IItemsProviderEx<GradientMap>
-    {
-        public bool Supported => tool.IsGradientMapPsdSupported(TemplateOrientation.Vertical, 0);
-        public IEnumerable<GradientMap> GetItems() => tool.GetGradientMapItems(TemplateOrientation.Vertical, 0);
     }
 
     /// <summary>A property grid row, as the grid hands it to its PropertyValueChanged handler.</summary>
