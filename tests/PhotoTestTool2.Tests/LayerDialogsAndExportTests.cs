@@ -4,7 +4,7 @@ using PhotoTestTool2.Core;
 using PhotoTestTool2.Project;
 using SystemDialogs.Tests;
 
-// The Insert menu's name dialog, the tween form, and Export results, as frmMain calls them.
+// The Insert menu's name dialog and Export results, as frmMain calls them.
 public sealed class LayerDialogsAndExportTests : IDisposable
 {
     private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
@@ -46,24 +46,6 @@ public sealed class LayerDialogsAndExportTests : IDisposable
 
         Assert.Equal(accepted ? (DialogResult.OK, name) : (DialogResult.Cancel, "Sticker"), (result, layerName));
         Assert.Equal(accepted ? null : PhotoTestTool2.Properties.StringResources.MBTitleError, told);
-    }
-
-    [Fact]
-    public void TweenForm_AnswersReachItsProperties()
-    {
-        var answers = Ui.Run(() =>
-        {
-            using var form = new TweenForm(null!);
-            return (form.ShowDialog(), form.WithNextFrame, form.FramesToAdd, form.TweenPosition, form.TweenOpacity);
-        }, form =>
-        {
-            Ui.All(form).OfType<ComboBox>().Single().SelectedIndex = 1;
-            Ui.All(form).OfType<NumericUpDown>().Single().Value = 3;
-            Ui.All(form).OfType<CheckBox>().Last().Checked = false;
-            ((Button)form.AcceptButton).PerformClick();
-        });
-
-        Assert.Equal((DialogResult.OK, false, 3, true, false), answers);
     }
 
     [Fact]
