@@ -7,8 +7,8 @@ using PhotoTestTool2.TemplateExport;
 using Graph = Microsoft.Msagl.Drawing.Graph;
 using MsaglColor = Microsoft.Msagl.Drawing.Color;
 
-// Template → Show layer dependencies, the position graph of the mask editor's cycle error, and which
-// detector masks the layers use (the detection editor's marks).
+// Template → Show layer dependencies, and which detector masks the layers use (the detection editor's marks); the
+// position graph of the mask editor is tested through the editor (DynamicMaskEditorTests).
 public class LayerDependencyGraphTests
 {
     // "Лицо" masks "Рамка" and places "Фото 2"; "Фото 2" places "Рамка".
@@ -47,18 +47,6 @@ public class LayerDependencyGraphTests
         Assert.Equal([$"Лицо>Рамка {mask}", $"Лицо>Фото 2 {position}", $"Фото 2>Рамка {position}"], Edges(graph));
         Assert.Equal(new Size(390, 70), legend);
         Assert.Empty(new DynamicMasksAndPositionGraphWorker().CreateSimpleGraph(null).Nodes);
-    }
-
-    [Fact]
-    public void PositionGraph_TakesTheEditedLayersUnsavedPositions_AndPaintsTheCycleRed()
-    {
-        var edited = new DynamicPositionMaskInfo { Masks = [new DynamicMaskInfo(photo2)] };
-        var (graph, _) = Show(MasksDependencyGraphVisualizationForm.CreatePositionDependencyGraphVisualizationForm(
-            orientation, face, edited, [face, photo2]));
-
-        string red = Rgb(MsaglColor.Red), position = Rgb(GraphWorkerBase.PositionEdgeColor);
-        Assert.Equal([$"Лицо>Фото 2 {red}", $"Фото 2>Лицо {red}", $"Фото 2>Рамка {position}"], Edges(graph));
-        Assert.Equal(["Лицо", "Фото 2"], graph.Nodes.Where(n => Rgb(n.Attr.FillColor) == red).Select(n => n.Id).OrderBy(x => x, StringComparer.Ordinal));
     }
 
     [Fact]
