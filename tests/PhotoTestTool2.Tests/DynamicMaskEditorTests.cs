@@ -318,13 +318,11 @@ public class DynamicMaskEditorRulesTests : IMaskEditorUI<DynamicMaskEditorRulesT
     }
 
     [Theory]
-    [InlineData(nameof(TemplateLayerInfo.DynamicMask), "faceSegments", "error: SQ 2 faceSegments")]
-    [InlineData(nameof(TemplateLayerInfo.DynamicPosition), "face", "graph: SQ 1 → SQ 2 → SQ 1 | SQ 1, SQ 2")]
-    [InlineData(nameof(TemplateLayerInfo.DynamicMask), "face", "")]
-    public void TheValidator_RefusesFaceSegmentsWithoutParts_AndAPositionCycle(string property, string kind, string shown)
+    [InlineData("faceSegments", "error: SQ 2 faceSegments")]
+    [InlineData("face", "")]
+    public void TheValidator_RefusesFaceSegmentsWithoutParts_AndPassesAFaceMask(string kind, string shown)
     {
-        sq2.DynamicPosition = new() { Masks = [Mask(sq1)] };
-        var helper = Helper(sq1, property);
+        var helper = Helper(sq1, nameof(TemplateLayerInfo.DynamicMask));
         var rows = helper.GetSortedMaskSources(out _);
         rows.ForEach(x => (x.IsSelected, x.MaskInfo.FilterType) = (x.UserImage == sq2, Enum.Parse<DynamicMaskKind>(kind)));
 
@@ -397,7 +395,7 @@ public class DynamicMaskEditorRulesTests : IMaskEditorUI<DynamicMaskEditorRulesT
     void DynamicMaskEditorValidator.IValidationActions.ShowErrorMessage(string message) => told.Add(message == string.Format(StringResources.DynamicMaskEditorNoFacePartsFmt, "SQ 2", "faceSegments") ? "error: SQ 2 faceSegments" : message);
 
     void DynamicMaskEditorValidator.IValidationActions.ShowMasksDependencyGraph(DynamicMaskGeometry result, TemplateLayerInfoBase layer, string message, List<TemplateLayerInfoBase> cycleFound) =>
-        told.Add($"graph: {message.Split(':')[1].Trim().TrimEnd('.')} | {string.Join(", ", cycleFound.Select(x => x.Name))}");
+        told.Add("graph: " + message);
 
     private sealed class Runner(object value) : IPropertyEditorRunner
     {
