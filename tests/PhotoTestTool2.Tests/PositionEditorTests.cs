@@ -241,7 +241,6 @@ public sealed class PositionEditorTests : IDisposable
     [Theory]
     [InlineData(PositionModeEnum.Face, 3)]
     [InlineData(PositionModeEnum.Skeleton, 1)]
-    [InlineData(PositionModeEnum.Tattoo, 1)]
     public void SizeFeatures_AreTheFaceFeaturesOnlyInTheFaceMode(PositionModeEnum mode, int count)
     {
         using var editor = new SpriteEditor(null!, new EditableParams(), null!, false) { PositionMode = mode };

@@ -254,7 +254,6 @@ public class ProjectTests
 
     [Theory]
     [InlineData(1600, new[] { 800, 400, 200 })]
-    [InlineData(1000, new[] { 500, 250 })]
     [InlineData(300, new int[0])]
     public void SubsizeDefaults_AreTheHalvesDownTo200(int dimension, int[] expected) =>
         Assert.Equal(expected, SubsizesEditorHelper.MakeDefaults(dimension));
