@@ -265,6 +265,8 @@ public class FilterEditorTests
                 return;
             }
         }
+
+        throw new MissingMethodException(form.GetType().Name, method);
     }
 
     /// <summary>

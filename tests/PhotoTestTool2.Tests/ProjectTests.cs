@@ -122,8 +122,8 @@ public class ProjectTests
         var opened = Ui.Run(() =>
         {
             using var form = MainWindow();
-            typeof(frmMain).GetMethod("frmMain_DragEnter", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(form, [form, drop]);
-            typeof(frmMain).GetMethod("frmMain_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(form, [form, drop]);
+            FilterEditorTests.Invoke(form, "frmMain_DragEnter", form, drop);
+            FilterEditorTests.Invoke(form, "frmMain_DragDrop", form, drop);
             var opened = form.Tool.Project.FilePath;
             form.Close();
             return opened;
