@@ -9,7 +9,7 @@ using PhotoTestTool2.Core.UI;
 using PhotoTestTool2.Properties;
 using SystemDialogs;
 
-// Both classes change the shared Settings.Default and start GA: they run one after the other.
+// The test classes change the shared Settings.Default and start GA: they run one after the other.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // The main window's start: Program's composition and the rules of TestTool's start jobs.
