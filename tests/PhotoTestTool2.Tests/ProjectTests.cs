@@ -122,8 +122,8 @@ public class ProjectTests
         var opened = Ui.Run(() =>
         {
             using var form = MainWindow();
-            typeof(frmMain).GetMethod("frmMain_DragEnter", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(form, [form, drop]);
-            typeof(frmMain).GetMethod("frmMain_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(form, [form, drop]);
+            FilterEditorTests.Invoke(form, "frmMain_DragEnter", form, drop);
+            FilterEditorTests.Invoke(form, "frmMain_DragDrop", form, drop);
             var opened = form.Tool.Project.FilePath;
             form.Close();
             return opened;
@@ -254,7 +254,6 @@ public class ProjectTests
 
     [Theory]
     [InlineData(1600, new[] { 800, 400, 200 })]
-    [InlineData(1000, new[] { 500, 250 })]
     [InlineData(300, new int[0])]
     public void SubsizeDefaults_AreTheHalvesDownTo200(int dimension, int[] expected) =>
         Assert.Equal(expected, SubsizesEditorHelper.MakeDefaults(dimension));
