@@ -964,13 +964,7 @@ public class TestTool : INotifyPropertyChanged, IDisposable
             return new ProcessingResult { ErrorMessage = string.Concat(request.ErrorMessages) };
         var result = await processing.ProcessTemplateAsync(request.ipc, token);
         token.ThrowIfCancellationRequested();
-        if (result.Success)
-        {
-            var kept = IOLib.FilePathUtils.GetTempFilePath(Path.GetExtension(result.ResultPath));
-            File.Move(result.ResultPath, kept);
-            result.ResultPath = kept;
-        }
-        return result;
+        return CustomUI.CustomTemplateCreator.KeepResult(result);
     }
 
     /// <summary>The processing chosen, with the template's resources prepared there (again when the template or the choice changed).</summary>

@@ -86,19 +86,24 @@ namespace PhotoTestTool2.CustomUI
             {
                 if (!photos.Success)
                     return new ProcessingResult { ErrorMessage = string.Concat(photos.ErrorMessages) };
-                var result = await processing.ProcessTemplateAsync(photos.ipc, token);
-                if (result.Success)
-                {
-                    var kept = FilePathUtils.GetTempFilePath(Path.GetExtension(result.ResultPath));
-                    File.Move(result.ResultPath, kept);
-                    result.ResultPath = kept;
-                }
-                return result;
+                return KeepResult(await processing.ProcessTemplateAsync(photos.ipc, token));
             }
             finally
             {
                 Directory.Delete(workFolder, true);
             }
+        }
+
+        /// <summary>Moves a successful render's result out of the processing's work folder, to a temporary file of the caller's.</summary>
+        internal static ProcessingResult KeepResult(ProcessingResult result)
+        {
+            if (result.Success)
+            {
+                var kept = FilePathUtils.GetTempFilePath(Path.GetExtension(result.ResultPath));
+                File.Move(result.ResultPath, kept);
+                result.ResultPath = kept;
+            }
+            return result;
         }
 
         public void Dispose()
