@@ -99,6 +99,10 @@ public class PreprocessRulesEditor : GoogleAnalytics.GATrackedForm, InImageModel
         // keeps this in step afterwards.
         splitContainer1.Panel2.Enabled = false;
 
+        // The binding source listens to the list first, so its current rule is in place when the
+        // handler below enables the panel (Mono's bindings read it then).
+        itemsBindingSource.DataSource = model;
+
         // The handler is attached before the rules are added, so the right panel is enabled as
         // soon as the first rule arrives.
         model.ListChanged += Model_ListChanged;
@@ -106,8 +110,6 @@ public class PreprocessRulesEditor : GoogleAnalytics.GATrackedForm, InImageModel
         // clears that reference when the form closes or is disposed.
         preProcess.Rules.ForEach(x => model.Add(new InImageModel(x) { RulesContainer = this }));
         LackingImagesMode = preProcess.LackingImagesStrategy;
-
-        itemsBindingSource.DataSource = model;
 
         InitBindings();
 
@@ -428,8 +430,9 @@ public class PreprocessRulesEditor : GoogleAnalytics.GATrackedForm, InImageModel
         // another close it keeps its previous value.
         Value = new PreProcess() { LackingImagesStrategy = LackingImagesMode };
         Value.Rules.AddRange(model.Select(x => x.GetInImage()));
-        DialogResult = DialogResult.OK;
+        // Set first: Mono raises the closing events as soon as a modal form's DialogResult is set.
         isButtonClicked = true;
+        DialogResult = DialogResult.OK;
         Close();
     }
 

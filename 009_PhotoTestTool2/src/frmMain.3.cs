@@ -572,6 +572,9 @@ namespace PhotoTestTool2
 			this.MessagesOwner = greeting;
 			greeting.ShowDialog(this);
 			this.MessagesOwner = this;
+			// Mono reports this form's controls disabled while the greeting is modal, so a project
+			// opened from it found no enabled orientation; its layers are listed again now.
+			refreshLayerPane();
 
 			if (greeting.DoNotShowAgain == true)
 			{

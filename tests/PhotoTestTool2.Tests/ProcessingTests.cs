@@ -116,6 +116,28 @@ public class ProcessingTests : IDisposable
     }
 
     [Fact]
+    public void ProcessAll_WithoutATemplate_AsksForAReparse_AndRunsNothing()
+    {
+        var messages = new List<string>();
+
+        var running = Ui.Run(() =>
+        {
+            using var form = ProjectTests.MainWindow();
+            Invoke(form, "btnProcessAll_Click", form, EventArgs.Empty);
+            var running = form.Tool.IsProcessingInProgress;
+            form.Close();
+            return running;
+        }, dialog =>
+        {
+            messages.Add(string.Join(" ", Ui.All(dialog).Select(x => x.Text)));
+            dialog.Close();
+        });
+
+        Assert.False(running);
+        Assert.Contains(PhotoTestTool2.Properties.StringResources.MainFormMBReloadPSDFirst, Assert.Single(messages));
+    }
+
+    [Fact]
     public void MultiPhotoForm_RendersTheSelectedPhotosAsOne()
     {
         var result = InMainWindow(Project(twoPhotos: true), [Photo("lime.png", Lime), Photo("red.png", Red)], form =>

@@ -114,6 +114,29 @@ public class ProjectTests
     }
 
     [Fact]
+    public void Open_AnAnimatedProject_FromTheGreetingsRecentList_ListsItsLayers()
+    {
+        var path = SavedProject(x =>
+        {
+            x.IsAnimated = true;
+            x.Template.Frames[0].OrientationsXml[0].Orientation = TemplateOrientation.Horizontal;
+            x.Template.Documents.Remove(TemplateOrientation.Vertical);
+        });
+
+        var listed = Ui.Run(() =>
+        {
+            using var form = MainWindow();
+            Settings.Default.DoNotShowGreetingsForm = false;
+            FilterEditorTests.Invoke(form, "ShowGreetingsFormIfNeeded");
+            var listed = FilterEditorTests.Field<ListView>(form, "lstLayers").Items.Count;
+            form.Close();
+            return listed;
+        }, dialog => dialog.BeginInvoke(() => FilterEditorTests.Invoke(dialog, "OnOpenRecent", path)));
+
+        Assert.Equal(2, listed);
+    }
+
+    [Fact]
     public void Drop_OfAProjectFile_OnTheMainWindow_OpensIt()
     {
         var path = SavedProject();
@@ -168,6 +191,36 @@ public class ProjectTests
         Assert.Equal(!changeTransparency, reopened.SupportsTransparency);
         Assert.Equal((true, 700, true, 2), (reopened.AutoResizeEnabled, reopened.AutoResizeMinSize, reopened.UseGlobalPalette, reopened.GlobalPaletteFrameIndex));
         Assert.Equal("2.1", reopened.GetDetectorSettings(DynamicMaskKind.hair).Version);
+    }
+
+    [Fact]
+    public void Edit_PreprocessRules_AddAndOk_KeepsTheRuleInTheProject()
+    {
+        var path = SavedProject();
+        using var tool = new TestTool(new Answers(), null!);
+        tool.OpenProject(path);
+        var rulesShown = false;
+
+        Ui.Run(() =>
+        {
+            using var dialog = new EditProjectDlg(tool, tool.Project, tool.Template);
+            return tool.EditProject(dialog);
+        }, dialog =>
+        {
+            if (dialog is CoreUI.PreprocessRulesEditor && !rulesShown)
+            {
+                rulesShown = true;
+                FilterEditorTests.Invoke(dialog, "btnAdd_Click", dialog, EventArgs.Empty);
+                FilterEditorTests.Click(dialog, "btnOk");
+            }
+            else if (rulesShown)
+                FilterEditorTests.Click(dialog, "buttonOk");
+            else // its button is on a tab not shown
+                dialog.BeginInvoke(() => FilterEditorTests.Invoke(dialog, "btnPreprocessEditor_Click", dialog, EventArgs.Empty));
+        });
+        Assert.True(tool.SaveProject(SaveMode.Save));
+
+        Assert.Single(Ptt2Project.Load(path).Preprocess.Rules);
     }
 
     [Fact]

@@ -850,11 +850,11 @@ public class TestTool : INotifyPropertyChanged, IDisposable
 
     /// <summary>
     /// Checks the template's frames (all, or frame <paramref name="frameIndex"/>): each problem found goes to
-    /// <paramref name="showValidationError"/> (the problem, the heading), whose false fails the check. No template fails.
+    /// <paramref name="showValidationError"/> (the problem, the heading), whose false fails the check. No template fails, and the user is told to reparse first.
     /// </summary>
     public ValidationResult ValidateTemplateBeforeProcessing(Func<string, string, bool> showValidationError, bool allFrames, int frameIndex)
     {
-        if (template == null)
+        if (!HasTemplate())
             return ValidationResult.Failed;
         var result = ValidationResult.OK;
         foreach (var (frame, number) in template.Frames.Select((x, i) => (x, i + 1)).Where(x => allFrames || x.Item2 == frameIndex + 1))
