@@ -4,7 +4,7 @@
 // closest to the first photo (unless the template is transparent), then each layer by id (of a
 // template with several orientations, only the layers of the one that suits the photo): its layer
 // image, or for a user-photo layer the photo at its image_index, stretched to the rectangle of its
-// insert points (the whole frame without them), drawn with its opacity. Methods, masks and
+// insert points (the whole frame without them; on an auto-resized canvas in proportion to the frame), drawn with its opacity. Methods, masks and
 // detections are not applied. A .gif result gets one frame per animation frame index.
 using System.Globalization;
 using System.Xml.Linq;
@@ -67,6 +67,9 @@ internal static class Program
             ? Image.Identify(Photo(photos, (int)Number(autoResize, "image_index", 0))).Size()
             : basis?.Size() ?? firstPhoto.Size();
 
+        // An auto-resized canvas takes the template's layers in proportion to the frame (the basis image's size).
+        SizeF scale = basis == null ? new(1, 1) : new((float)size.Width / basis.Width, (float)size.Height / basis.Height);
+
         var frames = layers.SelectMany(Frames).Where(f => f >= 0).Distinct().OrderBy(f => f).ToList();
         bool animated = Path.GetExtension(resultPath).Equals(".gif", StringComparison.OrdinalIgnoreCase) && frames.Count > 0;
         if (!animated)
@@ -79,7 +82,7 @@ internal static class Program
             if (!transparent && basis != null)
                 canvas.Mutate(c => c.DrawImage(basis.Clone(b => b.Resize(size)), 1f));
             foreach (var layer in layers.Where(l => !animated || Attr(l, "frame_index") == null || Frames(l).Contains(frame)))
-                DrawLayer(canvas, layer, resources, photos);
+                DrawLayer(canvas, layer, resources, photos, scale);
             if (result == null)
                 result = canvas;
             else
@@ -104,7 +107,7 @@ internal static class Program
 
     private static string Photo(List<string> photos, int index) => photos[Math.Min(Math.Max(index, 0), photos.Count - 1)];
 
-    private static void DrawLayer(Image<Rgba32> canvas, XElement layer, string resources, List<string> photos)
+    private static void DrawLayer(Image<Rgba32> canvas, XElement layer, string resources, List<string> photos, SizeF scale)
     {
         float opacity = Number(layer, "opacity", 100) / 100f;
         if (opacity <= 0)
@@ -116,7 +119,7 @@ internal static class Program
         Rectangle rect = new(0, 0, canvas.Width, canvas.Height);
         var corners = layer.Element("INSERT_POINTS")?.Elements()
             .Where(p => p.Attribute("x") != null)
-            .Select(p => new Point((int)Number(p, "x", 0), (int)Number(p, "y", 0))).ToList();
+            .Select(p => new Point((int)(Number(p, "x", 0) * scale.Width), (int)(Number(p, "y", 0) * scale.Height))).ToList();
         if (corners is { Count: > 0 })
         {
             int left = corners.Min(p => p.X), top = corners.Min(p => p.Y);

@@ -53,6 +53,18 @@ public class ProcessingTests : IDisposable
     }
 
     [Fact]
+    public void AnAutoResizedTemplate_IsRenderedInThePhotosSize_ItsLayersInProportion()
+    {
+        var photo = InMainWindow(Project(autoResize: true), [Photo("small.png", Lime, 60, 80)], form =>
+        {
+            ProcessAll(form);
+            return form.Tool.TestImages.Single();
+        });
+
+        AssertPixels(photo.ProcessedImagePath, (60, 80), (30, 40, Lime), (3, 3, Frame));
+    }
+
+    [Fact]
     public void AFailingRender_ReachesTheErrorsWindow()
     {
         var errors = InMainWindow(Project(), [Photo("lime.png", Lime)], form =>
@@ -227,9 +239,9 @@ public class ProcessingTests : IDisposable
     /// <summary>
     /// A saved project holding its template: a vertical 200 x 300 frame (a white basis, a blue frame layer over it all, a
     /// region of photo 0 at 40,60-160,240 over it, or two regions of photos 0 and 1), and a horizontal 300 x 200 one (a
-    /// white basis, a region at 100,50-200,150).
+    /// white basis, a region at 100,50-200,150); auto-resized to the photo where <paramref name="autoResize"/> says.
     /// </summary>
-    private string Project(bool twoPhotos = false, bool horizontal = false)
+    private string Project(bool twoPhotos = false, bool horizontal = false, bool autoResize = false)
     {
         var vertical = Orientation(TemplateOrientation.Vertical, 200, 300);
         Add(vertical, new TemplateLayerInfo { Name = "frame", LayerPersistentId = 2 }, new Rectangle(0, 0, 200, 300), Color.Blue);
@@ -243,7 +255,7 @@ public class ProcessingTests : IDisposable
         }
         var template = new TemplateInfo { Frames = [new TemplateFrameInfo { OrientationsXml = [.. orientations] }] };
         template.Documents = orientations.ToDictionary(x => x.Orientation, x => Path.Combine(folder, x.Orientation + ".psd"));
-        var project = new Ptt2Project { Type = ProjectType.Frame, Template = template };
+        var project = new Ptt2Project { Type = ProjectType.Frame, Template = template, AutoResizeEnabled = autoResize };
         var path = Path.Combine(folder, "p.pttp2");
         project.Save(path);
         return path;
