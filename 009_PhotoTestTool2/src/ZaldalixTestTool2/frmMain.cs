@@ -665,7 +665,7 @@ namespace PhotoTestTool2
             toolStrip1.Location = new System.Drawing.Point(139, 8);
             toolStrip1.Name = "toolStrip1";
             toolStrip1.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-            toolStrip1.Size = new System.Drawing.Size(19, 29);
+            toolStrip1.Size = new System.Drawing.Size(37, 29);
             toolStrip1.TabIndex = 6;
             toolStrip1.Text = "toolStrip1";
             // 
