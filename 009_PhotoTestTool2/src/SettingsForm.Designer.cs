@@ -99,7 +99,7 @@ namespace PhotoTestTool2 {
             flowLayoutPanel2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             flowLayoutPanel2.Controls.Add(zoomCheckBox);
             flowLayoutPanel2.Controls.Add(checkBoxFixZoomMode);
-            flowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            flowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Top;
             flowLayoutPanel2.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             flowLayoutPanel2.Location = new System.Drawing.Point(4, 19);
             flowLayoutPanel2.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
@@ -175,7 +175,7 @@ namespace PhotoTestTool2 {
             flowLayoutPanel8.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             flowLayoutPanel8.Controls.Add(doNotShowGreetingsForm);
             flowLayoutPanel8.Controls.Add(doNotShowDetectionWarning);
-            flowLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Fill;
+            flowLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Top;
             flowLayoutPanel8.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             flowLayoutPanel8.Location = new System.Drawing.Point(4, 19);
             flowLayoutPanel8.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
@@ -212,7 +212,7 @@ namespace PhotoTestTool2 {
             flowLayoutPanel3.Controls.Add(radioMaxWorkersCores);
             flowLayoutPanel3.Controls.Add(radioMaxWorkersManual);
             flowLayoutPanel3.Controls.Add(panel1);
-            flowLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            flowLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Top;
             flowLayoutPanel3.Location = new System.Drawing.Point(4, 19);
             flowLayoutPanel3.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
             flowLayoutPanel3.Name = "flowLayoutPanel3";
@@ -246,7 +246,7 @@ namespace PhotoTestTool2 {
             // 
             // panel1
             // 
-            panel1.AutoSize = true;
+            panel1.AutoSize = false;
             panel1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             panel1.Controls.Add(numericMaxWorkers);
             panel1.Location = new System.Drawing.Point(124, 28);
@@ -264,7 +264,7 @@ namespace PhotoTestTool2 {
             numericMaxWorkers.Name = "numericMaxWorkers";
             numericMaxWorkers.Size = new System.Drawing.Size(41, 23);
             numericMaxWorkers.TabIndex = 0;
-            numericMaxWorkers.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+            numericMaxWorkers.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             numericMaxWorkers.Value = new decimal(new int[] { 1, 0, 0, 0 });
             // 
             // flowLayoutPanel4
@@ -274,7 +274,7 @@ namespace PhotoTestTool2 {
             flowLayoutPanel4.Controls.Add(flowLayoutPanel5);
             flowLayoutPanel4.Controls.Add(flowLayoutPanel6);
             flowLayoutPanel4.Controls.Add(flowLayoutPanel7);
-            flowLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            flowLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Top;
             flowLayoutPanel4.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             flowLayoutPanel4.Location = new System.Drawing.Point(4, 19);
             flowLayoutPanel4.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
@@ -391,7 +391,7 @@ namespace PhotoTestTool2 {
             flowLayoutPanel9.Controls.Add(rdoDefaultProcessingServer);
             flowLayoutPanel9.Controls.Add(rdoTestProcessingServer);
             flowLayoutPanel9.Controls.Add(txtTestServerUrl);
-            flowLayoutPanel9.Dock = System.Windows.Forms.DockStyle.Fill;
+            flowLayoutPanel9.Dock = System.Windows.Forms.DockStyle.Top;
             flowLayoutPanel9.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             flowLayoutPanel9.Location = new System.Drawing.Point(4, 19);
             flowLayoutPanel9.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
@@ -493,6 +493,7 @@ namespace PhotoTestTool2 {
             flowLayoutPanelProcessing.Name = "flowLayoutPanelProcessing";
             flowLayoutPanelProcessing.Size = new System.Drawing.Size(462, 487);
             flowLayoutPanelProcessing.TabIndex = 0;
+            flowLayoutPanelProcessing.WrapContents = false;
             // 
             // processingModeGroupBox
             // 
@@ -515,7 +516,7 @@ namespace PhotoTestTool2 {
             flowLayoutPanel10.Controls.Add(processingModeInfoLabel);
             flowLayoutPanel10.Controls.Add(rdoUseServerProcessingByDefault);
             flowLayoutPanel10.Controls.Add(rdoUseLocalProcessingByDefault);
-            flowLayoutPanel10.Dock = System.Windows.Forms.DockStyle.Fill;
+            flowLayoutPanel10.Dock = System.Windows.Forms.DockStyle.Top;
             flowLayoutPanel10.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             flowLayoutPanel10.Location = new System.Drawing.Point(4, 19);
             flowLayoutPanel10.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);

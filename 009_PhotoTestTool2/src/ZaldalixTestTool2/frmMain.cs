@@ -1040,7 +1040,7 @@ namespace PhotoTestTool2
             currentFrameNumber.Name = "currentFrameNumber";
             currentFrameNumber.Size = new System.Drawing.Size(75, 27);
             currentFrameNumber.TabIndex = 2;
-            currentFrameNumber.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+            currentFrameNumber.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             currentFrameNumber.Value = new decimal(new int[] { 1, 0, 0, 0 });
             currentFrameNumber.ValueChanged += currentFrameNumber_ValueChanged;
             // 
