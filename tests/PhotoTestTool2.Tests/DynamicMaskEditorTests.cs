@@ -79,7 +79,7 @@ public class DynamicMaskEditorTests
         {
             if (dialog is MasksDependencyGraphVisualizationForm graph)
             {
-                edges = Ui.All(graph).OfType<GViewer>().Single().Graph.Edges.Select(x => $"{x.Source}>{x.Target}").ToArray();
+                edges = Ui.All(graph).OfType<GViewer>().Single().Graph.Edges.Select(x => $"{x.SourceNode.LabelText}>{x.TargetNode.LabelText}").ToArray();
                 graph.BeginInvoke(graph.Close);
                 return true;
             }
@@ -113,7 +113,7 @@ public class DynamicMaskEditorTests
             switch (dialog)
             {
                 case MasksDependencyGraphVisualizationForm graph:
-                    red = Ui.All(graph).OfType<GViewer>().Single().Graph.Nodes.Where(x => x.Attr.FillColor.R == 255 && x.Attr.FillColor.G == 0).Select(x => x.Id).OrderBy(x => x).ToArray();
+                    red = Ui.All(graph).OfType<GViewer>().Single().Graph.Nodes.Where(x => x.Attr.FillColor.R == 255 && x.Attr.FillColor.G == 0).Select(x => x.LabelText).OrderBy(x => x).ToArray();
                     graph.BeginInvoke(graph.Close);
                     return true;
                 case DynamicMaskUIEditorForm editor:

@@ -11,8 +11,9 @@ using MsaglColor = Microsoft.Msagl.Drawing.Color;
 // position graph of the mask editor is tested through the editor (DynamicMaskEditorTests).
 public class LayerDependencyGraphTests
 {
-    // "Лицо" masks "Рамка" and places "Фото 2"; "Фото 2" places "Рамка".
+    // "Лицо" masks "Рамка" and places "Фото 2"; "Фото 2" places "Рамка"; two regions share the name "SQ".
     private readonly TemplateUserImageInfo face = new() { Name = "Лицо" };
+    private readonly TemplateUserImageInfo sq1 = new() { Name = "SQ", LayerPersistentId = 8 }, sq2 = new() { Name = "SQ", LayerPersistentId = 9 };
     private readonly TemplateUserImageInfo photo2 = new() { Name = "Фото 2", ImageIndex = 1 };
     private readonly TemplateLayerInfo frame = new() { Name = "Рамка" };
     private readonly TemplateOrientationInfo orientation;
@@ -22,7 +23,7 @@ public class LayerDependencyGraphTests
         photo2.DynamicPosition = new DynamicPositionMaskInfo { Masks = [new DynamicMaskInfo(face)] };
         frame.DynamicMask = new DynamicMaskApplyInfo { Masks = [new DynamicMaskInfo(face)] };
         frame.DynamicPosition = new DynamicPositionMaskInfo { Masks = [new DynamicMaskInfo(photo2)] };
-        orientation = new TemplateOrientationInfo { Orientation = TemplateOrientation.Vertical, LayersXml = [face, photo2, frame] };
+        orientation = new TemplateOrientationInfo { Orientation = TemplateOrientation.Vertical, LayersXml = [face, photo2, frame, sq1, sq2] };
     }
 
     private static (Graph Graph, Size Legend) Show(MasksDependencyGraphVisualizationForm form)
@@ -32,7 +33,7 @@ public class LayerDependencyGraphTests
     }
 
     private static string[] Edges(Graph graph) =>
-        graph.Edges.Select(e => $"{e.Source}>{e.Target} {e.Attr.Color.R},{e.Attr.Color.G},{e.Attr.Color.B}").OrderBy(x => x, StringComparer.Ordinal).ToArray();
+        graph.Edges.Select(e => $"{e.SourceNode.LabelText}>{e.TargetNode.LabelText} {e.Attr.Color.R},{e.Attr.Color.G},{e.Attr.Color.B}").OrderBy(x => x, StringComparer.Ordinal).ToArray();
 
     private static string Rgb(MsaglColor c) => $"{c.R},{c.G},{c.B}";
 
@@ -41,7 +42,7 @@ public class LayerDependencyGraphTests
     {
         var (graph, legend) = Show(MasksDependencyGraphVisualizationForm.CreateMasksAndPositionDependencyGraphVisualizationForm(orientation));
 
-        Assert.Equal(["Лицо", "Рамка", "Фото 2"], graph.Nodes.Select(n => n.Id).OrderBy(x => x, StringComparer.Ordinal));
+        Assert.Equal(["SQ", "SQ", "Лицо", "Рамка", "Фото 2"], graph.Nodes.Select(n => n.LabelText).OrderBy(x => x, StringComparer.Ordinal));
         string mask = Rgb(GraphWorkerBase.MaskEdgeColor), position = Rgb(GraphWorkerBase.PositionEdgeColor);
         Assert.NotEqual(mask, position);
         Assert.Equal([$"Лицо>Рамка {mask}", $"Лицо>Фото 2 {position}", $"Фото 2>Рамка {position}"], Edges(graph));

@@ -11,7 +11,7 @@ namespace PhotoTestTool2.CustomUI.MaskDependencies
 {
     /// <summary>
     /// Builds the graph of which layers depend on which (through dynamic masks and positions) and its
-    /// legend. Nodes are named by layer name.
+    /// legend. A node stands for a layer (its Photoshop id, else its name: layers may share a name) and shows its name.
     /// </summary>
     public abstract class GraphWorkerBase
     {
@@ -29,15 +29,22 @@ namespace PhotoTestTool2.CustomUI.MaskDependencies
         {
             var graph = new Graph();
             foreach (var layer in info?.Layers ?? [])
-                graph.AddNode(layer.Name);
+                AddNode(graph, layer);
             return graph;
         }
+
+        private static string NodeId(TemplateLayerInfoBase layer) => layer.LayerPersistentId is { } id ? "#" + id : layer.Name;
+
+        private static void AddNode(Graph graph, TemplateLayerInfoBase layer) => graph.AddNode(NodeId(layer)).LabelText = layer.Name;
 
         /// <summary>Adds an edge from each mask source of the geometry to the layer that uses it.</summary>
         protected static void AddEdges(Graph graph, TemplateLayerInfoBase layer, DynamicMaskGeometry geometry, Color color)
         {
             foreach (var mask in geometry?.Masks ?? [])
-                graph.AddEdge(mask.UserImageInfo.Name, layer.Name).Attr.Color = color;
+            {
+                AddNode(graph, mask.UserImageInfo);
+                graph.AddEdge(NodeId(mask.UserImageInfo), NodeId(layer)).Attr.Color = color;
+            }
         }
 
         /// <summary>Paints the layers of a dependency cycle, and the edges joining them, red; null draws nothing.</summary>
@@ -45,17 +52,17 @@ namespace PhotoTestTool2.CustomUI.MaskDependencies
         {
             if (cycleFound == null)
                 return;
-            var names = new HashSet<string>();
+            var ids = new HashSet<string>();
             foreach (var layer in cycleFound)
             {
-                names.Add(layer.Name);
-                var node = graph.FindNode(layer.Name);
+                ids.Add(NodeId(layer));
+                var node = graph.FindNode(NodeId(layer));
                 if (node != null)
                     node.Attr.FillColor = Color.Red;
             }
             foreach (var edge in graph.Edges)
             {
-                if (names.Contains(edge.Source) && names.Contains(edge.Target))
+                if (ids.Contains(edge.Source) && ids.Contains(edge.Target))
                     edge.Attr.Color = Color.Red;
             }
         }
