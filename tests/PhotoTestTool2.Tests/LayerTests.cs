@@ -195,6 +195,7 @@ public class LayerTests
     {
         var gradient = new SQMethodGradientMap { ColorPoints = [new(Color.White, 0)] };
         GradientMap? map = null;
+        var offered = false;
 
         var result = Ui.Run(() => ThreadContext.Run(() =>
         {
@@ -213,10 +214,13 @@ public class LayerTests
                 (Ui.All(dialog).OfType<Button>().FirstOrDefault(x => x.DialogResult == DialogResult.No) ?? (Button)dialog.AcceptButton).PerformClick();
                 return;
             }
-            dialog.BeginInvoke(() => Field<ComboBox>(dialog, "psdGradientMaps").SelectedIndex = 0);
+            var presets = Field<ComboBox>(dialog, "psdGradientMaps");
+            offered = presets.Enabled;
+            dialog.BeginInvoke(() => presets.SelectedIndex = 0);
             Click(dialog, "okButton");
         });
 
+        Assert.True(offered);
         Assert.Equal(support, map!.IsFullSupportedGradient().Item1);
         Assert.Equal(support == GradientSupport.Unsupported ? [Color.White.ToArgb()] : [Color.Red.ToArgb(), Color.Blue.ToArgb()],
             ((List<SQMethodGradientMap.ColorPoint>)result!).Select(x => x.Color.ToArgb()));

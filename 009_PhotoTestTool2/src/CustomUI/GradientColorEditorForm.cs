@@ -128,6 +128,7 @@ public class GradientColorEditorForm
                 psdGradientMaps.Enabled = false;
                 break;
             case PsdPresetsFeatureState.Loaded:
+                psdGradientMaps.Enabled = true;
                 break;
             default:
                 throw new ArgumentOutOfRangeException(nameof(state), state, null);
