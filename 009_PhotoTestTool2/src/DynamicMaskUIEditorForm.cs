@@ -55,6 +55,7 @@ public sealed partial class DynamicMaskUIEditorForm : FormWithValue, IFormWithVa
             var menuItem = new ToolStripMenuItem(value1.GetFriendlyName());
             menuItem.Tag = value1;
             menuItem.CheckOnClick = true;
+            menuItem.CheckedChanged += (_, _) => StoreFaceParts();
             mnuFaceParts.Items.Add(menuItem);
         }
 
@@ -336,6 +337,16 @@ public sealed partial class DynamicMaskUIEditorForm : FormWithValue, IFormWithVa
 
         // Tag holds the row's Item only between CellClick and the real close. Clearing it
         // afterwards stops a later close from writing into a stale row.
+        StoreFaceParts();
+        mnuFaceParts.Tag = null;
+    }
+
+    /// <summary>
+    /// Writes the ticked parts into the row the menu is open for, at each tick too: Mono ticks a part after the menu's
+    /// closing, and closes the menu at each click.
+    /// </summary>
+    private void StoreFaceParts()
+    {
         if (mnuFaceParts.Tag is Item x)
         {
             // Rebuilds the whole flag set from the ticked items, so unticking a part clears its
@@ -344,7 +355,6 @@ public sealed partial class DynamicMaskUIEditorForm : FormWithValue, IFormWithVa
             foreach (var v in mnuFaceParts.Items.OfType<ToolStripMenuItem>().Where(v => v.Checked).Select(v => (FaceSegments)v.Tag!))
                 segments |= v;
             x.FilterTypeExt = segments;
-            mnuFaceParts.Tag = null;
         }
     }
 

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Msagl.GraphViewerGdi;
 using PhotoTestTool2;
@@ -63,6 +64,40 @@ public class DynamicMaskEditorTests
         Assert.Equal(1, confirms);
         Assert.Equal("True: SQ 2 hair", stored);
         Assert.Equal(stored, Describe(Saved<TemplateLayerInfo>().DynamicMask));
+    }
+
+    [Fact]
+    public void FaceParts_ClickedInTheRowsMenu_AreKept_AndOkAcceptsThem()
+    {
+        object? part = null;
+        var stored = InMainWindow(form =>
+        {
+            Select(form, "Logo");
+            Invoke(form, "DynamicMasksApplySettingsToolStripMenuItem_Click", form, EventArgs.Empty);
+            return Layer<TemplateLayerInfo>(form.Tool).DynamicMask.Masks.Select(x => x.FilterType.MaskParts).SingleOrDefault();
+        }, dialog =>
+        {
+            if (dialog is not DynamicMaskUIEditorForm editor)
+                return false;
+            if (part != null) // OK was refused
+            {
+                Click(editor, "btnCancel");
+                return true;
+            }
+            var rows = Field<BindingList<DynamicMaskUIEditorForm.Item>>(editor, "maskSources");
+            (rows[0].IsSelected, rows[0].FilterType) = (true, DynamicMaskKind.faceSegments.GetFriendlyName());
+            Invoke(editor, "dataGridView1_CellClick", editor, new DataGridViewCellEventArgs(Field<DataGridViewColumn>(editor, "columnMaskParts").Index, 0));
+            var menu = Field<ContextMenuStrip>(editor, "mnuFaceParts");
+            part = menu.Items[0].Tag;
+            // A mouse click on the part, as the menu receives it.
+            var at = new MouseEventArgs(MouseButtons.Left, 1, menu.Items[0].Bounds.X + 5, menu.Items[0].Bounds.Y + 5, 0);
+            foreach (var handler in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(menu, [at]);
+            Click(editor, "btnOk");
+            return true;
+        });
+
+        Assert.Equal(part, stored);
     }
 
     [Fact]
