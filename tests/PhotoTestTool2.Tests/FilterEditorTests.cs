@@ -174,6 +174,30 @@ public class FilterEditorTests
         Assert.Single(light.EditableParams.LightSources);
     }
 
+    [Fact]
+    public void AKeptLight_ShowsItsPosition_OnceThePreviewArrives()
+    {
+        var light = new SQMethodLightArtist { UserImage = layer };
+        light.EditableParams.LightSources.Add(new LightSource { Position = new Point3F(0.25f, 0.5f, 0.1f) });
+        (decimal, decimal, bool)? shown = null, expected = null;
+
+        Ui.Run(() => new PropertyEditorRunner(light, nameof(light.EditableParams), services).Run(), dialog =>
+        {
+            var box = Ui.All(dialog).OfType<PreviewControl>().Single().GetImageView().ImageBox;
+            if (box.Image == null)
+            {
+                box.Image = new Bitmap(200, 100); // the preview arrives after the window is shown
+                return;
+            }
+            var (x, y) = (Field<NumericUpDown>(dialog, "positionXEditor"), Field<NumericUpDown>(dialog, "positionYEditor"));
+            shown = (x.Value, y.Value, x.Enabled && y.Enabled);
+            expected = (box.Image.Width / 4, box.Image.Height / 2, true);
+            Click(dialog, "cancelButton");
+        });
+
+        Assert.Equal(expected, shown);
+    }
+
     [Theory]
     [InlineData("anger=0.5\nfear=0.25\ndisgust=0\nhappiness=1\nsadness=0\nsurprise=0.75", true)]
     [InlineData("anger=0.5\nfear=very", false)]

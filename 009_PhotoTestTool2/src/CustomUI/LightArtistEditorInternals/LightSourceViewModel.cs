@@ -78,22 +78,23 @@ public class LightSourceViewModel(string name, LightSource source) : INotifyProp
         set { if (value) Type = LightSourceType.Spot; }
     }
 
+    // The image's size changes X and Y too: these refresh every binding (Mono refreshes only the named property's).
     public bool PositionEditorsEnabled
     {
         get => positionEditorsEnabled;
-        protected set { positionEditorsEnabled = value; OnPropertyChanged(); }
+        protected set { positionEditorsEnabled = value; OnPropertyChanged(string.Empty); }
     }
 
     public int PositionXMax
     {
         get => positionXMax;
-        protected set { positionXMax = value; OnPropertyChanged(); }
+        protected set { positionXMax = value; OnPropertyChanged(string.Empty); }
     }
 
     public int PositionYMax
     {
         get => positionYMax;
-        protected set { positionYMax = value; OnPropertyChanged(); }
+        protected set { positionYMax = value; OnPropertyChanged(string.Empty); }
     }
 
     public int X
