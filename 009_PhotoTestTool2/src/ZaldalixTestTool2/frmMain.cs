@@ -649,7 +649,7 @@ namespace PhotoTestTool2
             panel1.Dock = System.Windows.Forms.DockStyle.Fill;
             panel1.Location = new System.Drawing.Point(0, 0);
             panel1.Margin = new System.Windows.Forms.Padding(0);
-            panel1.MaximumSize = new System.Drawing.Size(158, 35);
+            panel1.MaximumSize = new System.Drawing.Size(176, 35);
             panel1.Name = "panel1";
             panel1.Size = new System.Drawing.Size(158, 35);
             panel1.TabIndex = 4;
