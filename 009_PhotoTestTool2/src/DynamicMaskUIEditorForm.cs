@@ -327,7 +327,7 @@ public sealed partial class DynamicMaskUIEditorForm : FormWithValue, IFormWithVa
     {
         // ItemClicked clears closeMenu, so the close that follows a click on a face part is
         // cancelled once and the flag is reset. The menu stays open for ticking several parts;
-        // only a later close (click outside, Escape) saves the selection.
+        // a later close (click outside, Escape) saves the selection and ends the row's edit.
         if (!closeMenu)
         {
             e.Cancel = !closeMenu;
