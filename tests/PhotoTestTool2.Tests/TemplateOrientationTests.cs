@@ -6,7 +6,6 @@ using PhotoTestTool2;
 using PhotoTestTool2.Core;
 using PhotoTestTool2.Project;
 using PhotoTestTool2.Project.Xml;
-using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.TemplateExport.DataSavers;
 using PhotoTestTool2.TemplateExport.OrientationManager;
@@ -85,19 +84,18 @@ public sealed class TemplateOrientationTests : IDisposable
     }
 
     [Theory]
-    [InlineData(false, ZipExporter.PreviewGeneration.None, "t.zip", 0)]       // no template: a reparse is asked for
-    [InlineData(true, ZipExporter.PreviewGeneration.UseFile, "t.zip", 0)]     // no preview picked: no path asked
-    [InlineData(true, ZipExporter.PreviewGeneration.UsePlaceholder, null, 1)] // no path given
-    public void Export_Unanswered_WritesNothing(bool parsed, ZipExporter.PreviewGeneration mode, string? zip, int pathsAsked)
+    [InlineData(ZipExporter.PreviewGeneration.UseFile, "t.zip", 0)]     // no preview picked: no path asked
+    [InlineData(ZipExporter.PreviewGeneration.UsePlaceholder, null, 1)] // no path given
+    public void Export_Unanswered_WritesNothing(ZipExporter.PreviewGeneration mode, string? zip, int pathsAsked)
     {
         var answers = new Answers(zip == null ? null : Path.Combine(folder, zip));
-        using var tool = Tool([Vertical], answers, parsed);
+        using var tool = Tool([Vertical], answers);
 
         tool.ExportTemplateToZip(mode);
 
         Assert.Empty(Directory.GetFiles(folder, "*.zip"));
         Assert.Equal(pathsAsked, answers.FilesAsked);
-        Assert.Equal(parsed ? [] : [StringResources.MainFormMBReloadPSDFirst], answers.Messages);
+        Assert.Empty(answers.Messages);
     }
 
     [Fact]
@@ -194,11 +192,11 @@ public sealed class TemplateOrientationTests : IDisposable
 
     /// <summary>
     /// The project open in a tool answering with <paramref name="answers"/>: a document per orientation, the vertical one
-    /// with SQ 1, Logo and a hidden layer, the horizontal one with SQ 2; parsed unless not.
+    /// with SQ 1, Logo and a hidden layer, the horizontal one with SQ 2; parsed.
     /// </summary>
-    private TestTool Tool(params TemplateOrientation[] orientations) => Tool(orientations, ui, true);
+    private TestTool Tool(params TemplateOrientation[] orientations) => Tool(orientations, ui);
 
-    private TestTool Tool(TemplateOrientation[] orientations, Answers answers, bool parse)
+    private TestTool Tool(TemplateOrientation[] orientations, Answers answers)
     {
         var project = new Ptt2Project();
         foreach (var orientation in orientations)
@@ -222,8 +220,7 @@ public sealed class TemplateOrientationTests : IDisposable
             photoshop.Open(Path.Combine(folder, "Horizontal.psd"));
             tool.InsertFrameLayer("SQ 2");
         }
-        if (parse)
-            Assert.True(tool.ParsePSD(true, true, false, null!, 0).Succeded);
+        Assert.True(tool.ParsePSD(true, true, false, null!, 0).Succeded);
         return tool;
     }
 

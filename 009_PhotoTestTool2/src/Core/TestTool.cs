@@ -1185,13 +1185,11 @@ public class TestTool : INotifyPropertyChanged, IDisposable
 
     /// <summary>
     /// Exports the template as a ZIP (<see cref="ZipExporter"/>) at the path the user gives, with no preview, the image the
-    /// user picks, or the stub preview (Data/previewsStubs/preview.jpg). No template asks for a reparse first; a question
-    /// cancelled writes nothing.
+    /// user picks, or the stub preview (Data/previewsStubs/preview.jpg); the main window checks the template first
+    /// (<see cref="ValidateTemplateBeforeProcessing"/>). A question cancelled writes nothing.
     /// </summary>
     public void ExportTemplateToZip(ZipExporter.PreviewGeneration previewGeneration)
     {
-        if (!HasTemplate())
-            return;
         var preview = previewGeneration switch
         {
             ZipExporter.PreviewGeneration.UseFile => userInteraction.SelectFileToRead(new SelectFileToReadOptions(

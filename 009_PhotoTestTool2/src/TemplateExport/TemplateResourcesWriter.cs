@@ -17,7 +17,7 @@ namespace PhotoTestTool2.TemplateExport;
 /// </summary>
 public static class TemplateResourcesWriter
 {
-    public const string TemplateFileName = "inserttemplate.xml";
+    private const string TemplateFileName = "inserttemplate.xml";
 
     /// <summary>Writes the resources into <paramref name="folder"/> (made when missing); the names of the files written, the template's file first.</summary>
     public static List<string> Write(TemplateInfo template, Ptt2Project project, string folder)

@@ -18,7 +18,7 @@ public class ZipExporter
         UsePlaceholder,
     }
 
-    public const string ResourcesFolderName = "resources";
+    private const string ResourcesFolderName = "resources";
     public const string PreviewFileName = "preview.jpg";
 
     /// <summary>Writes the ZIP at <paramref name="zipPath"/> (in place of a file there); <paramref name="previewPath"/> (any image, null for none) goes in as preview.jpg.</summary>

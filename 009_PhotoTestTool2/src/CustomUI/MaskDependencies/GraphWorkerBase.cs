@@ -41,10 +41,7 @@ namespace PhotoTestTool2.CustomUI.MaskDependencies
         protected static void AddEdges(Graph graph, TemplateLayerInfoBase layer, DynamicMaskGeometry geometry, Color color)
         {
             foreach (var mask in geometry?.Masks ?? [])
-            {
-                AddNode(graph, mask.UserImageInfo);
                 graph.AddEdge(NodeId(mask.UserImageInfo), NodeId(layer)).Attr.Color = color;
-            }
         }
 
         /// <summary>Paints the layers of a dependency cycle, and the edges joining them, red; null draws nothing.</summary>
