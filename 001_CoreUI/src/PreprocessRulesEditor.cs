@@ -1273,7 +1273,7 @@ public class PreprocessRulesEditor : GoogleAnalytics.GATrackedForm, InImageModel
         // 
         // updownOrder
         // 
-        updownOrder.AutoSize = true;
+        updownOrder.AutoSize = false;
         updownOrder.Dock = DockStyle.Left;
         updownOrder.Location = new System.Drawing.Point(62, 3);
         updownOrder.Margin = new Padding(4, 3, 4, 3);

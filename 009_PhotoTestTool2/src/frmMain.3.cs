@@ -420,6 +420,14 @@ namespace PhotoTestTool2
 					SendStartupStats();
 
 					toolStrip1.Renderer = new CustomUI.ToolStripRenderer();
+					// Mono's system renderer draws no ticks in the menus, and each drop-down keeps its own renderer.
+					if (Type.GetType("Mono.Runtime") != null)
+					{
+						foreach (ToolStripMenuItem menu in mainMenu.Items.OfType<ToolStripMenuItem>())
+						{
+							menu.DropDown.RenderMode = ToolStripRenderMode.Professional;
+						}
+					}
 
 					filterPanel.FilterMenu.filterByOrientation.Checked = true;
 					filterPanel.FilterMenu.filterBySubsize.Checked = false;

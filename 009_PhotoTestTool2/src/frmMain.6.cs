@@ -698,7 +698,8 @@ namespace PhotoTestTool2
                 item.AutoSize = true;
                 item.Tag = entry.path;
                 item.Image = entry.GetPreview().ToBitmap();
-                item.ImageScaling = ToolStripItemImageScaling.None;
+                // Mono draws a drop-down item's text at a fixed place, which a picture in its own size covers.
+                item.ImageScaling = Type.GetType("Mono.Runtime") != null ? ToolStripItemImageScaling.SizeToFit : ToolStripItemImageScaling.None;
 
                 items.Add(item);
             }

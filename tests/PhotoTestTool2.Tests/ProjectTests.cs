@@ -194,12 +194,15 @@ public class ProjectTests
     }
 
     [Fact]
-    public void Edit_PreprocessRules_AddAndOk_KeepsTheRuleInTheProject()
+    public void Edit_PreprocessRules_AddTickAndFill_AndOk_KeepsTheRuleInTheProject()
     {
         var path = SavedProject();
         using var tool = new TestTool(new Answers(), null!);
         tool.OpenProject(path);
         var rulesShown = false;
+        var fieldsEnabled = new List<bool>();
+        void Set<T>(Form dialog, string name, Action<T> set) where T : Control => set(FilterEditorTests.Field<T>(dialog, name));
+        bool Enabled(Form dialog, string name) => FilterEditorTests.Field<Control>(dialog, name).Enabled;
 
         Ui.Run(() =>
         {
@@ -211,6 +214,16 @@ public class ProjectTests
             {
                 rulesShown = true;
                 FilterEditorTests.Invoke(dialog, "btnAdd_Click", dialog, EventArgs.Empty);
+                Set<RadioButton>(dialog, "radioSrcLoadSrc", x => x.Checked = true);
+                Set<RadioButton>(dialog, "radioSizeExact", x => x.Checked = true);
+                Set<CheckBox>(dialog, "chkSwap", x => x.Checked = true);
+                fieldsEnabled.AddRange([Enabled(dialog, "txtLoadSrc"), Enabled(dialog, "updownWidthExact"), Enabled(dialog, "updownSwapOrder")]);
+                Set<TextBox>(dialog, "txtLoadSrc", x => x.Text = "shared/bg.jpg");
+                Set<NumericUpDown>(dialog, "updownWidthExact", x => x.Value = 640);
+                Set<NumericUpDown>(dialog, "updownSwapOrder", x => x.Value = 2);
+                Set<CheckBox>(dialog, "chkSwap", x => x.Checked = false);
+                fieldsEnabled.Add(!Enabled(dialog, "updownSwapOrder"));
+                Set<CheckBox>(dialog, "chkSwap", x => x.Checked = true);
                 FilterEditorTests.Click(dialog, "btnOk");
             }
             else if (rulesShown)
@@ -220,7 +233,9 @@ public class ProjectTests
         });
         Assert.True(tool.SaveProject(SaveMode.Save));
 
-        Assert.Single(Ptt2Project.Load(path).Preprocess.Rules);
+        Assert.Equal([true, true, true, true], fieldsEnabled);
+        var rule = Assert.Single(Ptt2Project.Load(path).Preprocess.Rules);
+        Assert.Equal(("shared/bg.jpg", "640x100:stretch", 2), (rule.Load, rule.SetSize, rule.SwapOrder));
     }
 
     [Fact]

@@ -284,10 +284,14 @@ public partial class ScrollableMessageBoxForm : Form
         }
 
         Size messageTextOptimalSizeWithMargin = messageTextOptimalSize.Value + marginBetweenTheTextBoxAndFormEdges;
-        if (needToIncludeScrollBarWidth)
+        // Mono keeps the vertical scroll bar's width free in the text box even while the bar is hidden, and shows
+        // the bar unless the box is a pixel taller than its text.
+        bool mono = Type.GetType("Mono.Runtime") != null;
+        if (needToIncludeScrollBarWidth || mono)
         {
             messageTextOptimalSizeWithMargin.Width += SystemInformation.VerticalScrollBarWidth;
         }
+        messageTextOptimalSizeWithMargin.Height += mono ? 1 : 0;
 
         //The width should not be less, then position the left edge of the most right button + the buttons offset from the left of the window
         int measuredButtonWidth = visibleButtonsCount * (Width - button3.Left);

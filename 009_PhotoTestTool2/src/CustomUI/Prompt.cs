@@ -61,7 +61,8 @@ namespace PhotoTestTool2.CustomUI
                     Minimum = from,
                     Maximum = to,
                     Dock = DockStyle.Fill,
-                    TextAlign = HorizontalAlignment.Right
+                    // Mono hides a right-aligned number under the spin buttons.
+                    TextAlign = HorizontalAlignment.Center
                 };
 
                 Button confirmation = new Button()
