@@ -317,9 +317,11 @@ public sealed partial class DynamicMaskUIEditorForm : FormWithValue, IFormWithVa
     {
         if (e.ColumnIndex != columnMaskParts.Index || e.RowIndex < 0 || !FacePartsMenuAllowed(e.RowIndex)) return;
         var info = (Item?)dataGridView1.Rows[e.RowIndex].DataBoundItem;
-        mnuFaceParts.Tag = info;
+        // No row while the menu takes the row's ticks, so that no tick is written back into a row.
+        mnuFaceParts.Tag = null;
         foreach (var item in mnuFaceParts.Items.OfType<ToolStripMenuItem>())
             item.Checked = info?.FilterTypeExt.HasFlag((FaceSegments)item.Tag!) ?? false;
+        mnuFaceParts.Tag = info;
         mnuFaceParts.Show(Cursor.Position);
     }
 

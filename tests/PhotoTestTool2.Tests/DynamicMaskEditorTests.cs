@@ -101,6 +101,37 @@ public class DynamicMaskEditorTests
     }
 
     [Fact]
+    public void FaceParts_OpeningTheRowsMenu_ChangesNoRow()
+    {
+        FaceSegments[]? parts = null;
+        var stored = InMainWindow(form =>
+        {
+            Select(form, "Logo");
+            Invoke(form, "DynamicMasksApplySettingsToolStripMenuItem_Click", form, EventArgs.Empty);
+            return Layer<TemplateLayerInfo>(form.Tool).DynamicMask.Masks.Select(x => x.FilterType.MaskParts).ToArray();
+        }, dialog =>
+        {
+            if (dialog is not DynamicMaskUIEditorForm editor)
+                return false;
+            var menu = Field<ContextMenuStrip>(editor, "mnuFaceParts");
+            var items = menu.Items.OfType<ToolStripMenuItem>().Select(x => (FaceSegments)x.Tag!).ToArray();
+            parts = [items[0] | items[1], items[2]];
+            var rows = Field<BindingList<DynamicMaskUIEditorForm.Item>>(editor, "maskSources");
+            for (var i = 0; i < 2; i++)
+                (rows[i].IsSelected, rows[i].FilterType, rows[i].FilterTypeExt) = (true, DynamicMaskKind.faceSegments.GetFriendlyName(), parts[i]);
+            foreach (var row in new[] { 0, 1, 0 })
+            {
+                Invoke(editor, "dataGridView1_CellClick", editor, new DataGridViewCellEventArgs(Field<DataGridViewColumn>(editor, "columnMaskParts").Index, row));
+                menu.Close();
+            }
+            Click(editor, "btnOk");
+            return true;
+        });
+
+        Assert.Equal(parts, stored);
+    }
+
+    [Fact]
     public void Position_OfTheGraphicLayer_ShowsItsGraphWithTheUnsavedSource_AndIsKept()
     {
         string[]? edges = null;
