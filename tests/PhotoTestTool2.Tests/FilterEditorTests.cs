@@ -198,6 +198,33 @@ public class FilterEditorTests
         Assert.Equal(expected, shown);
     }
 
+    [Fact]
+    public void ATypedPosition_MovesTheLightsMarkerAtOnce()
+    {
+        var light = new SQMethodLightArtist { UserImage = layer };
+        light.EditableParams.LightSources.Add(new LightSource { Position = new Point3F(0.25f, 0.5f, 0.1f) });
+        float[]? markerX = null;
+
+        Ui.Run(() => new PropertyEditorRunner(light, nameof(light.EditableParams), services).Run(), dialog =>
+        {
+            var box = Ui.All(dialog).OfType<PreviewControl>().Single().GetImageView().ImageBox;
+            if (box.Image == null)
+            {
+                box.Image = new Bitmap(200, 100);
+                return;
+            }
+            var marker = typeof(PhotoTestTool2.CustomUI.LightArtistEditorInternals.LightSourcePainter).GetField("_rectangles", BindingFlags.Instance | BindingFlags.NonPublic)!;
+            float MarkerX() => ((RectangleF[])marker.GetValue(Field<object>(dialog, "painter"))!)[1].X;
+            box.Refresh();
+            var before = MarkerX();
+            Field<NumericUpDown>(dialog, "positionXEditor").Value += 50;
+            markerX = [before, MarkerX()];
+            Click(dialog, "cancelButton");
+        });
+
+        Assert.True(markerX![1] > markerX[0]);
+    }
+
     [Theory]
     [InlineData("anger=0.5\nfear=0.25\ndisgust=0\nhappiness=1\nsadness=0\nsurprise=0.75", true)]
     [InlineData("anger=0.5\nfear=very", false)]

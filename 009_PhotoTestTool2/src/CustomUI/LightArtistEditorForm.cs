@@ -126,6 +126,12 @@ public partial class LightArtistEditorForm : FormWithValue, IFormWithValue<Light
         lightArtistBindingSource.Add(lightArtistViewModel);
         lightArtistBindingSource.BindingComplete += OnBindingComplete;
         lightSourceBindingSource.BindingComplete += OnBindingComplete;
+        // Mono raises no BindingComplete: there an edited item's change moves the marker and renders, as a drag does.
+        if (Type.GetType("Mono.Runtime") != null)
+        {
+            lightArtistBindingSource.ListChanged += ValueChangedHandler;
+            lightSourceBindingSource.ListChanged += ValueChangedHandler;
+        }
     }
 
     /// <summary>
