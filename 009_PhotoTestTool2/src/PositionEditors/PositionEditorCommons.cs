@@ -6,6 +6,6 @@ namespace PhotoTestTool2.PositionEditors
     public static class PositionEditorCommons<TParams>
     {
         /// <summary>The texts of the sprite position controls.</summary>
-        public static ISpriteFaceControlLocalizer SpriteControlLocalizer { get; } = new DefaultSpriteFaceControlLocalizer();
+        public static ISpriteFaceControlLocalizer SpriteControlLocalizer { get; } = new SpriteControlLocalizer();
     }
 }
