@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using PhotoTestTool2;
 using PhotoTestTool2.Core;
 using PhotoTestTool2.CustomUI;
+using PhotoTestTool2.CustomUI.GradientColorEditorHelper;
 using PhotoTestTool2.Methods;
 using PhotoTestTool2.Project;
 using PhotoTestTool2.Project.Xml;
@@ -196,6 +197,7 @@ public class LayerTests
         var gradient = new SQMethodGradientMap { ColorPoints = [new(Color.White, 0)] };
         GradientMap? map = null;
         var offered = false;
+        PreviewState? preview = null;
 
         var result = Ui.Run(() => ThreadContext.Run(() =>
         {
@@ -215,12 +217,16 @@ public class LayerTests
                 return;
             }
             var presets = Field<ComboBox>(dialog, "psdGradientMaps");
+            preview = ((GradientMapComboBox.GradientMapComboBoxItem)presets.Items[0]).State;
+            if (preview == PreviewState.Generating)
+                return;
             offered = presets.Enabled;
             dialog.BeginInvoke(() => presets.SelectedIndex = 0);
             Click(dialog, "okButton");
         });
 
         Assert.True(offered);
+        Assert.Equal(support == GradientSupport.Unsupported ? PreviewState.NotApplicable : PreviewState.Available, preview);
         Assert.Equal(support, map!.IsFullSupportedGradient().Item1);
         Assert.Equal(support == GradientSupport.Unsupported ? [Color.White.ToArgb()] : [Color.Red.ToArgb(), Color.Blue.ToArgb()],
             ((List<SQMethodGradientMap.ColorPoint>)result!).Select(x => x.Color.ToArgb()));

@@ -31,8 +31,10 @@ public class GradientColorEditorHelper(
         if (presets is { Supported: true })
         {
             ui.SetPsdPresetsFeatureState(PsdPresetsFeatureState.Loading);
-            ui.AddPsdPresets(presets.GetItems());
+            var items = presets.GetItems().ToList();
+            ui.AddPsdPresets(items);
             ui.SetPsdPresetsFeatureState(PsdPresetsFeatureState.Loaded);
+            running.Add(GeneratePresetPreviewsAsync(items));
         }
         else
         {
@@ -55,36 +57,15 @@ public class GradientColorEditorHelper(
 
     private async Task<bool> GenerateMainPreviewAsync(List<SQMethodGradientMap.ColorPoint> stops, CancellationTokenSource cancellation)
     {
-        var imagePath = ((PreviewControl.IImageProvider?)provider?.GetService(typeof(PreviewControl.IImageProvider)))?.GetImages().FirstOrDefault()?.Path;
-        if (imagePath == null)
-            return true;
-
         ui.ProgressVisible = true;
         try
         {
-            var userImage = (context?.Instance as SQMethodBase)?.UserImage;
-            var method = new SQMethodGradientMap { ColorPoints = stops, UserImage = userImage };
-            var template = await Task.Run(() => templateCreator.CreateTemplate(new SizeD(1024, 1024), [method], userImage?.ImageIndex ?? 0), cancellation.Token);
-            try
+            if (await RenderAsync(stops, cancellation.Token) is { } path)
             {
-                var detectorVersionProvider = (IDetectorVersionProvider?)provider?.GetService(typeof(IDetectorVersionProvider)) ?? Ptt2Project.DefaultDetectorVersionProvider;
-                var result = await ui.GeneratePreviewAsync(template, imagePath, detectorVersionProvider, cancellation.Token);
-                if (cancellation.IsCancellationRequested)
-                    return true;
-                if (!result.Success)
-                {
-                    ui.SetMainPreviewError(result.ErrorMessage ?? StringResources.GradientColorEditorPreviewError);
-                    return false;
-                }
-
-                ui.SetMainPreview(result.ResultPath);
-                FilesystemUtils.DeleteFile(result.ResultPath, false);
-                return true;
+                ui.SetMainPreview(path);
+                FilesystemUtils.DeleteFile(path, false);
             }
-            finally
-            {
-                templateCreator.CleanupTemplate(template);
-            }
+            return true;
         }
         catch (OperationCanceledException)
         {
@@ -104,13 +85,73 @@ public class GradientColorEditorHelper(
         }
     }
 
+    /// <summary>
+    /// Each preset's swatch, one after another: its stops rendered as the main preview is, "generating" until then; none
+    /// for a gradient the method can't reproduce, or without a test photo. False when a render failed.
+    /// </summary>
+    private async Task<bool> GeneratePresetPreviewsAsync(List<GradientMap> presets)
+    {
+        var applicable = presets.Where(x => x.IsFullSupportedGradient().Item1 != GradientSupport.Unsupported).ToList();
+        presets.ForEach(x => ui.SetPresetPreviewState(x, applicable.Contains(x) ? PreviewState.Generating : PreviewState.NotApplicable));
+        var allRendered = true;
+        foreach (var preset in applicable)
+        {
+            try
+            {
+                if (await RenderAsync(Stops(preset).ToList(), closing.Token) is { } path)
+                {
+                    ui.SetPresetPreviewState(preset, path);
+                    FilesystemUtils.DeleteFile(path, false);
+                }
+                else
+                    ui.SetPresetPreviewState(preset, PreviewState.NotApplicable);
+            }
+            catch (OperationCanceledException)
+            {
+                return allRendered;
+            }
+            catch (Exception)
+            {
+                ui.SetPresetPreviewState(preset, PreviewState.Error);
+                allRendered = false;
+            }
+        }
+        return allRendered;
+    }
+
+    /// <summary>The first test photo under a gradient map of <paramref name="stops"/>: the result's path, null without a test photo; throws when the render fails.</summary>
+    private async Task<string?> RenderAsync(List<SQMethodGradientMap.ColorPoint> stops, CancellationToken token)
+    {
+        var imagePath = ((PreviewControl.IImageProvider?)provider?.GetService(typeof(PreviewControl.IImageProvider)))?.GetImages().FirstOrDefault()?.Path;
+        if (imagePath == null)
+            return null;
+
+        var userImage = (context?.Instance as SQMethodBase)?.UserImage;
+        var method = new SQMethodGradientMap { ColorPoints = stops, UserImage = userImage };
+        var template = await Task.Run(() => templateCreator.CreateTemplate(new SizeD(1024, 1024), [method], userImage?.ImageIndex ?? 0), token);
+        try
+        {
+            var detectorVersionProvider = (IDetectorVersionProvider?)provider?.GetService(typeof(IDetectorVersionProvider)) ?? Ptt2Project.DefaultDetectorVersionProvider;
+            var result = await ui.GeneratePreviewAsync(template, imagePath, detectorVersionProvider, token);
+            token.ThrowIfCancellationRequested();
+            return result.Success ? result.ResultPath : throw new InvalidOperationException(result.ErrorMessage ?? StringResources.GradientColorEditorPreviewError);
+        }
+        finally
+        {
+            templateCreator.CleanupTemplate(template);
+        }
+    }
+
+    private static IEnumerable<SQMethodGradientMap.ColorPoint> Stops(GradientMap gradientMap) =>
+        gradientMap.ColorStops.Select(x => new SQMethodGradientMap.ColorPoint(x.Color, (float)x.Location));
+
     /// <summary>Puts the preset's colour stops on the slider; nothing selected, or a gradient the method can't reproduce, applies nothing.</summary>
     public bool ApplyPsdPreset(GradientMap? gradientMap)
     {
         if (gradientMap == null || gradientMap.IsFullSupportedGradient().Item1 == GradientSupport.Unsupported)
             return false;
 
-        ui.UpdateSliderState(gradientMap.ColorStops.Select(x => new SQMethodGradientMap.ColorPoint(x.Color, (float)x.Location)));
+        ui.UpdateSliderState(Stops(gradientMap));
         return true;
     }
 
