@@ -353,6 +353,9 @@ protected bool SizeEnabled { get => sizeEnabled; init
 		this.enablePositionSlide.Text = Localizer.SlidePositionCheckBoxText;
 		this.toolTip1.SetToolTip(this.enablePositionSlide, Localizer.SlidePositionCheckBoxTooltipText);
 		rotationFacePointsPanel.RightClickToChangeDirectionTooltipText = Localizer.ClickToChangeDirectionTooltipCaption;
+		// The legend was made in the constructor, before the host set its localizer.
+		foreach (var checkBox in legendFlowPanel.Controls.OfType<CheckBox>())
+			checkBox.Text = Localizer.TextByFacePointType((PointType)checkBox.Tag);
 	}
 
 	#region Инициализация UI
