@@ -67,41 +67,7 @@ public class DynamicMaskEditorTests
     }
 
     [Fact]
-    public void FaceParts_ClickedInTheRowsMenu_AreKept_AndOkAcceptsThem()
-    {
-        object? part = null;
-        var stored = InMainWindow(form =>
-        {
-            Select(form, "Logo");
-            Invoke(form, "DynamicMasksApplySettingsToolStripMenuItem_Click", form, EventArgs.Empty);
-            return Layer<TemplateLayerInfo>(form.Tool).DynamicMask.Masks.Select(x => x.FilterType.MaskParts).SingleOrDefault();
-        }, dialog =>
-        {
-            if (dialog is not DynamicMaskUIEditorForm editor)
-                return false;
-            if (part != null) // OK was refused
-            {
-                Click(editor, "btnCancel");
-                return true;
-            }
-            var rows = Field<BindingList<DynamicMaskUIEditorForm.Item>>(editor, "maskSources");
-            (rows[0].IsSelected, rows[0].FilterType) = (true, DynamicMaskKind.faceSegments.GetFriendlyName());
-            Invoke(editor, "dataGridView1_CellClick", editor, new DataGridViewCellEventArgs(Field<DataGridViewColumn>(editor, "columnMaskParts").Index, 0));
-            var menu = Field<ContextMenuStrip>(editor, "mnuFaceParts");
-            part = menu.Items[0].Tag;
-            // A mouse click on the part, as the menu receives it.
-            var at = new MouseEventArgs(MouseButtons.Left, 1, menu.Items[0].Bounds.X + 5, menu.Items[0].Bounds.Y + 5, 0);
-            foreach (var handler in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
-                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(menu, [at]);
-            Click(editor, "btnOk");
-            return true;
-        });
-
-        Assert.Equal(part, stored);
-    }
-
-    [Fact]
-    public void FaceParts_OpeningTheRowsMenu_ChangesNoRow()
+    public void FaceParts_ClickedInTheRowsMenus_AreKeptForEachRow_AndReopeningAMenuChangesNone()
     {
         FaceSegments[]? parts = null;
         var stored = InMainWindow(form =>
@@ -113,17 +79,29 @@ public class DynamicMaskEditorTests
         {
             if (dialog is not DynamicMaskUIEditorForm editor)
                 return false;
+            if (parts != null) // OK was refused
+            {
+                Click(editor, "btnCancel");
+                return true;
+            }
             var menu = Field<ContextMenuStrip>(editor, "mnuFaceParts");
             var items = menu.Items.OfType<ToolStripMenuItem>().Select(x => (FaceSegments)x.Tag!).ToArray();
             parts = [items[0] | items[1], items[2]];
             var rows = Field<BindingList<DynamicMaskUIEditorForm.Item>>(editor, "maskSources");
             for (var i = 0; i < 2; i++)
-                (rows[i].IsSelected, rows[i].FilterType, rows[i].FilterTypeExt) = (true, DynamicMaskKind.faceSegments.GetFriendlyName(), parts[i]);
-            foreach (var row in new[] { 0, 1, 0 })
+                (rows[i].IsSelected, rows[i].FilterType) = (true, DynamicMaskKind.faceSegments.GetFriendlyName());
+            void Open(int row) => Invoke(editor, "dataGridView1_CellClick", editor, new DataGridViewCellEventArgs(Field<DataGridViewColumn>(editor, "columnMaskParts").Index, row));
+            // Mouse clicks on the parts, as the menu receives them; Mono closes the menu at each one.
+            foreach (var (row, item) in new[] { (0, 0), (0, 1), (1, 2) })
             {
-                Invoke(editor, "dataGridView1_CellClick", editor, new DataGridViewCellEventArgs(Field<DataGridViewColumn>(editor, "columnMaskParts").Index, row));
+                Open(row);
+                var at = new MouseEventArgs(MouseButtons.Left, 1, menu.Items[item].Bounds.X + 5, menu.Items[item].Bounds.Y + 5, 0);
+                foreach (var handler in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(menu, [at]);
                 menu.Close();
             }
+            Open(0);
+            menu.Close();
             Click(editor, "btnOk");
             return true;
         });
