@@ -175,11 +175,12 @@ public class FilterEditorTests
     }
 
     [Fact]
-    public void AKeptLight_ShowsItsPosition_OnceThePreviewArrives()
+    public void AKeptLight_ShowsItsPosition_OnceThePreviewArrives_AndATypedPositionMovesItsMarkerAtOnce()
     {
         var light = new SQMethodLightArtist { UserImage = layer };
         light.EditableParams.LightSources.Add(new LightSource { Position = new Point3F(0.25f, 0.5f, 0.1f) });
         (decimal, decimal, bool)? shown = null, expected = null;
+        float[]? markerX = null;
 
         Ui.Run(() => new PropertyEditorRunner(light, nameof(light.EditableParams), services).Run(), dialog =>
         {
@@ -192,36 +193,16 @@ public class FilterEditorTests
             var (x, y) = (Field<NumericUpDown>(dialog, "positionXEditor"), Field<NumericUpDown>(dialog, "positionYEditor"));
             shown = (x.Value, y.Value, x.Enabled && y.Enabled);
             expected = (box.Image.Width / 4, box.Image.Height / 2, true);
-            Click(dialog, "cancelButton");
-        });
-
-        Assert.Equal(expected, shown);
-    }
-
-    [Fact]
-    public void ATypedPosition_MovesTheLightsMarkerAtOnce()
-    {
-        var light = new SQMethodLightArtist { UserImage = layer };
-        light.EditableParams.LightSources.Add(new LightSource { Position = new Point3F(0.25f, 0.5f, 0.1f) });
-        float[]? markerX = null;
-
-        Ui.Run(() => new PropertyEditorRunner(light, nameof(light.EditableParams), services).Run(), dialog =>
-        {
-            var box = Ui.All(dialog).OfType<PreviewControl>().Single().GetImageView().ImageBox;
-            if (box.Image == null)
-            {
-                box.Image = new Bitmap(200, 100);
-                return;
-            }
             var marker = typeof(PhotoTestTool2.CustomUI.LightArtistEditorInternals.LightSourcePainter).GetField("_rectangles", BindingFlags.Instance | BindingFlags.NonPublic)!;
             float MarkerX() => ((RectangleF[])marker.GetValue(Field<object>(dialog, "painter"))!)[1].X;
             box.Refresh();
             var before = MarkerX();
-            Field<NumericUpDown>(dialog, "positionXEditor").Value += 50;
+            x.Value += 50;
             markerX = [before, MarkerX()];
             Click(dialog, "cancelButton");
         });
 
+        Assert.Equal(expected, shown);
         Assert.True(markerX![1] > markerX[0]);
     }
 
