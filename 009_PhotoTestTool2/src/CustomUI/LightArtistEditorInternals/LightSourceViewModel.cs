@@ -78,23 +78,24 @@ public class LightSourceViewModel(string name, LightSource source) : INotifyProp
         set { if (value) Type = LightSourceType.Spot; }
     }
 
-    // The image's size changes X and Y too: these refresh every binding (Mono refreshes only the named property's).
+    // The image's size changes X and Y too: these refresh every binding (Mono refreshes only the named property's),
+    // and only on a change, as each refresh renders the preview again.
     public bool PositionEditorsEnabled
     {
         get => positionEditorsEnabled;
-        protected set { positionEditorsEnabled = value; OnPropertyChanged(string.Empty); }
+        protected set { if (positionEditorsEnabled != value) { positionEditorsEnabled = value; OnPropertyChanged(string.Empty); } }
     }
 
     public int PositionXMax
     {
         get => positionXMax;
-        protected set { positionXMax = value; OnPropertyChanged(string.Empty); }
+        protected set { if (positionXMax != value) { positionXMax = value; OnPropertyChanged(string.Empty); } }
     }
 
     public int PositionYMax
     {
         get => positionYMax;
-        protected set { positionYMax = value; OnPropertyChanged(string.Empty); }
+        protected set { if (positionYMax != value) { positionYMax = value; OnPropertyChanged(string.Empty); } }
     }
 
     public int X
