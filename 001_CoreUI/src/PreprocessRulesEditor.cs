@@ -242,8 +242,9 @@ public class PreprocessRulesEditor : GoogleAnalytics.GATrackedForm, InImageModel
 
         AddBinding(chkSwap, "Checked", nameof(InImageModel.SwapOrderChecked));
         AddBinding(updownSwapOrder, "Value", nameof(InImageModel.SwapOrder));
-        // The swap index box is enabled by the same flag that turns swapping on.
-        AddBinding(updownSwapOrder, "Enabled", nameof(InImageModel.SwapOrderChecked));
+        // The swap index box is enabled by the same flag that turns swapping on, which it only reads (Mono
+        // disables the box while a message box is open).
+        AddBinding(updownSwapOrder, "Enabled", nameof(InImageModel.SwapOrderChecked), updateMode: DataSourceUpdateMode.Never);
 
         AddBinding(radioSizeNone, "Checked", nameof(InImageModel.SizeNoneChecked));
         AddBinding(radioSizeExact, "Checked", nameof(InImageModel.SizeExactChecked));
