@@ -18,8 +18,11 @@ public abstract class MethodDescriptorBase(TemplateUserImageInfo userImage) : II
 
     public string GetItemSourceName() => userImage.Name;
 
-    /// <summary>The method types that can be created: the filters (<see cref="MethodsJson.MethodTypes"/>), not the detection settings.</summary>
-    public IEnumerable<Type> CreateNewItemTypes() => MethodsJson.MethodTypes;
+    /// <summary>
+    /// The method types that can be created: the filters (<see cref="MethodsJson.MethodTypes"/>), not the detection settings,
+    /// nor a rasterization, which the layer menu adds with its sprite.
+    /// </summary>
+    public IEnumerable<Type> CreateNewItemTypes() => MethodsJson.MethodTypes.Where(x => x != typeof(SQMethodRasterization));
 
     public abstract SQMethodBase Create();
 
