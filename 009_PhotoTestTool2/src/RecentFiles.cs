@@ -1,5 +1,8 @@
+using PhotoTestTool2.Images;
+using PhotoTestTool2.Project;
 using SixLabors.ImageSharp;
 using SixLabors.ImageSharp.PixelFormats;
+using SixLabors.ImageSharp.Processing;
 
 namespace PhotoTestTool2;
 
@@ -13,11 +16,18 @@ public static class RecentFiles
         public string name;
         public string path;
 
-        /// <summary>The project's preview (preview.png in its data folder), or a blank picture when it has none.</summary>
+        /// <summary>
+        /// The project's picture, 64×64: its template's first orientation composed of the layers' PNGs that the parse
+        /// exported; a blank picture for a project never parsed.
+        /// </summary>
         public SixLabors.ImageSharp.Image GetPreview()
         {
-            var preview = Path.Combine(Path.ChangeExtension(path, null) + "_data", "preview.png");
-            return File.Exists(preview) ? SixLabors.ImageSharp.Image.Load(preview) : new Image<Rgba32>(64, 64, SixLabors.ImageSharp.Color.White);
+            var orientation = Ptt2Project.Load(path).Template?.Frames.FirstOrDefault()?.orientations.Values.FirstOrDefault();
+            if (orientation == null)
+                return new Image<Rgba32>(64, 64, SixLabors.ImageSharp.Color.White);
+            var image = ImageExporter.MakeImage(orientation.Layers.Where(x => File.Exists(x.LayerPngPath)), new System.Drawing.Rectangle(0, 0, orientation.Width, orientation.Height));
+            image.Mutate(x => x.Resize(new ResizeOptions { Size = new(64, 64), Mode = ResizeMode.Pad }).BackgroundColor(SixLabors.ImageSharp.Color.White));
+            return image;
         }
     }
 

@@ -8,10 +8,10 @@ namespace PhotoTestTool2.Images
     public static class ImageExporter
     {
         /// <summary>
-        /// Composes the sprites' layer images (each covering its bounds in the document) inside the group's bounds,
-        /// in the order given, each with its opacity.
+        /// Composes the layers' images (each covering its bounds in the document) inside <paramref name="bounds"/> (a
+        /// group's, or the document's), in the order given, each with its opacity.
         /// </summary>
-        public static SixLabors.ImageSharp.Image MakeImage(IEnumerable<TemplateSpriteInfo> sprites, System.Drawing.Rectangle bounds)
+        public static SixLabors.ImageSharp.Image MakeImage(IEnumerable<TemplateLayerInfoBase> sprites, System.Drawing.Rectangle bounds)
         {
             var image = new Image<Rgba32>(bounds.Width, bounds.Height);
             foreach (var sprite in sprites)
