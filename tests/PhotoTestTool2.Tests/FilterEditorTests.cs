@@ -24,9 +24,10 @@ public class FilterEditorTests
     }
 
     [Fact]
-    public void AddingAMethod_AndOk_KeepsItBoundToTheLayer_AndNamesTheLayer()
+    public void AddingAMethod_OffersNoRasterizationWithoutItsSprite_AndOk_KeepsItBoundToTheLayer_AndNamesTheLayer()
     {
         var changed = new List<TemplateUserImageInfo>();
+        var offered = new List<Type>();
         MethodCollectionChanged handler = (_, e) => changed.AddRange(e.UserImages);
         MethodCollectionEditorV2.CollectionChanged += handler;
         try
@@ -37,6 +38,7 @@ public class FilterEditorTests
                 if (dialog is MethodCreationForm creation)
                 {
                     var types = Ui.All(creation).OfType<ListBox>().Single();
+                    offered.AddRange(types.Items.Cast<Type>());
                     types.SelectedItem = typeof(SQMethodGradientMap);
                     creation.AcceptButton.PerformClick();
                 }
@@ -54,6 +56,8 @@ public class FilterEditorTests
         Assert.Equal(2, layer.MethodsList.Count);
         Assert.Same(layer, Assert.IsType<SQMethodGradientMap>(layer.MethodsList[1]).UserImage);
         Assert.Equal(new[] { layer }, changed);
+        Assert.Contains(typeof(SQMethodLightArtist), offered);
+        Assert.DoesNotContain(typeof(SQMethodRasterization), offered);
     }
 
     [Fact]
@@ -175,12 +179,13 @@ public class FilterEditorTests
     }
 
     [Fact]
-    public void AKeptLight_ShowsItsPosition_OnceThePreviewArrives_AndATypedPositionMovesItsMarkerAtOnce()
+    public void AKeptLight_ShowsItsPosition_OnceThePreviewArrives_ATypedPositionMovesItsMarkerAtOnce_AndOnlyItRendersAgain()
     {
         var light = new SQMethodLightArtist { UserImage = layer };
         light.EditableParams.LightSources.Add(new LightSource { Position = new Point3F(0.25f, 0.5f, 0.1f) });
         (decimal, decimal, bool)? shown = null, expected = null;
         float[]? markerX = null;
+        var renders = new List<int>();
 
         Ui.Run(() => new PropertyEditorRunner(light, nameof(light.EditableParams), services).Run(), dialog =>
         {
@@ -197,13 +202,20 @@ public class FilterEditorTests
             float MarkerX() => ((RectangleF[])marker.GetValue(Field<object>(dialog, "painter"))!)[1].X;
             box.Refresh();
             var before = MarkerX();
+            var provider = Field<object>(dialog, "templateProvider");
+            var previews = 0;
+            provider.GetType().GetEvent("PreviewNeeded")!.AddEventHandler(provider, new EventHandler((_, _) => previews++));
+            box.Image = new Bitmap(200, 100); // the next render's result
+            renders.Add(previews);
             x.Value += 50;
             markerX = [before, MarkerX()];
+            renders.Add(previews);
             Click(dialog, "cancelButton");
         });
 
         Assert.Equal(expected, shown);
         Assert.True(markerX![1] > markerX[0]);
+        Assert.Equal([0, 1], renders);
     }
 
     [Theory]

@@ -194,12 +194,13 @@ public class ProjectTests
     }
 
     [Fact]
-    public void Edit_PreprocessRules_AddTickAndFill_AndOk_KeepsTheRuleInTheProject()
+    public void Edit_PreprocessRules_AddTickAndFill_AndOk_KeepsTheRuleInTheProject_ThroughAnErrorBox()
     {
         var path = SavedProject();
         using var tool = new TestTool(new Answers(), null!);
         tool.OpenProject(path);
         var rulesShown = false;
+        Form? errorBox = null;
         var fieldsEnabled = new List<bool>();
         void Set<T>(Form dialog, string name, Action<T> set) where T : Control => set(FilterEditorTests.Field<T>(dialog, name));
         bool Enabled(Form dialog, string name) => FilterEditorTests.Field<Control>(dialog, name).Enabled;
@@ -218,13 +219,24 @@ public class ProjectTests
                 Set<RadioButton>(dialog, "radioSizeExact", x => x.Checked = true);
                 Set<CheckBox>(dialog, "chkSwap", x => x.Checked = true);
                 fieldsEnabled.AddRange([Enabled(dialog, "txtLoadSrc"), Enabled(dialog, "updownWidthExact"), Enabled(dialog, "updownSwapOrder")]);
-                Set<TextBox>(dialog, "txtLoadSrc", x => x.Text = "shared/bg.jpg");
                 Set<NumericUpDown>(dialog, "updownWidthExact", x => x.Value = 640);
                 Set<NumericUpDown>(dialog, "updownSwapOrder", x => x.Value = 2);
                 Set<CheckBox>(dialog, "chkSwap", x => x.Checked = false);
                 fieldsEnabled.Add(!Enabled(dialog, "updownSwapOrder"));
                 Set<CheckBox>(dialog, "chkSwap", x => x.Checked = true);
+                dialog.BeginInvoke(() => FilterEditorTests.Click(dialog, "btnOk")); // no path yet: an error box
+            }
+            else if (dialog is CoreUI.PreprocessRulesEditor)
+            {
+                if (errorBox == null)
+                    return;
+                Set<TextBox>(dialog, "txtLoadSrc", x => x.Text = "shared/bg.jpg");
                 FilterEditorTests.Click(dialog, "btnOk");
+            }
+            else if (rulesShown && errorBox == null)
+            {
+                errorBox = dialog;
+                dialog.Close();
             }
             else if (rulesShown)
                 FilterEditorTests.Click(dialog, "buttonOk");
@@ -234,6 +246,7 @@ public class ProjectTests
         Assert.True(tool.SaveProject(SaveMode.Save));
 
         Assert.Equal([true, true, true, true], fieldsEnabled);
+        Assert.NotNull(errorBox);
         var rule = Assert.Single(Ptt2Project.Load(path).Preprocess.Rules);
         Assert.Equal(("shared/bg.jpg", "640x100:stretch", 2), (rule.Load, rule.SetSize, rule.SwapOrder));
     }
