@@ -8,6 +8,7 @@ public class IntValueSelector : UserControl
     private readonly Label caption = new() { AutoSize = true, Anchor = AnchorStyles.Left };
     private readonly TrackBar trackBar = new() { Dock = DockStyle.Fill, TickStyle = TickStyle.None, AutoSize = false, Height = 24 };
     private readonly NumericUpDown upDown = new() { Width = 60, Anchor = AnchorStyles.Left };
+    private int announced;
 
     public IntValueSelector()
     {
@@ -51,11 +52,14 @@ public class IntValueSelector : UserControl
         set
         {
             value = Math.Max(this.Minimum, Math.Min(this.Maximum, value));
-            bool changed = value != this.trackBar.Value || value != (int)this.upDown.Value;
             this.trackBar.Value = value;
             this.upDown.Value = value;
-            if (changed)
+            // The boxes set Value again as they change: each change is announced once.
+            if (value != this.announced)
+            {
+                this.announced = value;
                 this.ValueChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
     }
 }

@@ -179,20 +179,22 @@ public class FilterEditorTests
     }
 
     [Fact]
-    public void AKeptLight_ShowsItsPosition_OnceThePreviewArrives_ATypedPositionMovesItsMarkerAtOnce_AndOnlyItRendersAgain()
+    public void AKeptLight_ShowsItsPosition_OnceThePreviewArrives_ATypedPositionMovesItsMarkerAtOnce_AndEachTypedValueRendersOnce_NotARendersResult()
     {
         var light = new SQMethodLightArtist { UserImage = layer };
         light.EditableParams.LightSources.Add(new LightSource { Position = new Point3F(0.25f, 0.5f, 0.1f) });
         (decimal, decimal, bool)? shown = null, expected = null;
         float[]? markerX = null;
         var renders = new List<int>();
+        var ambient = 0;
+        using var photo = Image.FromFile(new Photos().GetImages().Single().Path); // a render's result has its size
 
         Ui.Run(() => new PropertyEditorRunner(light, nameof(light.EditableParams), services).Run(), dialog =>
         {
             var box = Ui.All(dialog).OfType<PreviewControl>().Single().GetImageView().ImageBox;
             if (box.Image == null)
             {
-                box.Image = new Bitmap(200, 100); // the preview arrives after the window is shown
+                box.Image = new Bitmap(photo.Width, photo.Height); // the preview arrives after the window is shown
                 return;
             }
             var (x, y) = (Field<NumericUpDown>(dialog, "positionXEditor"), Field<NumericUpDown>(dialog, "positionYEditor"));
@@ -204,18 +206,25 @@ public class FilterEditorTests
             var before = MarkerX();
             var provider = Field<object>(dialog, "templateProvider");
             var previews = 0;
-            provider.GetType().GetEvent("PreviewNeeded")!.AddEventHandler(provider, new EventHandler((_, _) => previews++));
-            box.Image = new Bitmap(200, 100); // the next render's result
+            provider.GetType().GetEvent("PreviewNeeded")!.AddEventHandler(provider, new EventHandler((_, _) =>
+            {
+                previews++;
+                ambient = ((LightArtistEditorForm)dialog).LightArtistData.AmbientIntensity;
+            }));
+            box.Image = new Bitmap(photo.Width, photo.Height); // the next render's result
             renders.Add(previews);
             x.Value += 50;
             markerX = [before, MarkerX()];
+            renders.Add(previews);
+            Field<ControlLibrary.IntValueSelector>(dialog, "ambientIntensityEditor").Value = 30;
             renders.Add(previews);
             Click(dialog, "cancelButton");
         });
 
         Assert.Equal(expected, shown);
         Assert.True(markerX![1] > markerX[0]);
-        Assert.Equal([0, 1], renders);
+        Assert.Equal([0, 1, 2], renders);
+        Assert.Equal(30, ambient);
     }
 
     [Theory]

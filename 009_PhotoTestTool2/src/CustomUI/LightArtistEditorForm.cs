@@ -131,6 +131,10 @@ public partial class LightArtistEditorForm : FormWithValue, IFormWithValue<Light
         {
             lightArtistBindingSource.ListChanged += ValueChangedHandler;
             lightSourceBindingSource.ListChanged += ValueChangedHandler;
+            // The effect's own values announce no change: their editors render as the light's do.
+            ambientIntensityEditor.ValueChanged += ValueChangedToUpdatePreview;
+            reflectionEditor.ValueChanged += ValueChangedToUpdatePreview;
+            landscapeEditor.ValueChanged += ValueChangedToUpdatePreview;
         }
     }
 
