@@ -154,10 +154,11 @@ public class FilterEditorTests
     }
 
     [Fact]
-    public void ALightAddedAndMoved_ComesBackWithItsData()
+    public void AfterALightIsAdded_ALightIsSelected_AndTheAddedOneMoved_ComesBackWithItsData()
     {
         var light = new SQMethodLightArtist { UserImage = layer };
         light.EditableParams.LightSources.Add(new LightSource());
+        var selected = 0;
 
         var result = Ui.Run(() => new PropertyEditorRunner(light, nameof(light.EditableParams), services).Run(), dialog =>
         {
@@ -166,6 +167,7 @@ public class FilterEditorTests
             Click(dialog, "addButton");
             dialog.BeginInvoke(() =>
             {
+                selected = Field<ListBox>(dialog, "listBox1").SelectedIndices.Count;
                 Field<ListBox>(dialog, "listBox1").SelectedIndex = 1;
                 Field<NumericUpDown>(dialog, "positionXEditor").Value = 50;
                 Field<NumericUpDown>(dialog, "positionYEditor").Value = 25;
@@ -174,6 +176,7 @@ public class FilterEditorTests
         });
 
         var source = Assert.IsType<LightArtistData>(result).LightSources[1];
+        Assert.Equal(1, selected);
         Assert.Equal((0.25f, 0.25f), (source.Position.X, source.Position.Y));
         Assert.Single(light.EditableParams.LightSources);
     }

@@ -141,11 +141,12 @@ partial class LightArtistEditorForm
 
     private void addButton_Click(object? sender, EventArgs e)
     {
-        // Detaching and rebinding the list forces it to show the item that was just added.
+        // Detaching and rebinding the list forces it to show the item that was just added. The display member is set
+        // first: Mono's list drops its selection, unannounced, when it is set on a bound list.
         listBox1.DataSource = null;
         lightArtistViewModel!.AddNew();
-        listBox1.DataSource = lightArtistViewModel.LightSources;
         listBox1.DisplayMember = "Name";
+        listBox1.DataSource = lightArtistViewModel.LightSources;
     }
 
     private void removeButton_Click(object? sender, EventArgs e)
