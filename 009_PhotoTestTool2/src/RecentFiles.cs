@@ -23,7 +23,7 @@ public static class RecentFiles
         public SixLabors.ImageSharp.Image GetPreview()
         {
             var orientation = Ptt2Project.Load(path).Template?.Frames.FirstOrDefault()?.orientations.Values.FirstOrDefault();
-            if (orientation == null)
+            if (orientation is not { Width: > 0, Height: > 0 })
                 return new Image<Rgba32>(64, 64, SixLabors.ImageSharp.Color.White);
             var image = ImageExporter.MakeImage(orientation.Layers.Where(x => File.Exists(x.LayerPngPath)), new System.Drawing.Rectangle(0, 0, orientation.Width, orientation.Height));
             image.Mutate(x => x.Resize(new ResizeOptions { Size = new(64, 64), Mode = ResizeMode.Pad }).BackgroundColor(SixLabors.ImageSharp.Color.White));
