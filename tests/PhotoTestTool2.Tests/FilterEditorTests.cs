@@ -154,7 +154,7 @@ public class FilterEditorTests
     }
 
     [Fact]
-    public void AfterALightIsAdded_ALightIsSelected_AndTheAddedOneMoved_ComesBackWithItsData()
+    public void AfterALightIsAdded_ALightIsSelected_AndTheAddedOneMovedAndColoured_ComesBackWithItsData()
     {
         var light = new SQMethodLightArtist { UserImage = layer };
         light.EditableParams.LightSources.Add(new LightSource());
@@ -171,6 +171,9 @@ public class FilterEditorTests
                 Field<ListBox>(dialog, "listBox1").SelectedIndex = 1;
                 Field<NumericUpDown>(dialog, "positionXEditor").Value = 50;
                 Field<NumericUpDown>(dialog, "positionYEditor").Value = 25;
+                // As the colour dialog's OK sets them.
+                Field<ControlLibrary.ColorSelector>(dialog, "lightSourceColorSelector").Value = Color.Red;
+                Field<ControlLibrary.ColorSelector>(dialog, "ambientColorSelector").Value = Color.Lime;
                 Field<Button>(dialog, "okButton").PerformClick();
             });
         });
@@ -178,11 +181,12 @@ public class FilterEditorTests
         var source = Assert.IsType<LightArtistData>(result).LightSources[1];
         Assert.Equal(1, selected);
         Assert.Equal((0.25f, 0.25f), (source.Position.X, source.Position.Y));
+        Assert.Equal((Color.Red, Color.Lime), (source.Color, ((LightArtistData)result).AmbientColor));
         Assert.Single(light.EditableParams.LightSources);
     }
 
     [Fact]
-    public void AKeptLight_ShowsItsPosition_OnceThePreviewArrives_ATypedPositionMovesItsMarkerAtOnce_AndEachTypedValueRendersOnce_NotARendersResult()
+    public void AKeptLight_ShowsItsPosition_OnceThePreviewArrives_ATypedPositionMovesItsMarkerAtOnce_AndEachTypedValueOrChosenColourRendersOnce_NotARendersResult_NorAShownColour()
     {
         var light = new SQMethodLightArtist { UserImage = layer };
         light.EditableParams.LightSources.Add(new LightSource { Position = new Point3F(0.25f, 0.5f, 0.1f) });
@@ -190,6 +194,7 @@ public class FilterEditorTests
         float[]? markerX = null;
         var renders = new List<int>();
         var ambient = 0;
+        var shownAmbientColor = Color.Black;
         using var photo = Image.FromFile(new Photos().GetImages().Single().Path); // a render's result has its size
 
         Ui.Run(() => new PropertyEditorRunner(light, nameof(light.EditableParams), services).Run(), dialog =>
@@ -221,13 +226,19 @@ public class FilterEditorTests
             renders.Add(previews);
             Field<ControlLibrary.IntValueSelector>(dialog, "ambientIntensityEditor").Value = 30;
             renders.Add(previews);
+            shownAmbientColor = ((LightArtistEditorForm)dialog).LightArtistData.AmbientColor; // none: the swatch shows its parent's
+            Field<ControlLibrary.ColorSelector>(dialog, "lightSourceColorSelector").Value = Color.Red;
+            renders.Add(previews);
+            Field<ControlLibrary.ColorSelector>(dialog, "ambientColorSelector").Value = Color.Lime;
+            renders.Add(previews);
             Click(dialog, "cancelButton");
         });
 
         Assert.Equal(expected, shown);
         Assert.True(markerX![1] > markerX[0]);
-        Assert.Equal([0, 1, 2], renders);
+        Assert.Equal([0, 1, 2, 3, 4], renders);
         Assert.Equal(30, ambient);
+        Assert.Equal(Color.Empty, shownAmbientColor);
     }
 
     [Theory]

@@ -135,6 +135,25 @@ public partial class LightArtistEditorForm : FormWithValue, IFormWithValue<Light
             ambientIntensityEditor.ValueChanged += ValueChangedToUpdatePreview;
             reflectionEditor.ValueChanged += ValueChangedToUpdatePreview;
             landscapeEditor.ValueChanged += ValueChangedToUpdatePreview;
+            // Nor does Mono's binding hear a colour selector, which announces its Value only through PropertyChanged: a
+            // chosen colour is written here, as the light's other values are, and the ambient one renders. A colour the
+            // binding shows (announced right after its Format) is not written back.
+            foreach (var selector in new[] { lightSourceColorSelector, ambientColorSelector })
+            {
+                var binding = selector.DataBindings["Value"];
+                var showing = false;
+                binding.Format += (_, e) => showing = !Equals(selector.Value, e.Value);
+                selector.PropertyChanged += (_, _) =>
+                {
+                    if (showing)
+                    {
+                        showing = false;
+                        return;
+                    }
+                    binding.WriteValue();
+                    if (selector == ambientColorSelector) UpdatePreview();
+                };
+            }
         }
     }
 
