@@ -186,11 +186,13 @@ public class FilterEditorTests
     }
 
     [Fact]
-    public void AKeptLight_ShowsItsPosition_OnceThePreviewArrives_ATypedPositionMovesItsMarkerAtOnce_AndEachTypedValueOrChosenColourRendersOnce_NotARendersResult_NorAShownColour()
+    public void TheFirstOfTwoKeptLights_IsSelectedAndShowsItsPositionAndMarker_OnceThePreviewArrives_ATypedPositionMovesItsMarkerAtOnce_AndEachTypedValueOrChosenColourRendersOnce_NotARendersResult_NorAShownColour()
     {
         var light = new SQMethodLightArtist { UserImage = layer };
         light.EditableParams.LightSources.Add(new LightSource { Position = new Point3F(0.25f, 0.5f, 0.1f) });
+        light.EditableParams.LightSources.Add(new LightSource());
         (decimal, decimal, bool)? shown = null, expected = null;
+        var selected = (-1, false);
         float[]? markerX = null;
         var renders = new List<int>();
         var ambient = 0;
@@ -212,6 +214,7 @@ public class FilterEditorTests
             float MarkerX() => ((RectangleF[])marker.GetValue(Field<object>(dialog, "painter"))!)[1].X;
             box.Refresh();
             var before = MarkerX();
+            selected = (Field<ListBox>(dialog, "listBox1").SelectedIndex, before > 0);
             var provider = Field<object>(dialog, "templateProvider");
             var previews = 0;
             provider.GetType().GetEvent("PreviewNeeded")!.AddEventHandler(provider, new EventHandler((_, _) =>
@@ -235,6 +238,7 @@ public class FilterEditorTests
         });
 
         Assert.Equal(expected, shown);
+        Assert.Equal((0, true), selected);
         Assert.True(markerX![1] > markerX[0]);
         Assert.Equal([0, 1, 2, 3, 4], renders);
         Assert.Equal(30, ambient);

@@ -154,6 +154,18 @@ public partial class LightArtistEditorForm : FormWithValue, IFormWithValue<Light
                     if (selector == ambientColorSelector) UpdatePreview();
                 };
             }
+            // Nor does Mono's list keep its selection of two or more lights when their list is reset (a light announcing
+            // all its values). From the list's own binding on (before Load), the handled light is selected again, which
+            // renders nothing.
+            Load += (_, _) =>
+            {
+                void Reselect()
+                {
+                    if (listBox1.SelectedIndex < 0 && prevIndex >= 0 && prevIndex < listBox1.Items.Count) listBox1.SelectedIndex = prevIndex;
+                }
+                Reselect();
+                ((IBindingList)lightArtistViewModel.LightSources).ListChanged += (_, _) => Reselect();
+            };
         }
     }
 
