@@ -155,8 +155,8 @@ public partial class LightArtistEditorForm : FormWithValue, IFormWithValue<Light
                 };
             }
             // Nor does Mono's list keep its selection of two or more lights when their list is reset (a light announcing
-            // all its values). From the list's own binding on (before Load), the handled light is selected again, which
-            // renders nothing.
+            // all its values). Hooked at Load, after the list's own binding, this selects the handled light again after
+            // each reset, which renders nothing.
             Load += (_, _) =>
             {
                 void Reselect()
