@@ -154,16 +154,21 @@ public class FilterEditorTests
     }
 
     [Fact]
-    public void AfterALightIsAdded_ALightIsSelected_AndTheAddedOneMovedAndColoured_ComesBackWithItsData()
+    public void ALightAddedAfterEveryLightIsRemoved_IsSelectedAndEditable_AfterAnotherIsAdded_ALightIsSelected_AndTheAddedOneMovedAndColoured_ComesBackWithItsData()
     {
         var light = new SQMethodLightArtist { UserImage = layer };
         light.EditableParams.LightSources.Add(new LightSource());
         var selected = 0;
+        var afterEmptied = (-1, false);
 
         var result = Ui.Run(() => new PropertyEditorRunner(light, nameof(light.EditableParams), services).Run(), dialog =>
         {
             var preview = Ui.All(dialog).OfType<PreviewControl>().Single();
             preview.GetImageView().ImageBox.Image = new Bitmap(200, 100);
+            Click(dialog, "removeButton");
+            Click(dialog, "addButton");
+            dialog.BeginInvoke(() => afterEmptied = (Field<ListBox>(dialog, "listBox1").SelectedIndex,
+                Field<NumericUpDown>(dialog, "positionXEditor").Enabled && Field<Button>(dialog, "removeButton").Enabled));
             Click(dialog, "addButton");
             dialog.BeginInvoke(() =>
             {
@@ -179,6 +184,7 @@ public class FilterEditorTests
         });
 
         var source = Assert.IsType<LightArtistData>(result).LightSources[1];
+        Assert.Equal((0, true), afterEmptied);
         Assert.Equal(1, selected);
         Assert.Equal((0.25f, 0.25f), (source.Position.X, source.Position.Y));
         Assert.Equal((Color.Red, Color.Lime), (source.Color, ((LightArtistData)result).AmbientColor));

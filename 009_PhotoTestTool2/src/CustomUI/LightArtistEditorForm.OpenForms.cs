@@ -154,6 +154,7 @@ partial class LightArtistEditorForm
         if (listBox1.SelectedIndices.Count > 0)
         {
             lightArtistViewModel!.RemoveAt(listBox1.SelectedIndex);
+            prevIndex = listBox1.SelectedIndex;
             UpdateCurrentLightSource();
         }
     }
