@@ -18,7 +18,7 @@ public static class RecentFiles
 
         /// <summary>
         /// The project's picture, 64×64: its template's first orientation composed of the layers' PNGs that the parse
-        /// exported; a blank picture for a project never parsed.
+        /// exported; a blank picture for a project never parsed or a template without a size.
         /// </summary>
         public SixLabors.ImageSharp.Image GetPreview()
         {
