@@ -71,12 +71,12 @@ namespace CoreUI.GoogleAnalytics {
 
 
 		/// <summary>
-		/// Skipped in the designer and for disabled forms, so those send neither the screen view
+		/// Skipped in the designer and for forms with analytics disabled, so those send neither the screen view
 		/// nor the run event.
 		/// </summary>
 		private void LogFormRun() {
 			//Catch design-time
-			if (this.DesignMode || !this.Enabled) {
+			if (this.DesignMode || !this.GoogleAnalyticsEnabled) {
 				return;
 			}
 
@@ -87,7 +87,7 @@ namespace CoreUI.GoogleAnalytics {
 
 		private void LogFormClosed() {
 			//Catch design-time
-			if (this.DesignMode || !this.Enabled) {
+			if (this.DesignMode || !this.GoogleAnalyticsEnabled) {
 				return;
 			}
 			 
