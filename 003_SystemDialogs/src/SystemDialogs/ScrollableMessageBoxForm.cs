@@ -235,7 +235,7 @@ public partial class ScrollableMessageBoxForm : Form
 
         this.MaximumSize = owner switch
         {
-            not null => Screen.GetWorkingArea(Control.FromHandle(owner.Handle)).Size,
+            not null => Screen.FromHandle(owner.Handle).WorkingArea.Size,
             _ => SystemInformation.WorkingArea.Size
         };
 
