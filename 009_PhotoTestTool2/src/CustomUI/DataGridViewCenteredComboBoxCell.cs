@@ -153,7 +153,7 @@ class DataGridViewCenteredComboBoxCell : DataGridViewComboBoxCell
 			return;
 		}
 
-		ComboBox? comboBox = (ComboBox)DataGridView.EditingControl;
+		ComboBox? comboBox = DataGridView.EditingControl as ComboBox;
 
 		if (comboBox is null)
 		{
