@@ -355,11 +355,12 @@ public class GradientColorEditorForm
             && float.TryParse(textBox.Text, NumberStyles.Float, floatFormat, out float value))
         {
             value += e.Delta > 0 ? 5 : -5;
-            // The flag is raised only around the assignment so the TextChanged handler treats the
-            // wheel step as user input and moves the nub, e.g. "40" becomes "45" on a wheel-up.
+            // The flag is raised around the assignment and then restored so the TextChanged handler
+            // treats the wheel step as user input and moves the nub, e.g. "40" becomes "45" on a wheel-up.
+            bool previousChangedByUser = textBoxChangedByUser;
             textBoxChangedByUser = true;
             textBox.Text = value.ToString(floatFormat);
-            textBoxChangedByUser = false;
+            textBoxChangedByUser = previousChangedByUser;
         }
     }
 
