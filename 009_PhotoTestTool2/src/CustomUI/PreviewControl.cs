@@ -260,6 +260,8 @@ public class PreviewControl: UserControl
 			foreach (var file in files)
 			{
 				var image = thumbnailCreationFunc(file);
+				if (image == null)
+					continue;
 				this.photosImageList.Images.Add(file, image);
 				this.photosListView.Items.Add(Path.GetFileName(file), file);
 			}
@@ -428,7 +430,13 @@ public class PreviewControl: UserControl
 		
 		if (taskToWait != null)
 		{
-			await taskToWait;
+			try
+			{
+				await taskToWait;
+			}
+			catch
+			{
+			}
 		}
 
 		if (!token.IsCancellationRequested)
