@@ -29,6 +29,7 @@ namespace PhotoTestTool2.DynamicMaskEditor
             List<TemplateLayerInfoBase> cycleFound)
         {
             var cb = new TaskDialogCommandLinkButton(StringResources.ShowDependencyGraph, StringResources.ShowGraphicalRepresentationOfMasksDependencies);
+            cb.AllowCloseDialog = false;
             // The graph form is created and disposed on each click, so it can be opened repeatedly
             // while the task dialog stays up.
             cb.Click += (_, _) =>
