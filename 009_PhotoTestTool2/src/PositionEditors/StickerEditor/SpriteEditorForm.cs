@@ -454,7 +454,16 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
         private void imageBox_MouseLeave(object sender, EventArgs e)
         {
             // Leaving the image box ends the drag without saving _cachedPoint. The pan mode, zoom
-            // and cursor clip set in MouseDown stay as they are until a MouseUp arrives.
+            // and cursor clip set in MouseDown are restored here, because MouseUp skips them once
+            // the drag has ended.
+            if (_aimMoveAllowed)
+            {
+                var imageBox1 = spriteView.ImageBox;
+                imageBox1.PanMode = Cyotek.Windows.Forms.ImageBoxPanMode.Both;
+                imageBox1.AllowZoom = true;
+                Cursor.Clip = new Rectangle();
+                imageBox1.Invalidate();
+            }
             _aimMoveAllowed = false;
         }
 
