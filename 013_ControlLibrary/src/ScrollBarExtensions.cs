@@ -70,6 +70,11 @@ public static class ScrollBarExtensions
             scrollBar.Maximum = max;
             scrollBar.SetValue(newValue);
         }
+        else
+        {
+            scrollBar.Minimum = 0;
+            scrollBar.Maximum = max;
+        }
     }
 
     public static void UpdateVScrollBarSize(
@@ -81,7 +86,8 @@ public static class ScrollBarExtensions
             content.Size == Size.Empty ||
             viewPort.Size == Size.Empty)
         {
-            scrollBar.Visible = false;
+            if (scrollBar != null)
+                scrollBar.Visible = false;
             return;
         }
 
@@ -120,7 +126,8 @@ public static class ScrollBarExtensions
             content.Size == Size.Empty ||
             viewPort.Size == Size.Empty)
         {
-            scrollBar.Visible = false;
+            if (scrollBar != null)
+                scrollBar.Visible = false;
             return;
         }
 
