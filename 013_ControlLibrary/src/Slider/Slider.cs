@@ -193,6 +193,10 @@ namespace ControlLibrary.Slider
         // Every nub starts at 0. UpdateNubPosition then moves each one to the closest location
         // outside the other nubs' blocked areas, which spreads them apart.
         var nub = AddNub(0f, Color.Black);
+        if (nub == null)
+        {
+          break;
+        }
         UpdateImage(nub);
       }
     }
@@ -401,9 +405,8 @@ namespace ControlLibrary.Slider
             RemoveNub(i);
           }
         }
-        // This assumes Locations has at least as many entries as there are nubs, otherwise the
-        // index throws.
-        for (int i = 0; i < nubs.Count; ++i)
+        // Only as many nubs as Locations has entries are assigned; any extra nubs keep their values.
+        for (int i = 0; i < Math.Min(nubs.Count, state.Locations.Count); ++i)
         {
           nubs[i].Value = state.Locations[i];
         }
