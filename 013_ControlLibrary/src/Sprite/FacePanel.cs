@@ -122,7 +122,7 @@ namespace ControlLibrary.Sprite {
                 }
                 // Both target and old position are turned into fractions before clamping, because
                 // the hull is relative.
-                var solution = SpriteLib.ConvexHull.InsideConvexHull(convexHullRelative, new Point2D(x / (double)this.WIDTH, y / (double)this.HEIGHT), new Point2D(old.X / WIDTH, old.Y / HEIGHT));
+                var solution = SpriteLib.ConvexHull.InsideConvexHull(convexHullRelative, new Point2D(x / (double)this.WIDTH, y / (double)this.HEIGHT), UseSliding ? old : new Point2D(old.X / WIDTH, old.Y / HEIGHT));
                 cachedAimX = solution.X;
                 cachedAimY = solution.Y;
                 UpdateAimPositionFromCache();
