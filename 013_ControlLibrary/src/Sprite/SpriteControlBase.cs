@@ -142,7 +142,7 @@ protected bool SizeEnabled { get => sizeEnabled; init
 		var facePanelPoints = facePointsGenerator.FacePoints.Select(x =>
 			new FacePanelPoint
 			{
-			Info = x, IsSelected = false, Visible = pointVisibility[x.type], Color = SpriteLib.FacePointsColorProvider.ColorByFacePointType(x.id)
+			Info = x, IsSelected = false, Visible = pointVisibility[x.type], Color = SpriteLib.FacePointsColorProvider.ColorByFacePointType(x.type)
 			});
 		positionFacePointsPanel.FacePoints.AddRange(facePanelPoints);
 		SizeFacePointsPanel.FacePoints.AddRange(facePanelPoints);
