@@ -126,6 +126,9 @@ public partial class VideoView : ScrollableControl, ISupportInitialize
                 libVlc, Path, FromType.FromPath);
 
             mp.Play(media);
+            mediaStatus = VideoParsedStatus.Seted;
+
+            FetchVideo(iterable: true);
         }
 
         // Turns on the process-wide filter that forwards wheel messages to the video view under
@@ -204,6 +207,9 @@ public partial class VideoView : ScrollableControl, ISupportInitialize
 
     protected void TargetZoom(Point p, float zoomInOutValue)
     {
+        if (VideoWidth == 0 || VideoHeight == 0)
+            return;
+
         var prevZoom = CalcCurrentZoom();
         // Truncated to an int, so small steps near low zoom can round down.
         var newZoom = (int)(CalcCurrentZoom() * zoomInOutValue);
