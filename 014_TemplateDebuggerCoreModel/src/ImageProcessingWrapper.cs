@@ -90,6 +90,7 @@ public sealed class ImageProcessingWrapper : IDisposable
             if (!photos.Success)
             {
                 // The messages are joined with no separator.
+                result.Success = false;
                 result.ErrorMessage = string.Concat(photos.ErrorMessages);
                 return result;
             }

@@ -101,6 +101,21 @@ public sealed class TemplateDebuggerViewModelTests : IDisposable
         }
     }
 
+    [Fact]
+    public async Task A_photo_gone_since_loading_is_reported_on_the_final_result()
+    {
+        WriteTemplate();
+        Load();
+        File.Delete(Path.Combine(root, "photo.png"));
+
+        Step("Final result").IsSelected = true;
+        await vm.WaitAsync();
+
+        var final = Step("Final result");
+        Assert.False(final.StepResultAvailable);
+        Assert.StartsWith("Не найдено фото", final.Message);
+    }
+
     private static void AssertColor(int r, int g, int b, Rgba32 actual) =>
         Assert.True(Math.Abs(actual.R - r) < 24 && Math.Abs(actual.G - g) < 24 && Math.Abs(actual.B - b) < 24,
             string.Format(CultureInfo.InvariantCulture, "expected ({0},{1},{2}), got {3}", r, g, b, actual));
