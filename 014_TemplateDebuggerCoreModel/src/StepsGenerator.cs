@@ -114,10 +114,15 @@ internal static class StepsGenerator
         using (await mutex.LockAsync(token))
             activeProcessing.Add(task);
 
-        await task;
-
-        using (await mutex.LockAsync(token))
-            activeProcessing.Remove(task);
+        try
+        {
+            await task;
+        }
+        finally
+        {
+            using (await mutex.LockAsync(CancellationToken.None))
+                activeProcessing.Remove(task);
+        }
     }
 
     internal static IEnumerable<Task> Dfs(List<StepBase> items, Func<StepBase, Task> action, CancellationToken token)
@@ -162,10 +167,15 @@ internal static class StepsGenerator
         using (await mutex.LockAsync(token))
             activeProcessing.Add(task);
 
-        await task;
-
-        using (await mutex.LockAsync(token))
-            activeProcessing.Remove(task);
+        try
+        {
+            await task;
+        }
+        finally
+        {
+            using (await mutex.LockAsync(CancellationToken.None))
+                activeProcessing.Remove(task);
+        }
     }
 
     private static async Task PrecessStepAsync1(StepBase step, CancellationToken token) =>
