@@ -123,6 +123,7 @@ namespace TemplateDebugger.Core.ViewModel
         private void ClearImages()
         {
             Images.Clear();
+            SelectedIndex = -1;
             this.InvalidateCommandsCanExecute();
         }
 
