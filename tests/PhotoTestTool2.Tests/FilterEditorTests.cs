@@ -136,7 +136,7 @@ public class FilterEditorTests
     }
 
     [Fact]
-    public void GradientStops_ComeBackOnOk_WithThePresetsHiddenWithoutSupport()
+    public void GradientStops_ComeBackOnOk_WithThePresetsHiddenWithoutSupport_AndALocationTypedAfterAWheelStep()
     {
         var stops = new List<SQMethodGradientMap.ColorPoint> { new(Color.Red, 0), new(Color.Blue, 100) };
         var gradient = new SQMethodGradientMap { UserImage = layer, ColorPoints = stops };
@@ -146,10 +146,17 @@ public class FilterEditorTests
         {
             Assert.False(Field<Control>(dialog, "psdGradientMaps").Visible);
             Click(dialog, "AddButton");
+            // A wheel step over the focused location box, then typing in it: the typed value moves the nub.
+            var location = Field<TextBox>(dialog, "LocationSelector");
+            location.Focus();
+            typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic)!.Invoke(location, [new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120)]);
+            location.Text = "20";
             Click(dialog, "okButton");
         });
 
-        Assert.Equal(3, Assert.IsType<List<SQMethodGradientMap.ColorPoint>>(result).Count);
+        var points = Assert.IsType<List<SQMethodGradientMap.ColorPoint>>(result);
+        Assert.Equal(3, points.Count);
+        Assert.Contains(20f, points.Select(x => x.Location));
         Assert.Same(stops, gradient.ColorPoints);
     }
 
