@@ -107,7 +107,7 @@ internal static class StepsGenerator
 
     public static async Task ProcessTreeAsync(IEnumerable<StepBase> steps, CancellationToken token)
     {
-        Task task = ProcessTreeAsync1(steps, token);
+        Task task = ProcessTreeCoreAsync(steps, token);
 
         // The task starts before registration, so WaitAsync may miss a task that is still waiting
         // for the lock.
@@ -141,7 +141,7 @@ internal static class StepsGenerator
                 action(x));
     }
 
-    private static async Task ProcessTreeAsync1(IEnumerable<StepBase> steps, CancellationToken token)
+    private static async Task ProcessTreeCoreAsync(IEnumerable<StepBase> steps, CancellationToken token)
     {
         List<StepBase> stepsList = [.. steps];
 
@@ -160,9 +160,9 @@ internal static class StepsGenerator
         }
     }
 
-    public static async Task PrecessStepAsync(StepBase step, CancellationToken token)
+    public static async Task ProcessStepAsync(StepBase step, CancellationToken token)
     {
-        Task task = PrecessStepAsync1(step, token);
+        Task task = ProcessStepCoreAsync(step, token);
 
         using (await mutex.LockAsync(token))
             activeProcessing.Add(task);
@@ -178,7 +178,7 @@ internal static class StepsGenerator
         }
     }
 
-    private static async Task PrecessStepAsync1(StepBase step, CancellationToken token) =>
+    private static async Task ProcessStepCoreAsync(StepBase step, CancellationToken token) =>
         await Task.Run(async () => await step.ProcessStepAsync(token), token);
 
     public static async Task WaitAsync()

@@ -146,7 +146,7 @@ namespace TemplateDebugger.Core.ViewModel
 
             // The token is fetched at call time, so each run uses whatever token the provider
             // currently supplies.
-            await StepsGenerator.PrecessStepAsync(StepModel, cancellationTokenProvider());
+            await StepsGenerator.ProcessStepAsync(StepModel, cancellationTokenProvider());
         }
     }
 }
