@@ -4,6 +4,7 @@ using System.Threading;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.TemplateExport.Xml;
 using SpriteLib;
+using static PhotoTestTool2.Methods.SQMethodRasterization;
 
 namespace TemplateDebugger.Core.Model.Steps;
 
@@ -28,7 +29,7 @@ internal class DetectionFacePointsStep : DetectionPointsStep
             {
                 Name = "sticker",
                 Parameters =
-                    $"anchor=(0.5,0.5);image={PointStickerFileName};generic_size=({0},10),({92},{93});type={0};position=({(int)p},1))"
+                    $"anchor=(0.5,0.5);image={PointStickerFileName};generic_size=({(int)FaceFeature.FaceWidth},10),({(int)FacePoint.LeftEyeCenter},{(int)FacePoint.RightEyeCenter});type={(int)PositionModeEnum.Face};position=({(int)p},1))"
             }).ToList();
     }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using PhotoTestTool2.TemplateExport;
 using PhotoTestTool2.TemplateExport.Xml;
 using SpriteLib;
+using static PhotoTestTool2.Methods.SQMethodRasterization;
 
 namespace TemplateDebugger.Core.Model.Steps;
 
@@ -23,7 +24,7 @@ internal class DetectionSkeletonPointsStep : DetectionPointsStep
         var points = FacePointEnumerator.SkeletonPoints.Select(p => new InsertMethod
         {
             Name = "sticker",
-            Parameters = $"anchor=(0.5,0.5);image={PointStickerFileName};use_rotation=TRUE;generic_size=({0},10),({1014},{1015});type={1};position=({(int)p},1);rotation_points=({1014},{1015});object_id=-1;found_detection=FALSE",
+            Parameters = $"anchor=(0.5,0.5);image={PointStickerFileName};use_rotation=TRUE;generic_size=({(int)FaceFeature.FaceWidth},10),({(int)FacePoint.SkeletonRightEye},{(int)FacePoint.SkeletonLeftEye});type={(int)PositionModeEnum.Skeleton};position=({(int)p},1);rotation_points=({(int)FacePoint.SkeletonRightEye},{(int)FacePoint.SkeletonLeftEye});object_id=-1;found_detection=FALSE",
         }).ToList();
 
         var lines = new List<InsertMethod>();
@@ -53,7 +54,7 @@ internal class DetectionSkeletonPointsStep : DetectionPointsStep
             lines.Add(new InsertMethod
             {
                 Name = "sticker",
-                Parameters = $"anchor=(0,0.5);image={LineStickerFileName};use_rotation=TRUE;generic_size=({0},100),({(int)startPoint},{(int)endPoint});type={1};position=({(int)startPoint},1);rotation_points=({(int)startPoint},{(int)endPoint});object_id=-1;found_detection=FALSE",
+                Parameters = $"anchor=(0,0.5);image={LineStickerFileName};use_rotation=TRUE;generic_size=({(int)FaceFeature.FaceWidth},100),({(int)startPoint},{(int)endPoint});type={(int)PositionModeEnum.Skeleton};position=({(int)startPoint},1);rotation_points=({(int)startPoint},{(int)endPoint});object_id=-1;found_detection=FALSE",
             });
         }
 
