@@ -17,8 +17,7 @@ public class StepDescription
     /// </summary>
     public StepDescription(StepDescriptionInterpolatedStringHandler builder)
     {
-        StepDescription result = builder.DescriptionString;
-        Description = result.Description;
+        Description = builder.DescriptionString;
         Links = builder.Links;
     }
 

@@ -27,9 +27,9 @@ internal class TattooDetailStep : SingleMethodStep
             yield break;
         }
 
-        var paramsDict = MethodFactory.EnumerateParametersSplit(imageMethod.Parameters).ToList();
+        var splitParameters = MethodFactory.EnumerateParametersSplit(imageMethod.Parameters).ToList();
 
-        var subimageParams = paramsDict.FirstOrDefault(i => i.Item1 == "filepath");
+        var subimageParams = splitParameters.FirstOrDefault(i => i.Item1 == "filepath");
 
         if (subimageParams != null)
         {
@@ -39,11 +39,11 @@ internal class TattooDetailStep : SingleMethodStep
             // must have at least that many values, or indexing by subIndex throws.
             for (var subIndex = 0; subIndex < dividedValues.Length; subIndex++)
             {
-                var methodStep = new TattooDetailStep(ctx, maxOrder, paramsDict, subIndex);
+                var methodStep = new TattooDetailStep(ctx, maxOrder, splitParameters, subIndex);
 
                 var items = new List<StepBase>();
 
-                foreach (var param in paramsDict)
+                foreach (var param in splitParameters)
                 {
                     var keyValue = MethodFactory.BuildKeyValue(param.Item1, param.Item2[subIndex]);
                     StepBase? newTattooComponentStep;
@@ -55,14 +55,14 @@ internal class TattooDetailStep : SingleMethodStep
                         case "points":
                             // TattooPointsStep requires both "points" and "scale" parameters to be
                             // present; First throws otherwise.
-                            newTattooComponentStep = TattooPointsStep.Create(ctx, paramsDict, subIndex);
+                            newTattooComponentStep = TattooPointsStep.Create(ctx, splitParameters, subIndex);
                             break;
                         case "anchor":
                             newTattooComponentStep =
                                 TattooAnchorStep.Create(ctx, dividedValues[subIndex], keyValue);
                             break;
                         case "scale":
-                            newTattooComponentStep = TattooPointsStep.Create(ctx, paramsDict, subIndex, true);
+                            newTattooComponentStep = TattooPointsStep.Create(ctx, splitParameters, subIndex, true);
                             break;
                         // Any other parameter gets no child step.
                         default:
