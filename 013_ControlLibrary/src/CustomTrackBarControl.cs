@@ -141,11 +141,11 @@ namespace ControlLibrary
                 // Pixel span the thumb's left edge can travel.
                 int coorRange = channelRect.Width - thumbrect.Width;
 
-                int num1 = e.X - channelRect.Left - thumbrect.Width / 2;
+                int thumbOffset = e.X - channelRect.Left - thumbrect.Width / 2;
                 // Adding 0.5 before truncating rounds to the nearest value. Example: channel Left
-                // 8, Width 208, thumb Width 8, range 0 to 100: x = 112 gives num1 = 100, coorRange
+                // 8, Width 208, thumb Width 8, range 0 to 100: x = 112 gives thumbOffset = 100, coorRange
                 // = 200, 100 * 100 / 200 + 0.5 = 50.5, so 50.
-                int i = Minimum + (int)((double)num1 * (double)valueRange / (double)coorRange + 0.5);
+                int i = Minimum + (int)((double)thumbOffset * (double)valueRange / (double)coorRange + 0.5);
                 // Clicks beyond either end of the channel clamp to Minimum or Maximum.
                 if (i > Maximum)
                     i = Maximum;

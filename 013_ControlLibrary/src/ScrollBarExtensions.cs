@@ -8,7 +8,7 @@ public static class ScrollBarExtensions
     /// Sentinel meaning "range not set yet"; it equals int.MinValue, so no real scroll position can
     /// collide with it.
     /// </summary>
-    private const int UndefinedScrollValue = -2147483648;
+    private const int UndefinedScrollValue = int.MinValue;
 
     public static void SetValue(
         [NotNull] this ScrollBar scrollBar, int i)

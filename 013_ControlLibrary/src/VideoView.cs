@@ -414,7 +414,7 @@ public partial class VideoView : ScrollableControl, ISupportInitialize
         var horz = (int)Math.Round((float)videoContainer.Size.Width / VideoWidth * 100f);
         var vert = (int)Math.Round((float)videoContainer.Size.Height / VideoHeight * 100f);
 
-        return (int)Math.Min(horz, vert);
+        return Math.Min(horz, vert);
     }
     protected bool OnZoomChanging(int newZoom, int currentZoom)
     {

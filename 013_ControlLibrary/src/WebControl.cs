@@ -175,7 +175,7 @@ namespace ControlLibrary
         }
 
         /// <summary>
-        /// Arguments go through an so quotes or backslashes cannot end the string literal. The
+        /// Arguments go through EncodeJsString so quotes or backslashes cannot end the string literal. The
         /// result comes back JSON-encoded, so only a script returning boolean true yields true;
         /// errors are logged and give false.
         /// </summary>
@@ -183,7 +183,7 @@ namespace ControlLibrary
         {
             try
             {
-                var jsCode = $"showInfo(\"{an(methodName)}\", \"{an(noDocumentationString)}\");";
+                var jsCode = $"showInfo(\"{EncodeJsString(methodName)}\", \"{EncodeJsString(noDocumentationString)}\");";
                 var result = await this.webBrowser.ExecuteScriptAsync(jsCode);
 
                 return result == "true";
@@ -298,7 +298,7 @@ namespace ControlLibrary
         /// </summary>
         private Message CreateMessageFromKeyEventArgs(KeyEventArgs e, Boolean keyDown)
         {
-            int m = keyDown ? (int)0x0100 : (int)0x0101;
+            int m = keyDown ? 0x0100 : 0x0101;
 
             var keyValue = e.KeyCode;
             var keyData = (uint)(1 | e.KeyValue << 16 | 0 << 24 | 0 << 29 | 0 << 30 | (keyDown ? 0 : 1) << 31);
@@ -372,7 +372,7 @@ namespace ControlLibrary
         /// Encodes for a JavaScript string literal without adding quotes; callers write the
         /// surrounding double quotes.
         /// </summary>
-        internal static string an(string str)
+        internal static string EncodeJsString(string str)
         {
             return HttpUtility.JavaScriptStringEncode(str);
         }

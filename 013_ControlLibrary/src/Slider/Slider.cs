@@ -683,8 +683,8 @@ namespace ControlLibrary.Slider
         var nub = sender as NubControl;
         // The mouse offset from the press point is added to the nub's current pixel position.
         // Holding Control stops neighbors from being pushed.
-        int moveDistance = GetPosition(nub) + e.Location.X - moveStart.X; // Check whether the position change is legal - nub don't collide with its neighbors
-        UpdatePosition(nub, PositionToValue(moveDistance), Commons.MoveDirection.NONE, ModifierKeys != Keys.Control);
+        int newPosition = GetPosition(nub) + e.Location.X - moveStart.X; // Check whether the position change is legal - nub don't collide with its neighbors
+        UpdatePosition(nub, PositionToValue(newPosition), Commons.MoveDirection.NONE, ModifierKeys != Keys.Control);
         if (CanDeleteNub)
         {
           // A vertical drag of more than two nub heights marks the nub for deletion. It is hidden

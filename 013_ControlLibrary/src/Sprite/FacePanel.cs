@@ -327,8 +327,8 @@ namespace ControlLibrary.Sprite {
             var region = GetFacePointsRegion();
             var actWidth = region.width;
             var actHeight = region.height;
-            var realWidth = (float)SvgImage.Width / SvgImage.Height;
-            var svgWidth = actHeight * realWidth;
+            var svgAspectRatio = (float)SvgImage.Width / SvgImage.Height;
+            var svgWidth = actHeight * svgAspectRatio;
             var svgHeight = actHeight;
             // The image is centred horizontally in the whole client area and sized by region
             // height using the SVG's own aspect ratio, which may differ from the logical ratio.

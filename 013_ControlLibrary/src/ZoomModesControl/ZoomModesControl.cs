@@ -113,7 +113,7 @@ public partial class ZoomModesControl : UserControl {
   public override Size GetPreferredSize(Size proposedSize) {
     var 
 #pragma warning disable IDE0007
-     childlFunc = new Func<CheckBox, int>(x => x.GetPreferredSize(x.Size).Width + x.Margin.Left + x.Margin.Right);
+     widthWithMargins = new Func<CheckBox, int>(x => x.GetPreferredSize(x.Size).Width + x.Margin.Left + x.Margin.Right);
 #pragma warning restore IDE0007
 
     var height
@@ -124,13 +124,13 @@ public partial class ZoomModesControl : UserControl {
       + tableLayoutPanel1.Margin.Bottom;
 
     var width
-      = childlFunc(chkFit)
-      + childlFunc(chkSizeOriginal)
+      = widthWithMargins(chkFit)
+      + widthWithMargins(chkSizeOriginal)
       + tableLayoutPanel1.Margin.Left
       + tableLayoutPanel1.Margin.Right;
 
     if(ShowPhoneButton) {
-      width += childlFunc(chkSizePhone);
+      width += widthWithMargins(chkSizePhone);
     }
 
     return new(width, height);
