@@ -148,19 +148,19 @@ namespace ptBroker
                 // while "ERROR 7" yields 7. A reply with no space, an empty body or a non-numeric
                 // second word throws and falls back to DefaultErrorCode. The reply is decoded as
                 // ASCII, so any non-ASCII bytes cannot match "OK".
-                string[] firstLine = Encoding.ASCII.GetString(rawBytes).Split('\n')[0].Split(' ');
-                string status = firstLine[0];
+                string[] firstLineWords = Encoding.ASCII.GetString(rawBytes).Split('\n')[0].Split(' ');
+                string status = firstLineWords[0];
                 // The second word must exist even when the status is "OK", otherwise indexing
                 // throws and a successful "OK" reply without a trailing word exits with 1.
-                string code = firstLine[1].Trim();
+                string code = firstLineWords[1].Trim();
                 if (status == "OK")
-                    return 0;
+                    return ExitCode.OK;
                 return int.Parse(code);
             }
             catch (Exception e)
             {
                 logger.Error(e, "Can't parse error code from output.");
-                return (int)ExitCode.DefaultErrorCode;
+                return ExitCode.DefaultErrorCode;
             }
         }
 
@@ -190,7 +190,7 @@ namespace ptBroker
                 logger.Error(e, "Failed to load config.");
                 TraceErrorCode(ExitCode.ConfigError);
                 Console.WriteLine("ERROR 1");
-                return (int)ExitCode.ConfigError;
+                return ExitCode.ConfigError;
             }
 
             try
@@ -205,9 +205,9 @@ namespace ptBroker
                     logger.Error(IC, "Invalid timeout value {0}", timeout);
                     TraceErrorCode(ExitCode.ConfigError);
                     Console.WriteLine("ERROR 1");
-                    // Returns 1 rather than ConfigError, so the process exit code differs from the
+                    // Returns DefaultErrorCode rather than ConfigError, so the process exit code differs from the
                     // traced code.
-                    return 1;
+                    return ExitCode.DefaultErrorCode;
                 }
 
                 logger.Debug(IC, "Broker started with timeout = {0}, command line arguments count = {1}",
@@ -221,7 +221,7 @@ namespace ptBroker
                 catch (ArgumentParseException)
                 {
                     Console.WriteLine("ERROR 1");
-                    return 1;
+                    return ExitCode.DefaultErrorCode;
                 }
 
                 // Extract the "--broker_params" parameter if it exists
@@ -241,7 +241,7 @@ namespace ptBroker
                         logger.Error(IC, $"Failed to deserialize --broker_params value. {e.Message}");
                         TraceErrorCode(ExitCode.DefaultErrorCode);
                         Console.WriteLine("ERROR 1");
-                        return (int)ExitCode.DefaultErrorCode;
+                        return ExitCode.DefaultErrorCode;
                     }
                     logger.Debug(IC, $"Host from deserialized local broker params: {brokerSettings.BrokerHost}");
                     baseUrl = brokerSettings.BrokerHost;
@@ -285,7 +285,7 @@ namespace ptBroker
                         // Callers always see "ERROR 1" on stdout for any failure, while the
                         // detailed code only goes to the trace log.
                         Console.WriteLine("ERROR 1");
-                        return 1;
+                        return ExitCode.DefaultErrorCode;
                     }
 
                     using (Stream stream = Console.OpenStandardOutput())
@@ -309,7 +309,7 @@ namespace ptBroker
             catch (Exception e)
             {
                 logger.Error(e, "Unhandled exception");
-                return 1;
+                return ExitCode.DefaultErrorCode;
             }
         }
 
@@ -356,7 +356,7 @@ namespace ptBroker
             /// Transport and config failures use a fixed negative block starting at -559087615,
             /// which cannot collide with 0, 1 or the codes parsed from the reply.
             /// </summary>
-            public const int BaseErrorCode = (-559087615) - 1; // First error code is -559087615
+            public const int BaseErrorCode = RequestAborted - 1; // First error code is -559087615
             public const int RequestAborted = -559087615;
             public const int RequestError = -559087614;
             public const int RequestTimeout = -559087613;
