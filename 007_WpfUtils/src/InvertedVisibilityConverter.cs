@@ -7,15 +7,15 @@ namespace WpfUtils {
     public class InvertedVisibilityConverter : IValueConverter {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
             // Null and non-bool values count as false and therefore show Visible.
-            bool value2 = false;
-            if (value is bool valueB) {
-                value2 = valueB;
+            bool collapse = false;
+            if (value is bool flag) {
+                collapse = flag;
             } else if (value is Nullable<bool>) {
-                bool? valueB2 = (bool?)value;
-                value2 = valueB2 ?? false;
+                bool? nullableFlag = (bool?)value;
+                collapse = nullableFlag ?? false;
             }
 
-            return (value2 ? Visibility.Collapsed : Visibility.Visible);
+            return (collapse ? Visibility.Collapsed : Visibility.Visible);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {

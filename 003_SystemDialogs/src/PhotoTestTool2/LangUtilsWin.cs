@@ -17,9 +17,9 @@ public static class LangUtilsWin
     /// <remarks>
     /// https://microsoft.github.io/windows-docs-rs/doc/windows_sys/Win32/UI/WindowsAndMessaging/fn.FlashWindowEx.html
     /// </remarks>
-    public static bool FlashToolbarButton(Form form)
-        => FlashToolbarButton(form.Handle);
-    public static bool FlashToolbarButton(IntPtr hWnd)
+    public static bool FlashTaskbarButton(Form form)
+        => FlashTaskbarButton(form.Handle);
+    public static bool FlashTaskbarButton(IntPtr hWnd)
     {
         _WindowsAndMessaging.FLASHWINFO fInfo = new _WindowsAndMessaging.FLASHWINFO();
         // FlashWindowEx requires cbSize to hold the structure's size.
@@ -32,8 +32,7 @@ public static class LangUtilsWin
         fInfo.dwTimeout = 0;
 
         // The result is the window's state before the call, not whether flashing started.
-        bool ret = Windows.Win32.PInvoke.FlashWindowEx(fInfo);
-        return ret;
+        return Windows.Win32.PInvoke.FlashWindowEx(fInfo);
     }
 
     public static string? GetDroppedFile(DragEventArgs e)

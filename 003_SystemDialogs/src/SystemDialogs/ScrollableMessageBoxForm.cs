@@ -44,8 +44,7 @@ public partial class ScrollableMessageBoxForm : Form
         messageBox.SetDialogIcon(icon);
         messageBox.SetSize(owner, text);
 
-        var ret = messageBox.ShowDialog(owner);
-        return ret;
+        return messageBox.ShowDialog(owner);
     }
 
     /// <summary>
@@ -221,8 +220,8 @@ public partial class ScrollableMessageBoxForm : Form
     {
         // Dividing by 26 for 52 letters gives twice the average width; e.g. 312 px / 26 = 12,
         // returning (12 + 1) / 2 = 6.5 px.
-        var x = MeasureString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz").Width;
-        var avgLetterWidth = x / 26f;
+        var alphabetWidth = MeasureString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz").Width;
+        var avgLetterWidth = alphabetWidth / 26f;
         // https://stackoverflow.com/questions/188418/winforms-control-size-in-pixels
         return (avgLetterWidth + 1) / 2;
     }
@@ -333,8 +332,8 @@ public partial class ScrollableMessageBoxForm : Form
             copyString.AppendLine("---------------------------");
             var buttons = new[] { button1, button2, button3 };
             // "&" only marks the mnemonic key, so it is dropped from the copied labels.
-            var x = buttons.Where(x => x.Visible).Select(x => x.Text.Replace("&", string.Empty));
-            copyString.AppendLine(string.Join("   ", x));
+            var visibleButtonLabels = buttons.Where(x => x.Visible).Select(x => x.Text.Replace("&", string.Empty));
+            copyString.AppendLine(string.Join("   ", visibleButtonLabels));
             copyString.AppendLine("---------------------------");
             Clipboard.SetText(copyString.ToString());
         }

@@ -7,7 +7,7 @@ public static class BlinkingMessageBox
         MessageBoxButtons buttons = MessageBoxButtons.OK, MessageBoxIcon icon = MessageBoxIcon.None)
     {
         if (owner != null && owner.Handle != IntPtr.Zero)
-            LangUtilsWin.FlashToolbarButton(owner.Handle);
+            LangUtilsWin.FlashTaskbarButton(owner.Handle);
         return MessageBox.Show(owner, text, caption, buttons, icon);
     }
 }
