@@ -14,7 +14,7 @@ namespace PhotoTestTool2.GoogleAnalytics
 
         private readonly Size screenResolution;
 
-        private string ack;
+        private string anonymousClientId;
 
         public PlatformInfoProvider()
         {
@@ -28,27 +28,27 @@ namespace PhotoTestTool2.GoogleAnalytics
         /// </summary>
         public string AnonymousClientId { get
             {
-                if (ack == null)
+                if (anonymousClientId == null)
                 {
                     var settings = PhotoTestTool2.Properties.Settings.Default;
 
                     if (string.IsNullOrWhiteSpace(settings.GoogleAnalyticsClientId))
                     {
-                        ack = Guid.NewGuid().ToString();
+                        anonymousClientId = Guid.NewGuid().ToString();
 
-                        settings.GoogleAnalyticsClientId = ack;
+                        settings.GoogleAnalyticsClientId = anonymousClientId;
                         settings.Save();
                     }
                     else
                     {
-                        ack = settings.GoogleAnalyticsClientId;
+                        anonymousClientId = settings.GoogleAnalyticsClientId;
                     }
                 }
 
-                return ack;
+                return anonymousClientId;
             }
             // Setting this only replaces the cached value; the stored setting is left unchanged.
-            set { ack = value; }
+            set { anonymousClientId = value; }
         }
 
         public void OnTracking()
