@@ -2,7 +2,7 @@ namespace PhotoTestTool2;
 
 /// <summary>
 /// The neural effects; each value has a thumbnail NeuroThumbs/&lt;value&gt;.jpg. The values come with
-/// the neural effect method (the filter methods' own job, a later issue).
+/// the neural effect method.
 /// </summary>
 public enum NeuroEffect
 {
