@@ -369,9 +369,8 @@ namespace PhotoTestTool2.CustomUI
 		/// <returns>positon</returns>
 		private static unsafe int GetTopVisibleItemIndex(ComboBox comboBox)
 		{
-			// 347 is the ComboBox message that asks for the index of the first visible item in the
-			// list.
-			return (int)PInvoke.SendMessage((HWND)comboBox.Handle, 347, 0, 0).Value;
+			// CB_GETTOPINDEX asks the ComboBox for the index of the first visible item in the list.
+			return (int)PInvoke.SendMessage((HWND)comboBox.Handle, PInvoke.CB_GETTOPINDEX, 0, 0).Value;
 		}
 
 		#endregion

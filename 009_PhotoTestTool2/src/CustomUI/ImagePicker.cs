@@ -4,6 +4,7 @@ using PhotoTestTool2.Methods;
 using PhotoTestTool2.Properties;
 using PhotoTestTool2.TemplateExport;
 using System.ComponentModel;
+using Windows.Win32.UI.WindowsAndMessaging;
 
 namespace PhotoTestTool2.CustomUI;
 
@@ -85,8 +86,8 @@ public class ImagePicker : FormWithValue, IFormWithValue<ImagePicker>
         get
         {
             CreateParams cp = base.CreateParams;
-            // Adds a window class style bit to the form's class registration.
-            cp.ClassStyle = cp.ClassStyle | 0x200;
+            // The form's window class has no close button.
+            cp.ClassStyle = cp.ClassStyle | (int)WNDCLASS_STYLES.CS_NOCLOSE;
             return cp;
         }
     }

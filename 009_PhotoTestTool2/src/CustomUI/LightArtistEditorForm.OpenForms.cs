@@ -3,6 +3,7 @@ using ControlLibrary;
 using CoreUI.Windows;
 using Cyotek.Windows.Forms;
 using System.Diagnostics.CodeAnalysis;
+using Windows.Win32.UI.WindowsAndMessaging;
 using PhotoTestTool2.Images;
 using PhotoTestTool2.Methods;
 using PhotoTestTool2.TemplateExport;
@@ -17,8 +18,8 @@ partial class LightArtistEditorForm
         get
         {
             var cp = base.CreateParams;
-            // Adds class style bit 512 to the window class created for this form.
-            cp.ClassStyle |= 512;
+            // The window class created for this form has no close button.
+            cp.ClassStyle |= (int)WNDCLASS_STYLES.CS_NOCLOSE;
             return cp;
         }
     }
@@ -45,16 +46,16 @@ partial class LightArtistEditorForm
             {
                 // Holding Ctrl moves the whole source by the mouse delta instead of moving the
                 // grabbed handle.
-                var updateDivergencePosition = (Control.ModifierKeys & Keys.Control) != 0;
-                if (updateDivergencePosition)
+                var moveWholeSource = (Control.ModifierKeys & Keys.Control) != 0;
+                if (moveWholeSource)
                 {
                     var oldPos = currentSource.Position;
-                    var oldImagePos = imageBox.PointToImage(e.Location);
-                    var oldImagePosPrevious = imageBox.PointToImage(previousMousePoint);
+                    var imagePos = imageBox.PointToImage(e.Location);
+                    var previousImagePos = imageBox.PointToImage(previousMousePoint);
                     // The delta is in image pixels and is divided by the image size to get
                     // normalized position; for example, 10 pixels on a 1000-pixel-wide image adds
                     // 0.01 to X.
-                    var delta = new Point(oldImagePos.X - oldImagePosPrevious.X, oldImagePos.Y - oldImagePosPrevious.Y);
+                    var delta = new Point(imagePos.X - previousImagePos.X, imagePos.Y - previousImagePos.Y);
                     var newPos = new Point3F(
                         oldPos.X + ((float)delta.X / imageBox.Image.Width),
                         oldPos.Y + ((float)delta.Y / imageBox.Image.Height),
