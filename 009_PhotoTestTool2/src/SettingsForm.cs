@@ -19,9 +19,9 @@ namespace PhotoTestTool2 {
 			InitializeComponent();
 		    // Caps each timeout at int.MaxValue/1000 seconds (2147483) so the getters' seconds *
 		    // 1000 stays inside int; 2147483 * 1000 = 2147483000, below 2147483647.
-		    rpProcessingUpDown.Maximum = (int)(int.MaxValue/1000);
-			rpTemplateUploadUpDown.Maximum = (int)(int.MaxValue/1000);
-		    rpTestPhotoUploadUpDown.Maximum = (int)(int.MaxValue/1000);
+		    rpProcessingUpDown.Maximum = int.MaxValue/1000;
+			rpTemplateUploadUpDown.Maximum = int.MaxValue/1000;
+		    rpTestPhotoUploadUpDown.Maximum = int.MaxValue/1000;
 		    // Localized texts replace the designer's literal captions; this runs after
 		    // InitializeComponent so the controls exist.
 		    LocalizeComponent();

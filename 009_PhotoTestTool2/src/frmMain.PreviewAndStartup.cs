@@ -48,8 +48,7 @@ namespace PhotoTestTool2
 			{
 				// The preview error message names the source file, while the path reported is the
 				// processed one.
-				var returnedOrReceivedValue = this.LoadPreviewImage(processedImagePath, imageInfo, Path.GetFileName(imageInfo.Path));
-				return returnedOrReceivedValue;
+				return this.LoadPreviewImage(processedImagePath, imageInfo, Path.GetFileName(imageInfo.Path));
 			}
 		}
 

@@ -360,8 +360,7 @@ public class PreviewControl: UserControl
 			nameof(this.TemplateProvider),
 			"Set TemplateProvider first.");
 
-		var templateInfo = templateProvider.CreateTemplate();
-		return templateInfo;
+		return templateProvider.CreateTemplate();
 	}
 
 	private void CleanupTemplate(TemplateInfo template)
