@@ -50,10 +50,10 @@ public sealed partial class DynamicMaskUIEditorForm : FormWithValue, IFormWithVa
             Enum.GetValues<DynamicMaskInfo.MaskBlendModeEnum>().Select(x => x.GetFriendlyName()).ToList();
         // The zero value of FaceSegments means no part, so it gets no menu item. Each item's Tag
         // keeps its enum value for the checked-state lookups.
-        foreach (var value1 in Enum.GetValues<FaceSegments>().Except(((FaceSegments)0L).EnumerableFromItem()))
+        foreach (var segment in Enum.GetValues<FaceSegments>().Except(((FaceSegments)0L).EnumerableFromItem()))
         {
-            var menuItem = new ToolStripMenuItem(value1.GetFriendlyName());
-            menuItem.Tag = value1;
+            var menuItem = new ToolStripMenuItem(segment.GetFriendlyName());
+            menuItem.Tag = segment;
             menuItem.CheckOnClick = true;
             menuItem.CheckedChanged += (_, _) => StoreFaceParts();
             mnuFaceParts.Items.Add(menuItem);
@@ -77,8 +77,7 @@ public sealed partial class DynamicMaskUIEditorForm : FormWithValue, IFormWithVa
         InitUiByEditorType(maskInfo);
         FillCopyMenu();
         // isNatural false means a stored custom order, which the warning label shows.
-        var maskSources1 = helper.GetSortedMaskSources(out bool isNatural);
-        maskSources = new BindingList<Item>(maskSources1);
+        maskSources = new BindingList<Item>(helper.GetSortedMaskSources(out bool isNatural));
         lblCustomOrder.Visible = !isNatural;
     }
 
@@ -497,7 +496,7 @@ public sealed partial class DynamicMaskUIEditorForm : FormWithValue, IFormWithVa
     {
         maskSources.Clear();
         // Refills the same BindingList the grid is bound to, so its reference stays valid.
-        foreach (var value1 in uiParameters.UIItems) maskSources.Add(value1);
+        foreach (var item in uiParameters.UIItems) maskSources.Add(item);
         chkIgnorePsMask.Checked = uiParameters.IgnorePsdMask;
         cboPositionType.SelectedItem = uiParameters.PositionType.GetFriendlyName();
         ReinitDataGridView();

@@ -53,7 +53,7 @@ namespace PhotoTestTool2
         }
         private void SetOrientationButtonsEnableState()
         {
-            void Actor(RadioButton x, List<TemplateOrientation> orientations)
+            void UpdateOrientationButton(RadioButton x, List<TemplateOrientation> orientations)
             {
                 // A button is shown and enabled only when its orientation appears among the
                 // template's document keys; with no template every button is hidden.
@@ -75,11 +75,11 @@ namespace PhotoTestTool2
             var orientations = Tool.Template != null
                 ? Tool.Template.Documents.Keys.ToList()
                 : [];
-            Actor(radioVertical, orientations);
-            Actor(radioHorizontal, orientations);
-            Actor(radioSquare, orientations);
-            Actor(radioStories, orientations);
-            Actor(radioUniversal, orientations);
+            UpdateOrientationButton(radioVertical, orientations);
+            UpdateOrientationButton(radioHorizontal, orientations);
+            UpdateOrientationButton(radioSquare, orientations);
+            UpdateOrientationButton(radioStories, orientations);
+            UpdateOrientationButton(radioUniversal, orientations);
         }
 
         private void UpdateLayersImagesInfo()

@@ -397,18 +397,18 @@ namespace PhotoTestTool2
 
 		private void UpdateTemplateSplitJoinMenu()
 		{
-			var tiWrapper = Tool.Template;
+			var template = Tool.Template;
 			var project = Tool.Project;
 			// Join and split are offered only when a non-empty project and a parsed template both
 			// exist, and each needs both the project and the template checks to pass.
-			if (!project.IsEmpty && (tiWrapper != null))
+			if (!project.IsEmpty && (template != null))
 			{
 				this.joinDocumentsToolStripMenuItem.Enabled =
 					TemplateOrientationManager.CanJoinProject(project)
-					&& TemplateOrientationManager.CanJoinTemplate(tiWrapper);
+					&& TemplateOrientationManager.CanJoinTemplate(template);
 				this.splitDocumentsToolStripMenuItem.Enabled =
 					TemplateOrientationManager.CanSplitProject(project)
-					&& TemplateOrientationManager.CanSplitTemplate(tiWrapper);
+					&& TemplateOrientationManager.CanSplitTemplate(template);
 			}
 			else
 			{
@@ -441,15 +441,15 @@ namespace PhotoTestTool2
 				throw new Exception("Check UpdateAnimationControls function");
 			}
 
-			var tiWrapper = Tool.Template;
+			var template = Tool.Template;
 			// Animation controls are shown only for an animated project with a parsed template;
 			// the row height of 0 hides them otherwise.
-			if (Tool.Project.IsAnimated && tiWrapper != null)
+			if (Tool.Project.IsAnimated && template != null)
 			{
 				this.tblLayers.RowStyles[1].Height = AnimationControlsRowHeight;
 				this.animationPanel.Enabled = true;
 				// The frame selector is one-based, so its maximum equals the frame count.
-				this.currentFrameNumber.Maximum = tiWrapper.FramesCount;
+				this.currentFrameNumber.Maximum = template.FramesCount;
 				this.dupCurrentFrameToolStripMenuItem.Enabled = true;
 				this.tweenToolStripMenuItem.Enabled = true;
 				// Animated projects get the animated-root reload item in place of the plain layer

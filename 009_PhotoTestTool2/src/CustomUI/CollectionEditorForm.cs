@@ -40,7 +40,7 @@ namespace PhotoTestTool2.CustomUI
         /// </summary>
         private readonly CancellationService cancellationService;
 
-        private bool isDropDownInProgress;
+        private bool isDragInProgress;
 
         private int dropDownSelectionIndex = -1;
 
@@ -138,8 +138,8 @@ namespace PhotoTestTool2.CustomUI
             var filterBoxItem = new ToolStripFilterBox();
             this.addButton.DropDown.Items.Add(filterBoxItem);
 
-            var namesOfTypes = this.itemDescriptor.CreateNewItemTypes();
-            foreach (var newItemType in namesOfTypes)
+            var newItemTypes = this.itemDescriptor.CreateNewItemTypes();
+            foreach (var newItemType in newItemTypes)
             {
                 var newItemName = newItemType.Name;
                 var item = this.addButton.DropDown.Items.Add(newItemName);
@@ -373,26 +373,25 @@ namespace PhotoTestTool2.CustomUI
             var canCopy = hasSelection && this.listView.SelectedItems.Cast<ListViewItem>().All(x => this.itemDescriptor.CanCopy(GetItem(x)));
 
             // вырезать - допускается, если для каждого выделенного элемента CanCopy и CanDelete возвращают true  
-            var canCut = hasSelection && this.listView.SelectedItems.Cast<ListViewItem>().All(x => this.itemDescriptor.CanDelete(GetItem(x)));
+            var canDelete = hasSelection && this.listView.SelectedItems.Cast<ListViewItem>().All(x => this.itemDescriptor.CanDelete(GetItem(x)));
 
-            var canCopyOrCut = canCopy && canCut;
+            var canCut = canCopy && canDelete;
 
             this.copyToolStripMenuItem.Enabled = canCopy;
-            this.cutToolStripMenuItem.Enabled = canCopyOrCut;
+            this.cutToolStripMenuItem.Enabled = canCut;
 
             this.copyToolStripMenuItem.Visible = canCopy;
-            this.cutToolStripMenuItem.Visible = canCopyOrCut;
+            this.cutToolStripMenuItem.Visible = canCut;
 
             // Paste is enabled whether or not anything is selected. With no selection, pasted
             // items go to the end.
             this.pasteToolStripMenuItem.Enabled = this.itemDescriptor.ClipboardHasItems();
 
             this.copyButton.Enabled = canCopy;
-            this.cutButton.Enabled = canCopyOrCut;
+            this.cutButton.Enabled = canCut;
             this.pasteButton.Enabled = this.itemDescriptor.ClipboardHasItems();
 
             // удалить - допускается, если для каждого выделенного элемента CanDelete возвращает true
-            var canDelete = canCut;
 
             this.deleteButton.Enabled = canDelete;
             this.deleteToolStripMenuItem.Enabled = canDelete;
@@ -767,7 +766,7 @@ namespace PhotoTestTool2.CustomUI
                 return Array.Empty<int>();
             }
 
-            // find first index in progression of indices from the max one (inentar) with step 1 in opposite direction 
+            // find first index in progression of indices from the max one with step 1 in opposite direction 
             Array.Sort(currentIndices);
 
             // This mirrors the move-up case from the end of the list. Example: with Count 6 and
@@ -1125,21 +1124,21 @@ namespace PhotoTestTool2.CustomUI
             // DoDragDrop blocks until the drop finishes, so this flag is true only during a drag
             // started here. DragEnter, DragOver and DragDrop use it to refuse any data from
             // outside.
-            this.isDropDownInProgress = true;
+            this.isDragInProgress = true;
 
             // Drag selected items
             var indices = this.listView.SelectedIndices.Cast<int>().ToArray();
             this.listView.DoDragDrop(indices, DragDropEffects.Move);
 
-            this.isDropDownInProgress = false;
+            this.isDragInProgress = false;
         }
 
         private void listView_DragDrop(object? sender, DragEventArgs e)
         {
-            if (this.isDropDownInProgress)
+            if (this.isDragInProgress)
             {
                 // Handles only the int[] of list view indices placed by listView_ItemDrag. The
-                // isDropDownInProgress check limits drops to drags that started in this same list.
+                // isDragInProgress check limits drops to drags that started in this same list.
                 if (e.Data is ITypedDataObject dataObject && dataObject.TryGetData<int[]>(out var indices))
                 {
                     // The indices refer to list view rows captured when the drag started.
@@ -1202,7 +1201,7 @@ namespace PhotoTestTool2.CustomUI
 
         private void listView_DragEnter(object? sender, DragEventArgs e)
         {
-            if (this.isDropDownInProgress)
+            if (this.isDragInProgress)
             {
                 e.Effect = DragDropEffects.Move;
             }
@@ -1214,7 +1213,7 @@ namespace PhotoTestTool2.CustomUI
 
         private void listView_DragOver(object? sender, DragEventArgs e)
         {
-            if (this.isDropDownInProgress)
+            if (this.isDragInProgress)
             {
                 // MouseInfo  
                 if (e.Data is ITypedDataObject dataObject && dataObject.TryGetData<int[]>(out var indices))
@@ -1759,9 +1758,8 @@ namespace PhotoTestTool2.CustomUI
 
             public override void SetValue(object component, object? value)
             {
-                if (component is T typedSetting && value is bool value1)
+                if (component is T typedSetting && value is bool enabled)
                 {
-                    var enabled = value1;
                     this.itemDescriptor.SetEnabled(typedSetting, enabled);
                 }
             }

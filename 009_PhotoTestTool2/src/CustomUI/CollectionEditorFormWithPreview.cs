@@ -67,7 +67,7 @@ namespace PhotoTestTool2.CustomUI
 				TextAlign = ContentAlignment.MiddleLeft
 			};
 
-			var rbAllAsks = new RadioButton
+			var rbAll = new RadioButton
 			{
 				Text = StringResources.CollectionEditorFormWithPreviewCreatePreviewControlRadioAllText,
 				Checked = useAllMethodsInPreview,
@@ -83,10 +83,10 @@ namespace PhotoTestTool2.CustomUI
 
 			// Only one handler is needed: both buttons share a parent, so switching raises
 			// CheckedChanged on this one either way.
-			rbAllAsks.CheckedChanged += RadioAll_CheckedChanged;
+			rbAll.CheckedChanged += RadioAll_CheckedChanged;
 
 			modeLayout.Controls.Add(modeLabel);
-			modeLayout.Controls.Add(rbAllAsks);
+			modeLayout.Controls.Add(rbAll);
 			modeLayout.Controls.Add(rbSelected);
 
 			panel.Controls.Add(nextPreviewControl);

@@ -81,11 +81,11 @@ namespace PhotoTestTool2.CustomUI
 		{
 			// The delegate is copied to a local so a handler unsubscribing between the null check
 			// and the call cannot cause a null call.
-			var OnOpenRecent = OpenRecent;
-			if (OnOpenRecent != null)
+			var handler = OpenRecent;
+			if (handler != null)
 			{
 				OpenRecentEventArgs ea = new(path);
-				OnOpenRecent(this, ea);
+				handler(this, ea);
 				// The list is reloaded only after a failure, on the assumption that the recent
 				// entries may have changed; a successful open leaves it as it is.
 				if (!ea.Success) UpdateRecentList();

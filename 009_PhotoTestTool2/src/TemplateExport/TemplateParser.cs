@@ -147,13 +147,13 @@ public class TemplateParser(Photoshop.Application application, string layersFold
     private static void ExportLayer(Document document, Photoshop.Layer layer, Rectangle bounds, string path)
     {
         var all = All(document.Layers).ToList();
-        var path2 = Ancestors(document.Layers, layer) ?? [];
+        var ancestors = Ancestors(document.Layers, layer) ?? [];
         var saved = all.Select(x => (x.Visible, x.Opacity)).ToList();
         var temporary = IOLib.FilePathUtils.GetTempFilePath(".png");
         try
         {
-            all.ForEach(x => x.Visible = path2.Contains(x) || x == layer);
-            foreach (var x in path2.Append(layer))
+            all.ForEach(x => x.Visible = ancestors.Contains(x) || x == layer);
+            foreach (var x in ancestors.Append(layer))
                 x.Opacity = 100;
             document.SaveAs(temporary, new PNGSaveOptions(), true);
             Directory.CreateDirectory(Path.GetDirectoryName(path));

@@ -29,7 +29,7 @@ namespace PhotoTestTool2.PositionEditors.FaceEditor
         private bool closedByButtons;
         private CustomImageView[] imageViews;
         private readonly FaceEditor editor;
-        private FacePositionMode em;
+        private FacePositionMode positionMode;
         private readonly MessageBoxProviderImpl messageBoxImpl;
 
         /// <summary>
@@ -277,8 +277,8 @@ namespace PhotoTestTool2.PositionEditors.FaceEditor
         {
             spriteSettings.Visible = spriteSettings.Enabled = false;
             refinedSpriteSettings.Visible = refinedSpriteSettings.Enabled = false;
-            var form = CurrentFaceControl;
-            form.Enabled = form.Visible = true;
+            var faceControl = CurrentFaceControl;
+            faceControl.Enabled = faceControl.Visible = true;
 
             var items = new List<ToolStripMenuItem>()
                         {
@@ -537,14 +537,14 @@ namespace PhotoTestTool2.PositionEditors.FaceEditor
 
         public FacePositionMode PositionMode
         {
-            get { return em; }
+            get { return positionMode; }
             set
             {
                 // Assigning the current mode again does nothing. This stops the menu-check handler
                 // from looping back into HandlePositionModeChange.
                 if (PositionMode != value)
                 {
-                    em = value;
+                    positionMode = value;
                     HandlePositionModeChange();
                 }
             }

@@ -29,18 +29,18 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
         private ControlLibrary.CustomImageView[] imageViews;
 
         private VisibilityPanelState visibilityPanelState;
-        private PositionModeEnum el;
+        private PositionModeEnum positionMode;
 
         private readonly SpriteEditor editor;
 
         public PositionModeEnum PositionMode
         {
-            get => el;
+            get => positionMode;
             set
             {
-                if (el != value)
+                if (positionMode != value)
                 {
-                    el = value;
+                    positionMode = value;
                     HandlePositionModeChange(value);
                 }
             }
@@ -395,21 +395,21 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
 
         private void imageBox_MouseDown(object sender, MouseEventArgs e)
         {
-            var imageBox1 = spriteView.ImageBox;
+            var imageBox = spriteView.ImageBox;
 
             // Hit test: a press starts a drag only when it falls inside the aim marker's box,
             // which is centred on the current offset and sized to the marker image scaled for DPI.
             // Presses elsewhere keep the normal pan and zoom behaviour.
-            var ptLoc = PointFromImage(imageBox1, editor.EditableParamsCopy.SpriteCenterOffset);
+            var ptLoc = PointFromImage(imageBox, editor.EditableParamsCopy.SpriteCenterOffset);
 
 
-            var wh2 = LogicalToDeviceUnits(aim3Img.Width/2);
-            var hy2 = LogicalToDeviceUnits(aim3Img.Height/2);
+            var halfWidth = LogicalToDeviceUnits(aim3Img.Width/2);
+            var halfHeight = LogicalToDeviceUnits(aim3Img.Height/2);
 
-            var x1 = ptLoc.X - wh2;
-            var x2 = ptLoc.X + wh2;
-            var y1 = ptLoc.Y - hy2;
-            var y2 = ptLoc.Y + hy2;
+            var x1 = ptLoc.X - halfWidth;
+            var x2 = ptLoc.X + halfWidth;
+            var y1 = ptLoc.Y - halfHeight;
+            var y2 = ptLoc.Y + halfHeight;
             if (e.X < x1 || e.X > x2 || e.Y < y1 || e.Y > y2)
                 return;
 
@@ -418,13 +418,13 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
 
             // While dragging, the cursor is confined to the image box and pan and zoom are turned
             // off, so the drag moves only the marker. MouseUp undoes all three settings.
-            Cursor.Clip = imageBox1.RectangleToScreen(new Rectangle(Point.Empty, imageBox1.ClientSize));
-            imageBox1.PanMode = Cyotek.Windows.Forms.ImageBoxPanMode.None;
-            imageBox1.AllowZoom = false;
+            Cursor.Clip = imageBox.RectangleToScreen(new Rectangle(Point.Empty, imageBox.ClientSize));
+            imageBox.PanMode = Cyotek.Windows.Forms.ImageBoxPanMode.None;
+            imageBox.AllowZoom = false;
 
             // The drag position is kept in _cachedPoint and is written to EditableParamsCopy only
             // on MouseUp, so mouse moves do not start a preview on every step.
-            _cachedPoint = PointToImage(imageBox1, e.X, e.Y);
+            _cachedPoint = PointToImage(imageBox, e.X, e.Y);
         }
         private void imageBox_MouseUp(object sender, MouseEventArgs e)
         {
@@ -432,9 +432,9 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
             {
                 _aimMoveAllowed = false;
 
-                var imageBox1 = spriteView.ImageBox;
-                imageBox1.PanMode = Cyotek.Windows.Forms.ImageBoxPanMode.Both;
-                imageBox1.AllowZoom = true;
+                var imageBox = spriteView.ImageBox;
+                imageBox.PanMode = Cyotek.Windows.Forms.ImageBoxPanMode.Both;
+                imageBox.AllowZoom = true;
                 Cursor.Clip = new Rectangle();
 
                 // The offset is committed and the preview started once, on release.
@@ -458,11 +458,11 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
             // the drag has ended.
             if (_aimMoveAllowed)
             {
-                var imageBox1 = spriteView.ImageBox;
-                imageBox1.PanMode = Cyotek.Windows.Forms.ImageBoxPanMode.Both;
-                imageBox1.AllowZoom = true;
+                var imageBox = spriteView.ImageBox;
+                imageBox.PanMode = Cyotek.Windows.Forms.ImageBoxPanMode.Both;
+                imageBox.AllowZoom = true;
                 Cursor.Clip = new Rectangle();
-                imageBox1.Invalidate();
+                imageBox.Invalidate();
             }
             _aimMoveAllowed = false;
         }
@@ -479,10 +479,10 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
         /// SpriteCenterOffset. Example: on a 200x100 image, image pixel (150, 20) becomes (50,
         /// -30). Throws if the image box has no image.
         /// </summary>
-        private Point PointToImage(Cyotek.Windows.Forms.ImageBox imageBox1, int x, int y)
+        private Point PointToImage(Cyotek.Windows.Forms.ImageBox imageBox, int x, int y)
         {
-            Size imagesize = imageBox1.Image.Size;
-            var p = imageBox1.PointToImage(x, y);
+            Size imagesize = imageBox.Image.Size;
+            var p = imageBox.PointToImage(x, y);
 
             Point hotpoint = new Point(imagesize.Width/2, imagesize.Height/2);
             p.X -= hotpoint.X;
@@ -490,19 +490,19 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
             return p;
         }
 
-        private Point PointFromImage(Cyotek.Windows.Forms.ImageBox imageBox1, Point point)
+        private Point PointFromImage(Cyotek.Windows.Forms.ImageBox imageBox, Point point)
         {
-            return PointFromImage(imageBox1, point.X, point.Y);
+            return PointFromImage(imageBox, point.X, point.Y);
         }
         /// <summary>
         /// Inverse of PointToImage: adds half the image size back, then maps the result to control
         /// coordinates. Example: offset (50, -30) on a 200x100 image becomes image pixel (150, 20).
         /// </summary>
-        private Point PointFromImage(Cyotek.Windows.Forms.ImageBox imageBox1, int x, int y)
+        private Point PointFromImage(Cyotek.Windows.Forms.ImageBox imageBox, int x, int y)
         {
-            Size imagesize = imageBox1.Image.Size;
+            Size imagesize = imageBox.Image.Size;
             var p = new Point(x + imagesize.Width/2, y + imagesize.Height/2);
-            return imageBox1.GetOffsetPoint(p);
+            return imageBox.GetOffsetPoint(p);
         }
 
         private void spriteView_ImageBoxPaint(object sender, PaintEventArgs e)
@@ -627,16 +627,16 @@ namespace PhotoTestTool2.PositionEditors.StickerEditor
             // sticker is visible, or the first one has no group, the current image is left as it
             // is.
             var selectedStickers = editor.LinkedMethods.Where(x => x.Visible).Select<SpriteEditor.MethodDisplayInfo, TemplateSpriteInfo>(x => x.method.Sprite);
-            var groupInfo = selectedStickers.FirstOrDefault();
-            if (groupInfo != null && groupInfo.group != null)
+            var firstSticker = selectedStickers.FirstOrDefault();
+            if (firstSticker != null && firstSticker.group != null)
             {
                 // The old image is disposed only after the new bitmap is assigned, so the image
                 // box never holds a disposed image.
-                var oldImageSharp = spriteView.ImageBox.Image;
-                using (SixLabors.ImageSharp.Image newImg = ImageExporter.MakeImage(selectedStickers, groupInfo.group.Bounds))
+                var oldImage = spriteView.ImageBox.Image;
+                using (SixLabors.ImageSharp.Image newImg = ImageExporter.MakeImage(selectedStickers, firstSticker.group.Bounds))
                 {
                     spriteView.ImageBox.Image = newImg.ToBitmap();
-                    ImageUtils.DisposeImage(oldImageSharp);
+                    ImageUtils.DisposeImage(oldImage);
                 }
             }
         }
