@@ -30,8 +30,7 @@ namespace WpfUtils {
         /// pausing, otherwise it keeps playing.
         /// </summary>
         private void OnIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e) {
-            object newValue = e.NewValue;
-            if (newValue is bool isVisible && isVisible) {
+            if (e.NewValue is bool isVisible && isVisible) {
                 // 表示時に再生
                 AssociatedObject.Play();
             } else {

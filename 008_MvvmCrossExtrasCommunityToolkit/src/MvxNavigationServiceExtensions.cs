@@ -41,7 +41,7 @@ namespace MvvmCrossExtras.CommunityToolkit
 		{
 			var modal = ModalDialogInput
 				.Create(parameter)
-				.WithResult<TResult>(out var modalRef);
+				.WithResult<TResult>(out _);
 
 			await navigationService
 				.Navigate<TViewModel, ModalDialogInput<TParameter, TResult>>(modal);
@@ -55,7 +55,7 @@ namespace MvvmCrossExtras.CommunityToolkit
 		{
 			var modal = ModalDialogInput
 				.Create(parameter)
-				.WithNoResult(out var modalRef);
+				.WithNoResult(out _);
 
 			await navigationService
 				.Navigate<TViewModel, ModalDialogInputOnly<TParameter>>(modal);
@@ -73,7 +73,7 @@ namespace MvvmCrossExtras.CommunityToolkit
 		{
 			var modal = ModalDialogInput
 				.Create(parameter)
-				.WithNoResult(out var modalRef);
+				.WithNoResult(out _);
 
 			await navigationService
 				.Navigate(vm, modal);

@@ -220,8 +220,6 @@ public partial class VideoView : ScrollableControl, ISupportInitialize
         this.prevZoomAction = new VideoViewZoomAction(
             ZoomMode.Zoom, newZoom);
 
-        _ = videoContainer.Location;
-
         // Keeps the point under the cursor fixed; e.g. p.X 300, left 100, factor 1.02 gives left
         // 96.
         int offset_x = (int)(p.X - zoomInOutValue * (p.X - videoContainer.Left));
@@ -315,9 +313,8 @@ public partial class VideoView : ScrollableControl, ISupportInitialize
     protected void ZoomInternal(int zoom)
     {
         var prevZoom = CalcCurrentZoom();
-        var newZoom = zoom;
 
-        if (!OnZoomChanging(newZoom, prevZoom))
+        if (!OnZoomChanging(zoom, prevZoom))
             return;
 
         this.prevZoomAction = new VideoViewZoomAction(
@@ -337,7 +334,7 @@ public partial class VideoView : ScrollableControl, ISupportInitialize
             this,
             new ZoomChangedArgs
             {
-                NewZoom = newZoom,
+                NewZoom = zoom,
                 OldZoom = prevZoom,
             }
         );

@@ -280,15 +280,12 @@ namespace ControlLibrary
 
         private String GetFixedRuntimePath()
         {
-            String fixedRuntimePath = this.resolver.Resolve("WebViewRuntime");
-
-            return fixedRuntimePath;
+            return this.resolver.Resolve("WebViewRuntime");
         }
 
         private String GetRandomUserDataFolder()
         {
-            var environmentPath = FilePathUtils.GetTempFilePath(null);
-            return environmentPath;
+            return FilePathUtils.GetTempFilePath(null);
         }
 
         /// <summary>
@@ -303,8 +300,7 @@ namespace ControlLibrary
             var keyValue = e.KeyCode;
             var keyData = (uint)(1 | e.KeyValue << 16 | 0 << 24 | 0 << 29 | 0 << 30 | (keyDown ? 0 : 1) << 31);
 
-            var message = Message.Create(this.Handle, m, new IntPtr((int)keyValue), new IntPtr(keyData));
-            return message;
+            return Message.Create(this.Handle, m, new IntPtr((int)keyValue), new IntPtr(keyData));
         }
 
         protected override void Dispose(Boolean disposing)

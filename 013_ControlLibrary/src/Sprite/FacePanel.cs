@@ -319,20 +319,18 @@ namespace ControlLibrary.Sprite {
                 return;
             }
             var g = e.Graphics;
-            var p = this;
             // clear background
             g.FillRectangle(SystemBrushes.Control, ClientRectangle);
 
             // draw face image
             var region = GetFacePointsRegion();
-            var actWidth = region.width;
             var actHeight = region.height;
             var svgAspectRatio = (float)SvgImage.Width / SvgImage.Height;
             var svgWidth = actHeight * svgAspectRatio;
             var svgHeight = actHeight;
             // The image is centred horizontally in the whole client area and sized by region
             // height using the SVG's own aspect ratio, which may differ from the logical ratio.
-            var aLeft = -0.5 * svgWidth + 0.5 * p.ClientRectangle.Width;
+            var aLeft = -0.5 * svgWidth + 0.5 * this.ClientRectangle.Width;
             var aTop = region.offsetY;
             // Draw image to bitmap saved in member variable - it's much faster than using any direct drawing function
             if(lastSvgDrawnBitmap == null || lastSvgDrawnBitmap.Height != (int)svgHeight || lastSvgDrawnBitmap.Width != (int)svgWidth) {

@@ -47,8 +47,7 @@ internal abstract class PreprocessRuleAttributeStep : PreprocessRuleStep
     /// </summary>
     private static int GetImageCount(TemplateContext ctx)
     {
-        var imageCount = Math.Max(ctx.TestImages.Count, PreprocessRuleStep.GetMaxOrder(ctx));
-        return imageCount;
+        return Math.Max(ctx.TestImages.Count, PreprocessRuleStep.GetMaxOrder(ctx));
     }
 
     private static readonly IReadOnlyDictionary<PreloadAttribute, Action<InImage>> removeAttributeActions = new Dictionary<PreloadAttribute, Action<InImage>>

@@ -50,8 +50,7 @@ internal class TattooPointsStep : DetectionFacePointsTattooStep
         else
         {
             this.Name = "points";
-            var pointsString = parameters.First(i => i.Item1 == "points").Item2[subIndex];
-            this.Description = "points=" + pointsString;
+            this.Description = "points=" + this.pointsParam;
         }
     }
 

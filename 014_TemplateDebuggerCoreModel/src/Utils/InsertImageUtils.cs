@@ -125,8 +125,7 @@ public static class InsertImageUtils
     {
         string methodName = method.Name;
         string methodParams = method.GetParamsString(false);
-        InsertMethod insertMethod = new InsertMethod(order, methodName, methodParams);
-        return insertMethod;
+        return new InsertMethod(order, methodName, methodParams);
     }
 
     public static InsertImage CreateWhiteLayer(uint id = 1)
