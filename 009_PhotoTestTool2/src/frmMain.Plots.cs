@@ -237,10 +237,10 @@ namespace PhotoTestTool2
 
 		private int getDpiAwareValue(int value)
 		{
-			return (int)Math.Round(value * this.getDisplayItemsSizePersentage());
+			return (int)Math.Round(value * this.getDisplayItemsScale());
 		}
 
-		private float getDisplayItemsSizePersentage()
+		private float getDisplayItemsScale()
 		{
 			Graphics g = this.CreateGraphics();
 			// The larger of the two axes is used, against the 96 DPI baseline: at 144 DPI the

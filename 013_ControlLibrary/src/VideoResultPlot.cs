@@ -12,10 +12,10 @@ public class VideoResultPlot : VideoView, IResultPlot
     {
         // Re-raises the inner zoom event with this control as sender under the IResultPlot event
         // name.
-        ZoomChanged += VideoProcessingResultPlot_ZoomChanged;
+        ZoomChanged += VideoResultPlot_ZoomChanged;
     }
 
-    private void VideoProcessingResultPlot_ZoomChanged(
+    private void VideoResultPlot_ZoomChanged(
         object sender, ZoomChangedArgs e)
     {
         PlotZoomChanged?.Invoke(this, e);

@@ -41,7 +41,7 @@ namespace PhotoTestTool2.GoogleAnalytics
             TelemetryConfiguration telemetryConfiguration = CreateConfiguration();
 
             System.Threading.Tasks.TaskScheduler.UnobservedTaskException += TaskScheduler_UnobservedTaskException;
-            AppDomain.CurrentDomain.UnhandledException += CoreApplication_UnhandledErrorDetected;
+            AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
 
             Tracker = new TelemetryClient(telemetryConfiguration);
             FillContext(Tracker.Context);
@@ -245,7 +245,7 @@ namespace PhotoTestTool2.GoogleAnalytics
             FlushAndWait(2000);
         }
 
-        private static void CoreApplication_UnhandledErrorDetected(object sender, UnhandledExceptionEventArgs e)
+        private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             Exception ex = (Exception)e.ExceptionObject;
             Tracker.TrackEvent("unhandled exception", new Dictionary<string, string>

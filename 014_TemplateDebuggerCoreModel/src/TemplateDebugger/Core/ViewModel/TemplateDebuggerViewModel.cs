@@ -336,10 +336,10 @@ $"нажмите \"Обработать всё\" для обработки вс�
         }
 
         return stepsList.Select(x => new StepViewModel(x, () => (cts ?? throw new InvalidOperationException()).Token,
-            StepModel_PropertyChanged)).ToList();
+            StepViewModel_PropertyChanged)).ToList();
     }
 
-    private void StepModel_PropertyChanged(object? sender, PropertyChangedEventArgs e)
+    private void StepViewModel_PropertyChanged(object? sender, PropertyChangedEventArgs e)
     {
         if (e.PropertyName == nameof(StepViewModel.ProcessingInProgress))
             InvalidateCommandsCanExecute();
