@@ -145,16 +145,15 @@ namespace ptBroker
             try
             {
                 // Only the first line of the reply is read, split on single spaces: "OK" yields 0,
-                // while "ERROR 7" yields 7. A reply with no space, an empty body or a non-numeric
-                // second word throws and falls back to DefaultErrorCode. The reply is decoded as
-                // ASCII, so any non-ASCII bytes cannot match "OK".
+                // with or without words after it, while "ERROR 7" yields 7. Any other reply with no
+                // space, an empty body or a non-numeric second word throws and falls back to
+                // DefaultErrorCode. The reply is decoded as ASCII, so any non-ASCII bytes cannot
+                // match "OK".
                 string[] firstLineWords = Encoding.ASCII.GetString(rawBytes).Split('\n')[0].Split(' ');
                 string status = firstLineWords[0];
-                // The second word must exist even when the status is "OK", otherwise indexing
-                // throws and a successful "OK" reply without a trailing word exits with 1.
-                string code = firstLineWords[1].Trim();
                 if (status == "OK")
                     return ExitCode.OK;
+                string code = firstLineWords[1].Trim();
                 return int.Parse(code);
             }
             catch (Exception e)

@@ -17,10 +17,7 @@ public sealed class PtBrokerTests : IDisposable
 
     public PtBrokerTests()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        port = FreePort();
         server = Start(Path.Combine(Bin, "BrokerServer.exe"), port.ToString(), null);
         server.StandardOutput.ReadLine(); // "listening" once the prefix is bound
     }
@@ -31,6 +28,15 @@ public sealed class PtBrokerTests : IDisposable
         server.Dispose();
     }
 
+    private static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int free = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return free;
+    }
+
     private static Process Start(string exe, string args, string monoPath)
     {
         var info = new ProcessStartInfo("mono", $"\"{exe}\" {args}") { UseShellExecute = false, RedirectStandardOutput = true };
@@ -39,9 +45,9 @@ public sealed class PtBrokerTests : IDisposable
         return Process.Start(info);
     }
 
-    private (string Output, int ExitCode) RunBroker(string exe, string hostPath, string args)
+    private (string Output, int ExitCode) RunBroker(string exe, string hostPath, string args, int? serverPort = null)
     {
-        string brokerParams = new BrokerSettings { BrokerHost = $"http://127.0.0.1:{port}/{hostPath}" }.SerializeToBase64String();
+        string brokerParams = new BrokerSettings { BrokerHost = $"http://127.0.0.1:{serverPort ?? port}/{hostPath}" }.SerializeToBase64String();
         using Process broker = Start(exe, $"--broker_params={brokerParams} {args}", Bin);
         string output = broker.StandardOutput.ReadToEnd();
         broker.WaitForExit();
@@ -58,6 +64,26 @@ public sealed class PtBrokerTests : IDisposable
         var (output, exitCode) = RunBroker(Path.Combine(Bin, "ptBroker.exe"), hostPath, args);
         Assert.Equal(expectedOutput, output);
         Assert.Equal(expectedExit, exitCode);
+    }
+
+    [Fact]
+    public void BareOkReplyExits0()
+    {
+        // A server whose reply's first line is the success word alone.
+        int okPort = FreePort();
+        using var listener = new HttpListener();
+        listener.Prefixes.Add($"http://127.0.0.1:{okPort}/");
+        listener.Start();
+        listener.BeginGetContext(result =>
+        {
+            using HttpListenerResponse response = listener.EndGetContext(result).Response;
+            byte[] body = Encoding.ASCII.GetBytes("OK\n");
+            response.ContentType = "text/plain";
+            response.OutputStream.Write(body, 0, body.Length);
+        }, null);
+        var (output, exitCode) = RunBroker(Path.Combine(Bin, "ptBroker.exe"), "", "a=1", okPort);
+        Assert.Equal("OK\n", output);
+        Assert.Equal(0, exitCode);
     }
 
     [Fact]
